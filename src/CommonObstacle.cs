@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class CommonObstacle : ObstacleBase
+{
+    
+    /// <summary>
+    /// The base hit runs first, then in challenge mode every hit also counts toward the
+    /// boss-obstacle statistic.
+    /// </summary>
+    public override void GetItem()
+    {
+        base.GetItem();
+        if (GameData.Instance.isTiaoZhanModel)
+        {
+            GameData.Instance.hitBossObsCount++;
+        }      
+    }
+}

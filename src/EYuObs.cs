@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to MonsterBase.
+/// </summary>
+public class EYuObs : MonsterBase
+{
+    
+}

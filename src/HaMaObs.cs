@@ -1,0 +1,8 @@
+using UnityEngine;
+/// <summary>
+/// 哈么
+/// </summary>
+public class HaMaObs : MonsterBase
+{
+    
+}

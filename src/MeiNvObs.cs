@@ -1,0 +1,15 @@
+using AnimationOrTween;
+using UnityEngine;
+
+/// <summary>
+/// The empty override means this monster plays no item animation.
+/// </summary>
+public class MeiNvObs : MonsterBase
+{
+    
+    //播放动画
+    public override void PlayItemAnimation()
+    {
+       
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SpaceLeafProp : SpacePropBase {
+    public override void GetItem() {
+        // Rewards are applied by base.GetItem before the prop is hidden.
+        base.GetItem();
+        SpacePlayerParticleController.Instance.ShowParticle(PlayerParticleType.GetSpaceCoin, true, 1f);
+        HideObj();
+    }
+}
