@@ -62,6 +62,6 @@ public class FireCrackerProp : PropBase
         FireCrackerFlyAttackProp flyTarget = fireFireTran.GetComponent<FireCrackerFlyAttackProp>();
 
         // The spawned projectile carries the damage, which defaults to 5.
-        flyTarget.SetFire(attackBossHP);
+        flyTarget.SetFire(attackBossHP, true);
     }
 }

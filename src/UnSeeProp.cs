@@ -90,6 +90,6 @@ public class UnSeeProp : PropBase
 
     void Complete()
     {
-        SceneParticleController.Instance.PlayParticle("FX_jifen01", transform.position);
+        SceneParticleController.Instance.PlayParticle("FX_jifen01", transform.position, 1f);
     }
 }

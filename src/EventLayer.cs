@@ -1,0 +1,8 @@
+/// <summary>
+/// 可点击的层
+/// </summary>
+public enum EventLayer {
+	Nothing,
+	UI,
+	FirstDialog
+}

@@ -1,0 +1,35 @@
+/// <summary>
+/// 道具/障碍/怪物的类型，Null 为没有特殊处理的道具（金币、水果等）
+/// </summary>
+public enum ItemType {
+	Null,
+	CommonObstacle,
+	LittleObstacle,
+	JumpObstacle,
+	RollObstacle,
+	RollAndJump,
+	TruckObstacle,
+	CarObstacle,
+	MovingCar,
+	RollStone,
+	PortraitStone,
+	WoodCask,
+	HaMaJing,
+	BianFuJing,
+	HeiChiHei,
+	WuGongJing,
+	EYuJing,
+	ZhiZhuJing,
+	MeiNvGuai,
+	Boss,
+	Spring,
+	SpringBed,
+	Magnet,
+	ProtectShield,
+	SuperPower,
+	Aircraft,
+	MultiplyCoin,
+	MultiplyScore,
+	AddHpItem,
+	AttackBossItem
+}

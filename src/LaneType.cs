@@ -1,0 +1,8 @@
+/// <summary>
+/// 车道
+/// </summary>
+public enum LaneType {
+	Left,
+	Center,
+	Right
+}

@@ -1,0 +1,29 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// 加载页：加载 GlobalConst.SceneName 指定的场景。加载页跨场景保留，游戏场景准备好后开始游戏。
+/// </summary>
+public class LoadingPage : MonoSingletonBase<LoadingPage>
+{
+    public void LoadScene()
+    {
+        DontDestroyOnLoad(gameObject);
+        GlobalConst.IsReady = false;
+        SceneManager.LoadScene(GlobalConst.SceneName.ToString());
+        if (GlobalConst.SceneName == SceneStyle.GameScene)
+        {
+            StartCoroutine(StartGameIE());
+        }
+    }
+
+    IEnumerator StartGameIE()
+    {
+        while (GameController.Instance == null || !GlobalConst.IsReady)
+        {
+            yield return null;
+        }
+        GameController.Instance.StartFromLoading();
+    }
+}

@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 角色数据，ID 为 类型*100+等级，每个类型从 1 级到满级各一行
+/// </summary>
+public class ModelData : IData {
+
+	private static ModelData instance;
+
+	private ModelData() {
+		InitData("Data/ModelData");
+	}
+
+	public static ModelData Instance {
+		get {
+			if (instance == null) {
+				instance = new ModelData();
+			}
+			return instance;
+		}
+	}
+
+	/// <summary>
+	/// 每个角色类型一个ID：玩家已召唤的用玩家的ID，否则为 0 级（类型*100）
+	/// </summary>
+	public int[] GetAllModelIds() {
+		int[] modelState = SingletonBase<PlayerData>.Instance.GetModelState();
+		List<int> ids = new List<int>();
+		for (int i = 0; i < idList.Count; i++) {
+			int type = IDTool.GetModelType(idList[i]);
+			if (ids.Count > 0 && IDTool.GetModelType(ids[ids.Count - 1]) == type) {
+				continue;
+			}
+			int id = type * 100;
+			for (int j = 0; j < modelState.Length; j++) {
+				if (IDTool.GetModelType(modelState[j]) == type) {
+					id = modelState[j];
+				}
+			}
+			ids.Add(id);
+		}
+		return ids.ToArray();
+	}
+
+	/// <summary>
+	/// 表的行数
+	/// </summary>
+	public int GetDataRow() {
+		return idList.Count;
+	}
+
+	public string GetName(int id) {
+		return GetProperty("Name", id);
+	}
+
+	public string GetDesc(int id) {
+		return GetProperty("Desc", id);
+	}
+
+	public string GetPrefabName(int id) {
+		return GetProperty("PrefabName", id);
+	}
+
+	public string GetPlayerIcon(int id) {
+		return GetProperty("PlayerIcon", id);
+	}
+
+	/// <summary>
+	/// 展示音效名的前缀（加 "Show"）
+	/// </summary>
+	public string GetAudioName(int id) {
+		return GetProperty("AudioName", id);
+	}
+
+	public int GetHP(int id) {
+		return int.Parse(GetProperty("HP", id));
+	}
+
+	/// <summary>
+	/// 攻击力
+	/// </summary>
+	public float GetAttack(int id) {
+		return float.Parse(GetProperty("Attack", id));
+	}
+
+	public int GetMaxLevel(int id) {
+		return int.Parse(GetProperty("MaxLevel", id));
+	}
+
+	public float GetCoinAddPercent(int id) {
+		return float.Parse(GetProperty("CoinAddPercent", id));
+	}
+
+	public float GetScoreAddPercent(int id) {
+		return float.Parse(GetProperty("ScoreAddPercent", id));
+	}
+
+	public string GetSkillName(int id) {
+		return GetProperty("SkillName", id);
+	}
+
+	public string GetSkillDesc(int id) {
+		return GetProperty("SkillDesc", id);
+	}
+
+	public string GetSkillIcon(int id) {
+		return GetProperty("SkillIcon", id);
+	}
+
+	/// <summary>
+	/// 升到这一级的花费类型（PlayerData.ItemType 的名字：Coin 或 Jewel）
+	/// </summary>
+	public string GetUpgradeType(int id) {
+		return GetProperty("UpgradeType", id);
+	}
+
+	/// <summary>
+	/// 升到这一级的花费数量
+	/// </summary>
+	public int GetUpgradeCount(int id) {
+		return int.Parse(GetProperty("UpgradeCount", id));
+	}
+}

@@ -1,0 +1,10 @@
+// Plain stand-in for DOTween's LoopType (DG.Tweening).
+namespace DG.Tweening
+{
+    public enum LoopType
+    {
+        Restart,
+        Yoyo,
+        Incremental
+    }
+}

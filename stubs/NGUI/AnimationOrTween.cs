@@ -1,0 +1,10 @@
+// Plain stand-in for NGUI's namespace AnimationOrTween (only `using`d by the game).
+namespace AnimationOrTween
+{
+    public enum Direction
+    {
+        Reverse = -1,
+        Toggle = 0,
+        Forward = 1
+    }
+}

@@ -1,0 +1,20 @@
+// Plain stand-in for Unity's ParticleSystem (UnityEngine): keeps the playing flag; no particles.
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        private bool playing;
+
+        public bool isPlaying { get { return playing; } }
+
+        public void Play()
+        {
+            playing = true;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Plain stand-in for Unity's Color (UnityEngine).
+namespace UnityEngine
+{
+    public struct Color
+    {
+        public float r;
+        public float g;
+        public float b;
+        public float a;
+
+        public Color(float r, float g, float b, float a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
+    }
+}
