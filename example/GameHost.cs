@@ -116,10 +116,28 @@ public static class GameHost
             return "box " + UIManager.Instance.curBoxType;
         }
         GameData data = GameData.Instance;
-        Transform player = PlayerController.Instance.transform;
         return string.Format("coins {0}  score {1}  distance {2:0}  HP {3}  energy {4}  lane {5}  box {6}",
             data.CollectCoin, data.ScoreCount, data.RunDistance, data.PlayerHP, data.CurEnergyNum,
-            PlayerTurnController.Instance.GetLaneType(player.position, PlayerController.Instance.GetPlayerDir()),
-            GameUIManager.Instance.curBoxType);
+            Lane(), GameUIManager.Instance.curBoxType);
+    }
+
+    /// <summary>
+    /// The lane whose line the runner is nearest to.
+    /// </summary>
+    public static LaneType Lane()
+    {
+        Transform player = PlayerController.Instance.transform;
+        LaneType nearest = LaneType.Center;
+        float nearestDistance = float.MaxValue;
+        foreach (LaneType lane in Enum.GetValues(typeof(LaneType)))
+        {
+            float distance = Vector3.Distance(player.position, PlayerTurnController.Instance.GetTargetPos(player.position, PlayerController.Instance.GetPlayerDir(), lane));
+            if (distance < nearestDistance)
+            {
+                nearest = lane;
+                nearestDistance = distance;
+            }
+        }
+        return nearest;
     }
 }
