@@ -10,7 +10,7 @@ public class UIProgress : MonoBehaviour
     //倒计时开始
     public void StartCountDown(float maxValueTemp)
     {
-        if (!gameObject.activeInHierarchy)
+        if (!transform.parent.gameObject.activeInHierarchy)
             return;
         gameObject.SetActive(true);
         StopCoroutine("CountDown");
