@@ -71,6 +71,33 @@ public static class GameHost
     }
 
     /// <summary>
+    /// Drags the mouse 100 pixels from the middle of the screen; a named box under the finger gets the
+    /// slide messages, as its drag area would send them.
+    /// </summary>
+    public static void Swipe(string direction, string objectName = null)
+    {
+        Vector3 from = new Vector3(640, 360, 0);
+        Vector3 to = from + (direction == "left" ? Vector3.left : direction == "right" ? Vector3.right : direction == "up" ? Vector3.up : Vector3.down) * 100;
+        GameObject target = objectName == null ? null : GameObject.Find(objectName);
+        Input.mousePosition = from;
+        Input.SetMouseButton(0, true, true, false);
+        if (target != null)
+        {
+            target.SendMessage("SlideOnDown");
+        }
+        Host.Frame(FrameTime);
+        Input.mousePosition = to;
+        Input.SetMouseButton(0, false, true, false);
+        Host.Frame(FrameTime);
+        Input.SetMouseButton(0, false, false, true);
+        if (target != null)
+        {
+            target.SendMessage("SlideOnUp");
+        }
+        Host.Frame(FrameTime);
+    }
+
+    /// <summary>
     /// Runs one typed line; false once it is quit.
     /// </summary>
     public static bool Run(string line)
@@ -91,6 +118,9 @@ public static class GameHost
                 break;
             case "load":
                 Load(words[1]);
+                break;
+            case "swipe":
+                Swipe(words[1], words.Length > 2 ? words[2] : null);
                 break;
             case "click":
                 Click(words[1], words[2], words.Length > 3 ? (object)int.Parse(words[3]) : null);
@@ -118,7 +148,7 @@ public static class GameHost
         GameData data = GameData.Instance;
         return string.Format("coins {0}  score {1}  distance {2:0}  HP {3}  energy {4}  lane {5}  box {6}",
             data.CollectCoin, data.ScoreCount, data.RunDistance, data.PlayerHP, data.CurEnergyNum,
-            Lane(), GameUIManager.Instance.curBoxType);
+            Lane(), GameGuideBox.Instance.gameObject.activeSelf ? "GameGuideBox" : GameUIManager.Instance.curBoxType.ToString());
     }
 
     /// <summary>
