@@ -13,7 +13,7 @@ public static class GameHost
     /// </summary>
     static readonly Dictionary<string, string[]> sceneRoots = new Dictionary<string, string[]>
     {
-        { "GameScene", new[] { "Pools", "GameManager", "Player", "SpaceGame" } },
+        { "GameScene", new[] { "Pools", "GameManager", "Player", "SpaceGame", "GameHud" } },
         { "UIScene", new[] { "Pools", "UIRoot" } },
     };
 

@@ -57,6 +57,11 @@ public class CharacterDetailBox : UIBoxBase
         InitData();
     }
 
+    void OnDestroy()
+    {
+        SingletonBase<PlayerData>.Instance.UpdateModelChangeEvent -= UpgradeEvent;
+    }
+
     private void InitData()
     {
         modelId = SingletonBase<PlayerData>.Instance.GetSelectedModel();
@@ -139,8 +144,8 @@ public class CharacterDetailBox : UIBoxBase
         skillName.text = ModelData.Instance.GetSkillName(showModelId);
         skillText.text = ModelData.Instance.GetSkillDesc(showModelId);
         // The percent comes in as a fraction, so 0.15 shows as "+15%".
-        CoinAddText.text = "+" + (ModelData.Instance.GetCoinAddPercent(showModelId) * 100).ToString() + "%";
-        ScoreAddText.text = "+" + (ModelData.Instance.GetScoreAddPercent(showModelId) * 100).ToString() + "%";
+        CoinAddText.text = "+" + (ModelData.Instance.GetCoinAddPercent(showModelId) * 100).ToString("G7") + "%";
+        ScoreAddText.text = "+" + (ModelData.Instance.GetScoreAddPercent(showModelId) * 100).ToString("G7") + "%";
         skillIconSprite.SetSprite(ModelData.Instance.GetSkillIcon(showModelId));
 
         int maxLevel = ModelData.Instance.GetMaxLevel(showModelId);

@@ -13,6 +13,13 @@ public class CharacterSelectBox : UIBoxBase
     public override void Init()
     {
         Instance = this;
+        // 召唤或升级后刷新显示
+        SingletonBase<PlayerData>.Instance.UpdateModelChangeEvent += modelInfo.Init;
+    }
+
+    void OnDestroy()
+    {
+        SingletonBase<PlayerData>.Instance.UpdateModelChangeEvent -= modelInfo.Init;
     }
 
     public override void Show()

@@ -17,6 +17,7 @@ public class GameUIManager : MonoSingletonBase<GameUIManager>
         // 这些界面在显示之前就通过各自的 Instance 调用，所以先加载
         LoadBox("GiftBox");
         LoadBox("OneKeyFullLevelBox");
+        LoadBox("CharacterDetailBox");
         LoadBox("GameRewardBox");
         LoadBox("LevelGiftBox");
         LoadBox("GameGuideBox");

@@ -58,7 +58,7 @@ public class ModelInfo : MonoBehaviour {
         }
         upgradeType = ModelData.Instance.GetUpgradeType(showModelId);
         upgradeCount = ModelData.Instance.GetUpgradeCount(showModelId);
-        ScoreAddText.text = ("+") + ModelData.Instance.GetCoinAddPercent(showModelId) * 100+"%";
+        ScoreAddText.text = ("+") + (ModelData.Instance.GetCoinAddPercent(showModelId) * 100).ToString("G7")+"%";
         descText.text = ModelData.Instance.GetDesc(showModelId);
         maxLevel = ModelData.Instance.GetMaxLevel(showModelId);
         //设置气泡数据

@@ -45,6 +45,9 @@ public class PetBox : UIBoxBase {
 		SingletonBase<PlayerData>.Instance.UpdatePetChangeEvent += UpgradeEvent;
 		InitData();
 	}
+	void OnDestroy(){
+		SingletonBase<PlayerData>.Instance.UpdatePetChangeEvent -= UpgradeEvent;
+	}
 	//设置宠物即时对象，初始化宠物框
 	private void InitData(){
 		//灰色按钮的数目，判断是否全部解锁，如果全解锁，礼包隐藏
@@ -152,7 +155,7 @@ public class PetBox : UIBoxBase {
 		petDesc.text = PetData.Instance.GetDes(petId);
 
 		float skill1Percent = PetData.Instance.GetSkill1Percent(petId) * 100;
-		skill1Text.text = PetData.Instance.GetSkill1Desc(petId).Replace("S", skill1Percent.ToString());
+		skill1Text.text = PetData.Instance.GetSkill1Desc(petId).Replace("S", skill1Percent.ToString("G7"));
 
 		int maxLevel = PetData.Instance.GetMaxLevel(petId);
 		int curLevel = IDTool.GetModelLevel(petId);

@@ -149,10 +149,10 @@ public class RebornBox : UIBoxBase
     public void RebornOnClick()
     {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-        if (PayJsonData.Instance.GetUsePropsState(PayType.Reborn))
+        if (PayJsonData.Instance.GetUsePropsState(payType))
         {
-            int payCount = PayJsonData.Instance.GetPropsCostCount(PayType.Reborn);
-            PlayerData.ItemType paytype = PayJsonData.Instance.GetPropsCostType(PayType.Reborn);
+            int payCount = PayJsonData.Instance.GetPropsCostCount(payType);
+            PlayerData.ItemType paytype = PayJsonData.Instance.GetPropsCostType(payType);
             // Items are deducted first, and the success path is then reused so revive and logging
             // happen in one place.
             if (PlayerData.Instance.GetItemNum(paytype) >= payCount)

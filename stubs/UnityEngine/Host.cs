@@ -88,9 +88,16 @@ namespace UnityEngine
             }
         }
 
-        // Destroys every object without calling its scripts, and clears the stand-in's state, for a fresh test.
+        // Destroys every object calling only its scripts' OnDestroy, and clears the stand-in's state, for a fresh test.
         public static void Reset()
         {
+            foreach (MonoBehaviour script in behaviours.ToArray())
+            {
+                if (script.awoken && !script.destroyed)
+                {
+                    script.CallLifecycle("OnDestroy");
+                }
+            }
             foreach (GameObject gameObject in objects)
             {
                 gameObject.destroyed = true;
@@ -233,6 +240,14 @@ namespace UnityEngine
                 {
                     script.isLive = false;
                     script.CallLifecycle("OnDisable");
+                }
+            }
+            foreach (Component component in components)
+            {
+                MonoBehaviour script = component as MonoBehaviour;
+                if (script != null && script.awoken)
+                {
+                    script.CallLifecycle("OnDestroy");
                 }
             }
             foreach (Component component in components)

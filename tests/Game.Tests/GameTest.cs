@@ -13,6 +13,7 @@ public abstract class GameTest
         Host.Reset();
         PlayerPrefs.DeleteAll();
         Random.InitState(1);
+        GlobalConst.ShowBoxType = UIBoxType.MainInterface;
         GameHost.Start();
     }
 

@@ -1,0 +1,107 @@
+using UnityEngine;
+using Xunit;
+
+public class CharacterTests : GameTest
+{
+    static PlayerData Player
+    {
+        get { return PlayerData.Instance; }
+    }
+
+    static CharacterDetailBox Box
+    {
+        get { return CharacterDetailBox.Instance; }
+    }
+
+    static void OpenDetail()
+    {
+        GameHost.Load("UI");
+        UIManager.Instance.Show(UIBoxType.CharacterSelectBox);
+        GameHost.Click("CharacterSelectBox", "UpgradeOnClick");
+        GameHost.Wait(2);
+    }
+
+    static int ActiveHpSteps()
+    {
+        int count = 0;
+        foreach (Transform step in Box.hpFront)
+        {
+            count += step.gameObject.activeSelf ? 1 : 0;
+        }
+        return count;
+    }
+
+    [Fact]
+    public void PageToALockedCharacterSeeItsStatsAndSummonIt()
+    {
+        Player.SetItemNum(PlayerData.ItemType.Coin, 2500);
+        OpenDetail();
+        Assert.Equal(UIBoxType.CharacterDetailBox, UIManager.Instance.curBoxType);
+
+        GameHost.Click("CharacterDetailBox", "RightOnClick");
+        GameHost.Wait(2);
+        Assert.Equal("二娃", Box.titleText.text);
+        Assert.Equal("2000", Box.UpgradeCost.text);
+        Assert.Equal("召 唤", Box.upgradeBtnText.text);
+        Assert.True(Box.upgradeTips.gameObject.activeSelf);
+        Assert.Equal(3, ActiveHpSteps());
+
+        GameHost.Click("CharacterDetailBox", "UpgradeOnClick");
+        Assert.Equal(new[] { 101, 201 }, Player.GetModelState());
+        Assert.Equal(500, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal("二娃  等级1", Box.titleText.text);
+        Assert.Equal(201, Player.GetSelectedModel());
+    }
+
+    [Fact]
+    public void PagingWrapsAtBothEndsAndWaitsForTheSwitch()
+    {
+        OpenDetail();
+        GameHost.Click("CharacterDetailBox", "LeftOnClick");
+        Assert.Equal(1, Box.modelIndex);
+        GameHost.Click("CharacterDetailBox", "LeftOnClick");
+        Assert.Equal(1, Box.modelIndex);
+        GameHost.Wait(2);
+        GameHost.Click("CharacterDetailBox", "RightOnClick");
+        Assert.Equal(0, Box.modelIndex);
+        Assert.Equal("大娃  等级1", Box.titleText.text);
+    }
+
+    [Fact]
+    public void UpgradeShortOfJewelsOpensTheJewelGiftAndSpendsNothing()
+    {
+        Player.UpdateModelState(104);
+        Player.SetItemNum(PlayerData.ItemType.Jewel, 5);
+        OpenDetail();
+        Assert.Equal("+15%", Box.CoinAddText.text);
+        Assert.Equal(4, ActiveHpSteps());
+        Assert.True(Box.OnekeyFullLevelBtnGO.activeSelf);
+
+        GameHost.Click("CharacterDetailBox", "UpgradeOnClick");
+        Assert.Equal(UIBoxType.GiftBox, UIManager.Instance.curBoxType);
+        Assert.Equal("钻石礼包", GiftBox.Instance.TitleText.text);
+        Assert.Equal(104, Player.GetModelState()[0]);
+        Assert.Equal(5, Player.GetItemNum(PlayerData.ItemType.Jewel));
+    }
+
+    [Fact]
+    public void SummonOnTheSelectBoxChargesOnceThenOpensTheDetail()
+    {
+        Player.SetSelectedModel(200);
+        Player.SetItemNum(PlayerData.ItemType.Coin, 5000);
+        GameHost.Load("UI");
+        UIManager.Instance.Show(UIBoxType.CharacterSelectBox);
+        ModelInfo info = CharacterSelectBox.Instance.modelInfo;
+        Assert.Equal("二娃", info.LVText.text);
+
+        GameHost.Click("CharacterSelectBox", "UpgradeOnClick");
+        Assert.Equal(3000, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal("二娃 等级1", info.LVText.text);
+
+        GameHost.Click("CharacterSelectBox", "UpgradeOnClick");
+        Assert.Equal(new[] { 101, 201 }, Player.GetModelState());
+        Assert.Equal(3000, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(UIBoxType.CharacterDetailBox, UIManager.Instance.curBoxType);
+        Assert.Equal("二娃  等级1", Box.titleText.text);
+    }
+}

@@ -1,0 +1,135 @@
+using UnityEngine;
+using Xunit;
+
+public class HudTests : GameTest
+{
+    public HudTests()
+    {
+        // Without the new player guide, which would pause the run at the first obstacles.
+        Player.SetNewPlayerToFalse();
+        GameHost.Load("Game");
+        GameHost.Wait(1);
+    }
+
+    static PlayerData Player
+    {
+        get { return PlayerData.Instance; }
+    }
+
+    static int Coins
+    {
+        get { return Player.GetItemNum(PlayerData.ItemType.Coin); }
+    }
+
+    [Fact]
+    public void OwnedMagnetIsSpentAndItsTimerBarCountsDown()
+    {
+        Player.SetItemNum(PlayerData.ItemType.Magnet, 2);
+        GameHost.Click("GamePlayerUI", "UseMagnetOnClick");
+        Assert.True(Data.isMagnet);
+        Assert.Equal(1, Player.GetItemNum(PlayerData.ItemType.Magnet));
+        Assert.Equal("1", PlayerUI.Instance.MagnetItemData.NumberText.text);
+        Assert.Equal(1000, Coins);
+
+        UIProgress bar = PlayerUI.Instance.MagnetTimeProgress;
+        GameHost.Wait(5);
+        Assert.InRange(bar.progressBar.progress, 0.4f, 0.6f);
+        GameHost.Wait(5.5f);
+        Assert.False(Data.isMagnet);
+        Assert.False(bar.gameObject.activeSelf);
+
+        // A second magnet shows its bar again.
+        GameHost.Click("GamePlayerUI", "UseMagnetOnClick");
+        Assert.True(bar.gameObject.activeSelf);
+        Assert.Equal(0, Player.GetItemNum(PlayerData.ItemType.Magnet));
+    }
+
+    [Fact]
+    public void WithNoneOwnedTheItemIsBoughtAndARunningOneIsNotBoughtAgain()
+    {
+        GameHost.Click("GamePlayerUI", "UseShieldOnClick");
+        Assert.True(Data.isProtectShield);
+        Assert.Equal(800, Coins);
+
+        GameHost.Click("GamePlayerUI", "UseShieldOnClick");
+        Assert.Equal(800, Coins);
+        Assert.Equal(1, Data.UsePropsCounts);
+
+        // The aircraft costs 300 coins and its button hides once used.
+        GameHost.Click("GamePlayerUI", "UseAircraftOnClick");
+        Assert.Equal(500, Coins);
+        Assert.False(PlayerUI.Instance.AircraftItemData.gameObject.activeSelf);
+
+        // No magnet while enlarged.
+        GameHost.Wait(9);
+        GameHost.Press(KeyCode.E);
+        GameHost.Click("GamePlayerUI", "UseMagnetOnClick");
+        Assert.Equal(PlayerState.Enlarge, Data.CurPlayerState);
+        Assert.False(Data.isMagnet);
+        Assert.Equal(500, Coins);
+    }
+
+    [Fact]
+    public void ShortOfCoinsTheCoinGiftOpensAndARefusedPaymentGrantsNothing()
+    {
+        Player.SetItemNum(PlayerData.ItemType.Coin, 100);
+        GameHost.Click("GamePlayerUI", "UseMagnetOnClick");
+        Assert.True(Data.IsPause);
+        Assert.False(Data.isMagnet);
+        Assert.Equal(UIBoxType.GiftBox, GameUIManager.Instance.curBoxType);
+        Assert.Equal("X5000", GiftBox.Instance.CountTextArr[0].text);
+
+        GameHost.Click("GiftBox", "GetOnClick");
+        Assert.Equal(100, Coins);
+        Assert.False(Data.isMagnet);
+
+        GameHost.Click("GiftBox", "CloseOnClick");
+        Assert.False(Data.IsPause);
+        Assert.False(Data.isMagnet);
+        Assert.Equal(0, Data.UsePropsCounts);
+    }
+
+    [Fact]
+    public void PaidJewelGiftGrantsItsJewelsAndBuysTheDoubleCoin()
+    {
+        GameHost.Click("GamePlayerUI", "UseDoubleCoinOnClick");
+        Assert.Equal(UIBoxType.GiftBox, GameUIManager.Instance.curBoxType);
+        Assert.Equal(1f, Data.CoinMultiple);
+
+        AndroidJavaObject.PayResult = "Success";
+        GameHost.Click("GiftBox", "GetOnClick");
+        Assert.Equal(45, Player.GetItemNum(PlayerData.ItemType.Jewel));
+        Assert.Equal(2f, Data.CoinMultiple);
+        Assert.False(Data.IsPause);
+        Assert.False(PlayerUI.Instance.DoubleCoinItemData.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BossTipSlidesTheWarningInAndHidesTheBossModeButtons()
+    {
+        Transform tip = PathologicalGames.PoolManager.Pools["ItemPool"].Spawn("BossEnterTipsProp");
+        tip.position = PlayerController.Instance.transform.position + PlayerController.Instance.GetPlayerDir() * 3;
+        tip.GetComponent<ItemBase>().Init();
+        tip.GetComponent<ItemBase>().SetData(22);
+        GameHost.Wait(1);
+        Transform upBar = PlayerUI.Instance.bossUpBarTran;
+        Assert.True(upBar.parent.gameObject.activeSelf);
+        Assert.True(upBar.localPosition.x > 50);
+        Assert.False(PlayerUI.Instance.SuperPowerItemData.gameObject.activeSelf);
+        GameHost.Wait(3);
+        Assert.False(upBar.parent.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void XunBaoMissionDoneAddsAStarAndShowsItsNotice()
+    {
+        Data.CollectCoin = 20;
+        GameHost.Wait(0.5f);
+        Assert.Equal(1, MissionState.Instance.MissionAlreadyGet);
+        ShowMission notice = PlayerUI.Instance.showMission;
+        Assert.True(notice.gameObject.activeSelf);
+        Assert.Equal("收集20个金币", notice.ContentText.text);
+        GameHost.Wait(5.5f);
+        Assert.False(notice.gameObject.activeSelf);
+    }
+}

@@ -1,0 +1,83 @@
+using UnityEngine;
+using Xunit;
+
+public class ObstacleTests : RunTest
+{
+    [Fact]
+    public void HitsCostHpAndZeroHpOpensTheReviveBox()
+    {
+        ObstacleBase first = Put<ObstacleBase>("CommonObstacle", 31, 3);
+        ObstacleBase cleared = Put<ObstacleBase>("CommonObstacle", 31, 10);
+        GameHost.Wait(0.3f);
+        Assert.Equal(2, Data.PlayerHP);
+        Assert.True(first.isHurtPlayer);
+        // Just after a hit, the next obstacle is cleared away.
+        GameHost.Wait(0.3f);
+        Assert.False(cleared.gameObject.activeSelf);
+        Assert.Equal(2, Data.PlayerHP);
+
+        Put<ObstacleBase>("CommonObstacle", 31, 40);
+        Put<ObstacleBase>("CommonObstacle", 31, 80);
+        GameHost.Wait(4.2f);
+        Assert.Equal(0, Data.PlayerHP);
+        Assert.True(Data.IsDead && Data.IsPause);
+        Assert.Equal(UIBoxType.GameRebornBox, GameUIManager.Instance.curBoxType);
+    }
+
+    [Fact]
+    public void ShieldAbsorbsAHit()
+    {
+        Put<PropBase>("ProtectShieldProp", 11, 3);
+        ObstacleBase obstacle = Put<ObstacleBase>("CommonObstacle", 31, 8);
+        GameHost.Wait(0.6f);
+        Assert.Equal(3, Data.PlayerHP);
+        Assert.False(obstacle.gameObject.activeSelf);
+        Assert.True(Data.isProtectShield);
+    }
+
+    [Fact]
+    public void StrongerOrEnlargedRunnerKnocksThemFlyingWithTheirDrops()
+    {
+        // A little obstacle's attack 0 is below the runner's 1; it drops a fruit at the runner.
+        ObstacleBase little = Put<ObstacleBase>("LittleObstacle", 33, 3);
+        GameHost.Wait(0.5f);
+        Assert.Equal(3, Data.PlayerHP);
+        Assert.Equal(10, Data.ScoreCount);
+        Assert.True(little.transform.position.y > 1);
+
+        GameHost.Press(KeyCode.E);
+        ObstacleBase monster = Put<ObstacleBase>("HaMaObs", 53, 4);
+        GameHost.Wait(0.5f);
+        Assert.Equal(3, Data.PlayerHP);
+        Assert.Equal(1, Data.KillHaMa);
+        Assert.True(monster.transform.position.y > 1);
+    }
+
+    [Fact]
+    public void MovingObstaclesComeTowardsTheRunner()
+    {
+        ObstacleBase car = Put<ObstacleBase>("MovingObstacle", 35, 60, 1.8f);
+        ObstacleBase stone = Put<ObstacleBase>("MovingAndRollingObstacle", 36, 60, -1.8f);
+        float start = car.transform.position.z;
+        GameHost.Wait(1);
+        Assert.True(car.transform.position.z < start - 20);
+        Assert.True(stone.transform.position.z < start - 5);
+    }
+
+    [Fact]
+    public void FullEnergySweepsTheObstaclesAheadAway()
+    {
+        Data.CurEnergyNum = 95;
+        Put<PropBase>("LeafProp", 6, 3);
+        ObstacleBase ahead = Put<ObstacleBase>("CommonObstacle", 31, 15);
+        ObstacleBase aside = Put<ObstacleBase>("RollObstacle", 34, 18, -1.8f);
+        GameHost.Wait(0.4f);
+        Assert.True(Data.isMustKill);
+        Assert.Equal(0, Data.CurEnergyNum);
+        GameHost.Wait(1);
+        Assert.Equal(3, Data.PlayerHP);
+        Assert.True(ahead.transform.position.y > 3 && aside.transform.position.y > 3);
+        GameHost.Wait(5);
+        Assert.False(Data.isMustKill);
+    }
+}
