@@ -45,4 +45,25 @@ public abstract class IData {
 		}
 		return string.Empty;
 	}
+
+	/// <summary>
+	/// 每个类型（ID/100）一个ID：玩家已有的用玩家的ID，否则为 0 级（类型*100）
+	/// </summary>
+	protected int[] GetIdOfEachType(int[] ownedIds) {
+		List<int> ids = new List<int>();
+		for (int i = 0; i < idList.Count; i++) {
+			int type = IDTool.GetModelType(idList[i]);
+			if (ids.Count > 0 && IDTool.GetModelType(ids[ids.Count - 1]) == type) {
+				continue;
+			}
+			int id = type * 100;
+			for (int j = 0; j < ownedIds.Length; j++) {
+				if (IDTool.GetModelType(ownedIds[j]) == type) {
+					id = ownedIds[j];
+				}
+			}
+			ids.Add(id);
+		}
+		return ids.ToArray();
+	}
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -25,22 +24,7 @@ public class ModelData : IData {
 	/// 每个角色类型一个ID：玩家已召唤的用玩家的ID，否则为 0 级（类型*100）
 	/// </summary>
 	public int[] GetAllModelIds() {
-		int[] modelState = SingletonBase<PlayerData>.Instance.GetModelState();
-		List<int> ids = new List<int>();
-		for (int i = 0; i < idList.Count; i++) {
-			int type = IDTool.GetModelType(idList[i]);
-			if (ids.Count > 0 && IDTool.GetModelType(ids[ids.Count - 1]) == type) {
-				continue;
-			}
-			int id = type * 100;
-			for (int j = 0; j < modelState.Length; j++) {
-				if (IDTool.GetModelType(modelState[j]) == type) {
-					id = modelState[j];
-				}
-			}
-			ids.Add(id);
-		}
-		return ids.ToArray();
+		return GetIdOfEachType(SingletonBase<PlayerData>.Instance.GetModelState());
 	}
 
 	/// <summary>

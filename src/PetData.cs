@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -25,22 +24,7 @@ public class PetData : IData {
 	/// 每个宠物类型一个ID：玩家已有的用玩家的ID，否则为 0 级（类型*100）
 	/// </summary>
 	public int[] GetAllPetIds() {
-		int[] petState = SingletonBase<PlayerData>.Instance.GetPetState();
-		List<int> ids = new List<int>();
-		for (int i = 0; i < idList.Count; i++) {
-			int type = IDTool.GetModelType(idList[i]);
-			if (ids.Count > 0 && IDTool.GetModelType(ids[ids.Count - 1]) == type) {
-				continue;
-			}
-			int id = type * 100;
-			for (int j = 0; j < petState.Length; j++) {
-				if (IDTool.GetModelType(petState[j]) == type) {
-					id = petState[j];
-				}
-			}
-			ids.Add(id);
-		}
-		return ids.ToArray();
+		return GetIdOfEachType(SingletonBase<PlayerData>.Instance.GetPetState());
 	}
 
 	public string GetName(int id) {

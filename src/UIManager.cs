@@ -1,17 +1,8 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
-/// UI场景的界面管理。场景开始时打开 GlobalConst.ShowBoxType 指定的界面；
-/// 界面第一次显示时从 Resources/Prefabs/UI/界面名 加载到本物体下并初始化一次，curBoxType 为最上层的界面。
+/// UI场景的界面管理。场景开始时打开 GlobalConst.ShowBoxType 指定的界面。
 /// </summary>
-public class UIManager : MonoSingletonBase<UIManager>
+public class UIManager : BoxManagerBase<UIManager>
 {
-    public UIBoxType curBoxType;
-
-    private Dictionary<string, UIBoxBase> boxDic = new Dictionary<string, UIBoxBase>();
-    private List<UIBoxType> showBoxList = new List<UIBoxType>();
-
     void Start()
     {
         // 这些界面在显示之前就通过各自的 Instance 调用，所以先加载
@@ -20,41 +11,5 @@ public class UIManager : MonoSingletonBase<UIManager>
         LoadBox("OneKeyFullPetLevelBox");
         LoadBox("GameGuideBox");
         Show(GlobalConst.ShowBoxType);
-    }
-
-    public void Show(UIBoxType boxType)
-    {
-        UIBoxBase box = LoadBox(boxType.ToString());
-        showBoxList.Remove(boxType);
-        showBoxList.Add(boxType);
-        curBoxType = boxType;
-        box.Show();
-    }
-
-    /// <summary>
-    /// 界面自己的 Hide 已关闭界面物体，这里只移出显示列表。
-    /// </summary>
-    public void Hide(UIBoxType boxType)
-    {
-        showBoxList.Remove(boxType);
-        if (showBoxList.Count > 0)
-        {
-            curBoxType = showBoxList[showBoxList.Count - 1];
-        }
-    }
-
-    private UIBoxBase LoadBox(string boxName)
-    {
-        UIBoxBase box;
-        if (!boxDic.TryGetValue(boxName, out box))
-        {
-            GameObject boxObj = Instantiate(Resources.Load<GameObject>("Prefabs/UI/" + boxName), transform);
-            boxObj.name = boxName;
-            box = boxObj.GetComponent<UIBoxBase>();
-            boxDic.Add(boxName, box);
-            box.Init();
-            boxObj.SetActive(false);
-        }
-        return box;
     }
 }
