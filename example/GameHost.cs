@@ -71,13 +71,14 @@ public static class GameHost
     }
 
     /// <summary>
-    /// Drags the mouse 100 pixels from the middle of the screen; a named box under the finger gets the
+    /// Drags the mouse about 100 pixels from the middle of the screen; a named box under the finger gets the
     /// slide messages, as its drag area would send them.
     /// </summary>
     public static void Swipe(string direction, string objectName = null)
     {
         Vector3 from = new Vector3(640, 360, 0);
-        Vector3 to = from + (direction == "left" ? Vector3.left : direction == "right" ? Vector3.right : direction == "up" ? Vector3.up : Vector3.down) * 100;
+        // A finger drifts a few pixels sideways; a swipe with no sideways travel reads as no direction.
+        Vector3 to = from + (direction == "left" ? Vector3.left : direction == "right" ? Vector3.right : direction == "up" ? Vector3.up : Vector3.down) * 100 + Vector3.right * 5;
         GameObject target = objectName == null ? null : GameObject.Find(objectName);
         Input.mousePosition = from;
         Input.SetMouseButton(0, true, true, false);

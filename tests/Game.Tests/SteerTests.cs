@@ -3,28 +3,13 @@ using Xunit;
 
 public class SteerTests : RunTest
 {
-    /// <summary>
-    /// A mouse drag from the middle of the screen, as a finger swipe.
-    /// </summary>
-    static void Swipe(float dx, float dy)
-    {
-        Input.mousePosition = new Vector3(400, 300, 0);
-        Input.SetMouseButton(0, true, true, false);
-        Host.Frame(GameHost.FrameTime);
-        Input.mousePosition = new Vector3(400 + dx, 300 + dy, 0);
-        Input.SetMouseButton(0, false, true, false);
-        Host.Frame(GameHost.FrameTime);
-        Input.SetMouseButton(0, false, false, true);
-        Host.Frame(GameHost.FrameTime);
-    }
-
     [Fact]
     public void KeysAndSwipesChangeLaneJumpAndSlide()
     {
         GameHost.Press(KeyCode.A);
         GameHost.Wait(0.5f);
         Assert.Equal(LaneType.Left, GameHost.Lane());
-        Swipe(100, 5);
+        GameHost.Swipe("right");
         GameHost.Wait(0.5f);
         Assert.Equal(LaneType.Center, GameHost.Lane());
         GameHost.Press(KeyCode.RightArrow);
@@ -39,10 +24,10 @@ public class SteerTests : RunTest
         Assert.Equal(PlayerState.Null, Data.CurPlayerState);
         Assert.Equal(0, Player.position.y);
 
-        Swipe(5, -100);
+        GameHost.Swipe("down");
         Assert.Equal(PlayerState.Roll, Data.CurPlayerState);
         GameHost.Wait(1);
-        Swipe(5, 100);
+        GameHost.Swipe("up");
         Assert.Equal(PlayerState.Jump, Data.CurPlayerState);
     }
 
@@ -52,9 +37,9 @@ public class SteerTests : RunTest
         GameHost.Press(KeyCode.E);
         Assert.Equal(PlayerState.Enlarge, Data.CurPlayerState);
         GameHost.Press(KeyCode.W);
-        Swipe(5, 100);
+        GameHost.Swipe("up");
         GameHost.Press(KeyCode.S);
-        Swipe(-5, -100);
+        GameHost.Swipe("down");
         GameHost.Wait(0.2f);
         Assert.Equal(PlayerState.Enlarge, Data.CurPlayerState);
         Assert.Equal(0, Player.position.y);
