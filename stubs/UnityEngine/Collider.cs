@@ -7,8 +7,6 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
 
-        public bool isTrigger { get; set; }
-
         internal virtual Vector3 BoxCenter { get { return Vector3.zero; } }
 
         internal virtual Vector3 BoxSize { get { return Vector3.one; } }

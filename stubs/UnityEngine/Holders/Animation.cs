@@ -27,10 +27,5 @@ namespace UnityEngine
         {
             playing = false;
         }
-
-        public bool IsPlaying(string name)
-        {
-            return playing && clipName == name;
-        }
     }
 }
