@@ -2,8 +2,5 @@
 /// 奖励类型：1 到 3 是星级奖励，MiZhang 是额外奖励
 /// </summary>
 public enum AwardType {
-	OneStar = 1,
-	TwoStar = 2,
-	ThreeStar = 3,
 	MiZhang = 4
 }

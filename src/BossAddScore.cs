@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// BOSS 战的加分（只有一行，ID 1）
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 局内直接购买道具的价格
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 挑战模式数据，ID 为挑战关卡
 /// </summary>

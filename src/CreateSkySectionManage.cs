@@ -43,10 +43,6 @@ public class CreateSkySectionManage : MonoBehaviour
     /// </summary>
     public void CreateNextSection()
     {
-        if (sectionIDList.Count < 1)
-        {
-            return;
-        }
         Transform creatSection = Instantiate(setionPrefab);
         creatSection.parent = transform;
         Section curSection = creatSection.GetComponent<Section>();
@@ -89,10 +85,10 @@ public class CreateSkySectionManage : MonoBehaviour
     /// </summary>
     public void RecycleAllSection()
     {
-        while (sectionList.Count > 0)
+        foreach (Section section in sectionList)
         {
-            sectionList[0].Recycle();
-            sectionList.RemoveAt(0);
+            section.Recycle();
         }
+        sectionList.Clear();
     }
 }

@@ -10,11 +10,6 @@ public class DropItemManager : MonoSingletonBase<DropItemManager>
 {
     private SpawnPool itemPool;
 
-    /// <summary>
-    /// Dropped items belong to no section, so they go back to the pool after this time.
-    /// </summary>
-    private float dropItemLifeTime = 10f;
-
     public void Init()
     {
         itemPool = PoolManager.Pools["ItemPool"];
@@ -37,17 +32,7 @@ public class DropItemManager : MonoSingletonBase<DropItemManager>
     /// The lists are item ids and their chances (0 to 1), both separated by ','; each id rolls its
     /// own chance.
     /// </summary>
-    public void DropFruit(Vector3 pos, string fruitArr, string fruitRateArr)
-    {
-        DropItems(pos, fruitArr, fruitRateArr);
-    }
-
-    public void DropProp(Vector3 pos, string propArr, string propRateArr)
-    {
-        DropItems(pos, propArr, propRateArr);
-    }
-
-    private void DropItems(Vector3 pos, string itemArr, string rateArr)
+    public void DropFruit(Vector3 pos, string itemArr, string rateArr)
     {
         string[] ids = itemArr.Split(',');
         string[] rates = rateArr.Split(',');
@@ -59,6 +44,11 @@ public class DropItemManager : MonoSingletonBase<DropItemManager>
                 SpawnItem(ItemData.Instance.GetPrefabName(itemId), itemId, pos);
             }
         }
+    }
+
+    public void DropProp(Vector3 pos, string propArr, string propRateArr)
+    {
+        DropFruit(pos, propArr, propRateArr);
     }
 
     /// <summary>
@@ -92,9 +82,12 @@ public class DropItemManager : MonoSingletonBase<DropItemManager>
         return itemTran;
     }
 
+    /// <summary>
+    /// Dropped items belong to no section, so they go back to the pool after a while.
+    /// </summary>
     private IEnumerator RecycleItem(ItemBase item)
     {
-        yield return new WaitForSeconds(dropItemLifeTime);
+        yield return new WaitForSeconds(10f);
         item.Reset();
         itemPool.Despawn(item.transform);
     }

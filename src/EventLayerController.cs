@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 记录当前接收点击事件的界面层
 /// </summary>

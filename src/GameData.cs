@@ -8,7 +8,6 @@ public class GameData : MonoSingletonBase<GameData>
 {
     public delegate void PlayerDataChangeHandler(float value);
     public delegate void GameStateChangeHandler(bool isPause, bool isEnd);
-    public delegate void PlayerStateChangeHandler(PlayerState playerState);
 
     public event PlayerDataChangeHandler CollectCoinEvent;
     public event PlayerDataChangeHandler ScoreCountEvent;
@@ -20,7 +19,7 @@ public class GameData : MonoSingletonBase<GameData>
     public event PlayerDataChangeHandler PlayerEnergyEvent;
     public event PlayerDataChangeHandler CoinMultipleEvent;
     public event PlayerDataChangeHandler ScoreMultipleEvent;
-    public event PlayerStateChangeHandler PlayerStateChangeEvent;
+    public event System.Action<PlayerState> PlayerStateChangeEvent;
     public event GameStateChangeHandler GameStateChangeEvent;
 
     //<>--角色--<>
@@ -240,23 +239,20 @@ public class GameData : MonoSingletonBase<GameData>
         AnimatorManager anim = PlayerController.Instance.GetComponentInChildren<AnimatorManager>();
         if (PlayerHP > 0)
         {
-            if (isHitBack && anim != null)
+            if (isHitBack)
             {
                 anim.BeHit();
             }
             return;
         }
         IsDead = true;
-        if (anim != null)
+        if (isFallDown)
         {
-            if (isFallDown)
-            {
-                anim.FallDown();
-            }
-            else
-            {
-                anim.Dead();
-            }
+            anim.FallDown();
+        }
+        else
+        {
+            anim.Dead();
         }
         IsPause = true;
         GameUIManager.Instance.Show(UIBoxType.GameRebornBox);

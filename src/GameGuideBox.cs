@@ -23,7 +23,6 @@ public class GameGuideBox : UIBoxBase
         }
         if (uiGuideType == UIGuideType.NewPlayerGuide)
         {
-            NewPlayerGuideGO.SetActive(true);
             NewPlayerGuideGO.GetComponent<NewPlayerGuide>().Show(gameGuideType);
         }
     }

@@ -8,8 +8,6 @@ public class GameResumeBox : UIBoxBase
 {
     public EasyFontTextMesh CountText;
 
-    private int resumeCount = 3;
-
     public override void Show()
     {
         base.Show();
@@ -24,7 +22,7 @@ public class GameResumeBox : UIBoxBase
 
     IEnumerator ResumeCountIE()
     {
-        for (int i = resumeCount; i > 0; i--)
+        for (int i = 3; i > 0; i--)
         {
             CountText.text = i.ToString();
             yield return new WaitForSeconds(1f);

@@ -20,11 +20,11 @@ public class GameUIManager : BoxManagerBase<GameUIManager>
     /// </summary>
     protected override string GetBoxName(UIBoxType boxType)
     {
-        if (boxType == UIBoxType.ScoreBox && SingletonBase<PlayerData>.Instance.IsWuJinGameMode())
+        if (boxType == UIBoxType.ScoreBox && GameData.Instance.IsWuJingMode)
         {
             return "WujinScoreBox";
         }
-        if (boxType == UIBoxType.ScoreBox && SingletonBase<PlayerData>.Instance.GetGameMode() == PlayerData.GameMode.TiaoZhan.ToString())
+        if (boxType == UIBoxType.ScoreBox && GameData.Instance.isTiaoZhanModel)
         {
             return "TiaoZhanScoreBox";
         }

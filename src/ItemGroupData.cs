@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 物品组数据：Content 为 Section.ExplainContentStr 解析的内容，没有的ID返回空串
 /// </summary>

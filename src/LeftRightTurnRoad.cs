@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 左右转弯路：玩家选一边，路的终点就是那一边的终点
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 关卡数据
 /// </summary>

@@ -51,11 +51,6 @@ public class LevelGiftBox : UIBoxBase
             }
         }
         MonoSingletonBase<GameData>.Instance.IsPause = true;
-        Show();
-    }
-
-    public override void Show()
-    {
         base.Show();
         PayUIConfigurator.PayUIConfig(payType, TitleText, HintText1, HintText2, DescText1, DescText2, goGetBtn, goCancelBtn, CloseBtSprite, SetCancelBtn);
     }
@@ -66,15 +61,8 @@ public class LevelGiftBox : UIBoxBase
         MonoSingletonBase<GameData>.Instance.IsPause = false;
     }
 
-    public override void Back()
-    {
-        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-        Hide();
-    }
-
     private void SetCancelBtn(bool state)
     {
-        goCancelBtn.SetActive(state);
         goCloseBtn.SetActive(!state);
         if (state)
         {

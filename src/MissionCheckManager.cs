@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// 寻宝模式的关卡任务。Init 从关卡表读取所选关卡的任务（列 Mission1..Mission3，格式 计数名=目标=文本，

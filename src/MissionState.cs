@@ -15,8 +15,6 @@ public class MissionState : MonoBehaviour
 
     public int MissionAlreadyGet;
 
-    private float showScoreBoxDelay = 2f;
-
     void Awake()
     {
         Instance = this;
@@ -24,7 +22,6 @@ public class MissionState : MonoBehaviour
 
     public void Init()
     {
-        Instance = this;
         MissionAlreadyGet = 0;
         SetStar();
     }
@@ -49,7 +46,7 @@ public class MissionState : MonoBehaviour
         MonoSingletonBase<GameData>.Instance.isStartRun = false;
         CameraController.Instance.WinGame();
         PlayerController.Instance.GetComponentInChildren<AnimatorManager>().Win();
-        Invoke("ShowScoreBox", showScoreBoxDelay);
+        Invoke("ShowScoreBox", 2f);
     }
 
     private void ShowScoreBox()

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 怪物基类：带动画的障碍物
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 计费点数据，ID 为 PayType 的值
 /// </summary>

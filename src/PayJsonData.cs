@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 礼包/计费点的界面配置，ID 为 PayType 的值；数组用 , 分隔
 /// </summary>

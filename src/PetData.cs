@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 宠物数据，ID 为 类型*100+等级，每个类型从 0 级到满级各一行
 /// </summary>

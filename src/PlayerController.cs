@@ -196,22 +196,18 @@ public class PlayerController : MonoBehaviour
             pathIndex = 1;
             return;
         }
+        LaneType sideLane = isLeft ? LaneType.Left : LaneType.Right;
+        if (curLane == sideLane)
+        {
+            return;
+        }
+        curLane = curLane == LaneType.Center ? sideLane : LaneType.Center;
         if (isLeft)
         {
-            if (curLane == LaneType.Left)
-            {
-                return;
-            }
-            curLane = curLane == LaneType.Right ? LaneType.Center : LaneType.Left;
             animatorManager.TurnLeft();
         }
         else
         {
-            if (curLane == LaneType.Right)
-            {
-                return;
-            }
-            curLane = curLane == LaneType.Left ? LaneType.Center : LaneType.Right;
             animatorManager.TurnRight();
         }
     }

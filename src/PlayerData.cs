@@ -38,17 +38,14 @@ public class PlayerData : SingletonBase<PlayerData>
         TiaoZhan
     }
 
-    public delegate void ItemNumChangeHandler(int num);
-    public delegate void StateChangeHandler(int id);
-
-    public event ItemNumChangeHandler MagnetChangeEvent;
-    public event ItemNumChangeHandler SheildChangeEvent;
-    public event ItemNumChangeHandler SuperPowerChangeEvent;
-    public event ItemNumChangeHandler AircraftChangeEvent;
-    public event ItemNumChangeHandler DoubleCoinChangeEvent;
-    public event ItemNumChangeHandler DoubleScoreChangeEvent;
-    public event StateChangeHandler UpdateModelChangeEvent;
-    public event StateChangeHandler UpdatePetChangeEvent;
+    public event System.Action<int> MagnetChangeEvent;
+    public event System.Action<int> SheildChangeEvent;
+    public event System.Action<int> SuperPowerChangeEvent;
+    public event System.Action<int> AircraftChangeEvent;
+    public event System.Action<int> DoubleCoinChangeEvent;
+    public event System.Action<int> DoubleScoreChangeEvent;
+    public event System.Action<int> UpdateModelChangeEvent;
+    public event System.Action<int> UpdatePetChangeEvent;
 
     public void SaveData()
     {
@@ -67,7 +64,7 @@ public class PlayerData : SingletonBase<PlayerData>
     public void SetItemNum(ItemType type, int num)
     {
         PlayerPrefs.SetInt("Item_" + type, num);
-        ItemNumChangeHandler handler = null;
+        System.Action<int> handler = null;
         switch (type)
         {
             case ItemType.Magnet: handler = MagnetChangeEvent; break;

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 奖励物品：ID 1 为金币
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 路组数据：Content 为 Section.ExplainContentStr 解析的内容
 /// </summary>

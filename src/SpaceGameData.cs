@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 太空关卡的数据: its own pause flag and the speed the space sections scroll at.
 /// </summary>

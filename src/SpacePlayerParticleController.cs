@@ -11,7 +11,7 @@ public class SpacePlayerParticleController : MonoBehaviour
 
     private SpawnPool particlePool;
 
-    private Hashtable particleTable = new Hashtable();
+    private Transform particleTran;
 
     void Awake()
     {
@@ -24,30 +24,27 @@ public class SpacePlayerParticleController : MonoBehaviour
     }
 
     /// <summary>
-    /// One effect per type follows the space player; a repeat call restarts it.
+    /// Every type shows the one coin effect that follows the space player; a repeat call restarts it.
     /// </summary>
-    public void ShowParticle(PlayerParticleType pType, bool autoStop = false, float waitTime = 0)
+    public void ShowParticle(PlayerParticleType pType, bool autoStop, float waitTime)
     {
-        Transform particleTran = (Transform)particleTable[pType];
         if (particleTran == null)
         {
             particleTran = particlePool.Spawn("FX_jinbi01", transform);
             particleTran.localPosition = Vector3.zero;
-            particleTable.Add(pType, particleTran);
         }
         particleTran.gameObject.SetActive(true);
         particleTran.GetComponent<ParticleSystem>().Play();
         if (autoStop)
         {
             StopCoroutine("HideParticle");
-            StartCoroutine("HideParticle", new object[] { pType, waitTime });
+            StartCoroutine("HideParticle", waitTime);
         }
     }
 
-    private IEnumerator HideParticle(object[] args)
+    private IEnumerator HideParticle(float waitTime)
     {
-        yield return new WaitForSeconds((float)args[1]);
-        Transform particleTran = (Transform)particleTable[args[0]];
+        yield return new WaitForSeconds(waitTime);
         particleTran.GetComponent<ParticleSystem>().Stop();
         particleTran.gameObject.SetActive(false);
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// 挑战模式奖励：RewardList 为 奖励ID=数量，用 | 分隔

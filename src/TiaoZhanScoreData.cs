@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 挑战模式分数段：每行一个关卡的一个分数段，ID 即奖励ID
 /// </summary>

@@ -6,10 +6,6 @@ namespace UnityEngine
         // What "Pay" answers; only a test sets it (e.g. to "Success").
         public static string PayResult = "Fail";
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-        }
-
         // "Pay"(payCode, objectName, method) answers by sending method to the named GameObject with PayResult;
         // other calls do nothing.
         public void Call(string methodName, params object[] args)
@@ -22,7 +18,7 @@ namespace UnityEngine
 
         public FieldType GetStatic<FieldType>(string fieldName)
         {
-            return (FieldType)(object)new AndroidJavaObject(fieldName);
+            return (FieldType)(object)new AndroidJavaObject();
         }
     }
 }

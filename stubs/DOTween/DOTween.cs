@@ -1,6 +1,5 @@
 // Plain stand-in for DOTween (DG.Tweening): keeps the running tweens and moves them on each frame.
 using System.Collections.Generic;
-using DG.Tweening.Core;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -9,7 +8,7 @@ namespace DG.Tweening
     {
         private static readonly List<Tween> tweens = new List<Tween>();
 
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        public static Tweener To(System.Func<float> getter, System.Action<float> setter, float endValue, float duration)
         {
             return Add(new Tweener(null, () => new Vector3(getter(), 0f, 0f), v => setter(v.x), new Vector3(endValue, 0f, 0f), duration, false));
         }

@@ -1,4 +1,6 @@
 // Plain stand-in for DOTween's Tween (DG.Tweening): the base of Tweener and Sequence.
+using System;
+
 namespace DG.Tweening
 {
     public abstract class Tween
@@ -12,8 +14,8 @@ namespace DG.Tweening
         internal bool isPlaying = true;
         internal bool isComplete;
         internal bool isKilled;
-        internal TweenCallback onComplete;
-        internal TweenCallback onUpdate;
+        internal Action onComplete;
+        internal Action onUpdate;
 
         public void Play()
         {

@@ -1,4 +1,6 @@
 // Plain stand-in for DOTween's TweenSettingsExtensions (DG.Tweening): the chained settings of a tween.
+using System;
+
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
@@ -16,13 +18,7 @@ namespace DG.Tweening
         }
 
         // loops -1 loops without end.
-        public static T SetLoops<T>(this T tween, int loops) where T : Tween
-        {
-            tween.loops = loops;
-            return tween;
-        }
-
-        public static T SetLoops<T>(this T tween, int loops, LoopType loopType) where T : Tween
+        public static T SetLoops<T>(this T tween, int loops, LoopType loopType = LoopType.Restart) where T : Tween
         {
             tween.loops = loops;
             tween.loopType = loopType;
@@ -35,13 +31,13 @@ namespace DG.Tweening
             return tween;
         }
 
-        public static T OnComplete<T>(this T tween, TweenCallback action) where T : Tween
+        public static T OnComplete<T>(this T tween, Action action) where T : Tween
         {
             tween.onComplete = action;
             return tween;
         }
 
-        public static T OnUpdate<T>(this T tween, TweenCallback action) where T : Tween
+        public static T OnUpdate<T>(this T tween, Action action) where T : Tween
         {
             tween.onUpdate = action;
             return tween;

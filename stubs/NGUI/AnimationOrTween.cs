@@ -3,8 +3,5 @@ namespace AnimationOrTween
 {
     public enum Direction
     {
-        Reverse = -1,
-        Toggle = 0,
-        Forward = 1
     }
 }

@@ -6,10 +6,5 @@ namespace PathologicalGames
     public static class PoolManager
     {
         public static readonly Dictionary<string, SpawnPool> Pools = new Dictionary<string, SpawnPool>();
-
-        internal static void HostReset()
-        {
-            Pools.Clear();
-        }
     }
 }

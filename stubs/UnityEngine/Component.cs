@@ -1,4 +1,6 @@
 // Plain stand-in for Unity's Component (UnityEngine): a part of a GameObject, reaching its object's members.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class Component : Object
@@ -7,11 +9,7 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
+        public string tag { get { return gameObject.tag; } }
 
         public bool CompareTag(string tag)
         {
@@ -25,22 +23,35 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            return gameObject.GetComponentInChildren<T>();
+            T[] found = GetComponentsInChildren<T>();
+            return found.Length > 0 ? found[0] : default(T);
         }
 
+        // Like Unity: this object and its active children.
         public T[] GetComponentsInChildren<T>()
         {
-            return gameObject.GetComponentsInChildren<T>();
+            List<T> found = new List<T>();
+            CollectComponents(gameObject, found);
+            return found.ToArray();
         }
 
-        public void SendMessage(string methodName)
+        private static void CollectComponents<T>(GameObject gameObject, List<T> found)
         {
-            gameObject.SendMessage(methodName, null);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            gameObject.SendMessage(methodName, value);
+            if (gameObject.inScene && !gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            foreach (Component component in gameObject.components)
+            {
+                if (component is T && !component.destroyed)
+                {
+                    found.Add((T)(object)component);
+                }
+            }
+            foreach (Transform child in gameObject.transform.children)
+            {
+                CollectComponents(child.gameObject, found);
+            }
         }
     }
 }

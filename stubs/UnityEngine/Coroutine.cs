@@ -4,7 +4,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
@@ -13,8 +13,6 @@ namespace UnityEngine
         internal int lastStepFrame;
         internal float resumeTime;
         internal bool endOfFrame;
-        internal Coroutine waitingFor;
-        internal Coroutine waiter;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
@@ -26,16 +24,13 @@ namespace UnityEngine
         // Due in the frame's coroutine step: after `yield return null`/0 (any plain value) a frame later, after WaitForSeconds once the time is reached.
         internal bool IsDue
         {
-            get { return !done && waitingFor == null && !endOfFrame && lastStepFrame < Host.frameCount && Time.time >= resumeTime; }
+            get { return !done && !endOfFrame && lastStepFrame < Host.frameCount && Time.time >= resumeTime; }
         }
 
-        // Runs to the next yield; a nested IEnumerator runs as a coroutine of its own that this one waits for.
+        // Runs to the next yield.
         internal void Step()
         {
             lastStepFrame = Host.frameCount;
-            resumeTime = 0f;
-            endOfFrame = false;
-            waitingFor = null;
             bool more = false;
             try
             {
@@ -45,43 +40,14 @@ namespace UnityEngine
             {
                 Debug.LogError(e);
             }
-            if (done)
-            {
-                return;
-            }
             if (!more)
             {
-                Stop();
-                if (waiter != null && !waiter.done)
-                {
-                    waiter.Step();
-                }
+                done = true;
                 return;
             }
             object current = routine.Current;
-            if (current is WaitForSeconds)
-            {
-                resumeTime = Time.time + ((WaitForSeconds)current).seconds;
-            }
-            else if (current is WaitForEndOfFrame)
-            {
-                endOfFrame = true;
-            }
-            else if (current is Coroutine || current is IEnumerator)
-            {
-                Coroutine inner = current as Coroutine ?? owner.StartRoutine((IEnumerator)current, null);
-                if (inner != null && !inner.done)
-                {
-                    waitingFor = inner;
-                    inner.waiter = this;
-                }
-            }
-        }
-
-        internal void Stop()
-        {
-            done = true;
-            owner.coroutines.Remove(this);
+            resumeTime = current is WaitForSeconds ? Time.time + ((WaitForSeconds)current).seconds : 0f;
+            endOfFrame = current is WaitForEndOfFrame;
         }
     }
 }

@@ -53,11 +53,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -82,14 +77,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component component in components)
-            {
-                if (component is T && !component.destroyed)
-                {
-                    return (T)(object)component;
-                }
-            }
-            return default(T);
+            return (T)(object)GetComponent(typeof(T));
         }
 
         public Component GetComponent(Type type)
@@ -104,46 +92,8 @@ namespace UnityEngine
             return null;
         }
 
-        // Like Unity: this object and its active children.
-        public T GetComponentInChildren<T>()
-        {
-            T[] found = GetComponentsInChildren<T>();
-            return found.Length > 0 ? found[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            List<T> found = new List<T>();
-            CollectComponents(found);
-            return found.ToArray();
-        }
-
-        private void CollectComponents<T>(List<T> found)
-        {
-            if (inScene && !activeInHierarchy)
-            {
-                return;
-            }
-            foreach (Component component in components)
-            {
-                if (component is T && !component.destroyed)
-                {
-                    found.Add((T)(object)component);
-                }
-            }
-            foreach (Transform child in transform.children)
-            {
-                child.gameObject.CollectComponents(found);
-            }
-        }
-
         // Calls the method of that name on every script of this object, private ones too.
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null);
-        }
-
-        public void SendMessage(string methodName, object value)
+        public void SendMessage(string methodName, object value = null)
         {
             if (!activeInHierarchy)
             {
@@ -164,19 +114,14 @@ namespace UnityEngine
             }
         }
 
-        // An active object in the scene by name, or by a path of names split by '/'.
+        // An active object in the scene by name.
         public static GameObject Find(string name)
         {
-            string[] path = name.Trim('/').Split('/');
-            foreach (GameObject gameObject in Host.objects.ToArray())
+            foreach (GameObject gameObject in Host.objects)
             {
-                if (gameObject.objectName == path[0] && gameObject.activeInHierarchy && (path.Length == 1 || (object)gameObject.transform.parent == null))
+                if (gameObject.objectName == name && gameObject.activeInHierarchy)
                 {
-                    Transform found = path.Length == 1 ? gameObject.transform : gameObject.transform.Find(string.Join("/", path, 1, path.Length - 1));
-                    if (found != null && found.gameObject.activeInHierarchy)
-                    {
-                        return found.gameObject;
-                    }
+                    return gameObject;
                 }
             }
             return null;

@@ -14,9 +14,8 @@ namespace UnityEngine
         internal static readonly List<Collider> colliders = new List<Collider>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<(MonoBehaviour owner, string methodName, float time)> invokes = new List<(MonoBehaviour owner, string methodName, float time)>();
-        internal static readonly List<Object> pendingDestroys = new List<Object>();
-        internal static readonly List<KeyValuePair<Object, float>> delayedDestroys = new List<KeyValuePair<Object, float>>();
-        private static Dictionary<long, KeyValuePair<Collider, Collider>> touching = new Dictionary<long, KeyValuePair<Collider, Collider>>();
+        internal static readonly List<GameObject> pendingDestroys = new List<GameObject>();
+        private static HashSet<long> touching = new HashSet<long>();
         private static int nextColliderId;
         internal static bool inFrame;
         internal static int frameCount;
@@ -59,7 +58,7 @@ namespace UnityEngine
             CallAll(scripts, "LateUpdate");
             CallAll(scripts, "FixedUpdate");
             CheckTriggers();
-            foreach (Coroutine coroutine in coroutines.FindAll(c => c.endOfFrame && !c.done && c.waitingFor == null))
+            foreach (Coroutine coroutine in coroutines.FindAll(c => c.endOfFrame && !c.done))
             {
                 if (coroutine.endOfFrame && !coroutine.done)
                 {
@@ -67,16 +66,11 @@ namespace UnityEngine
                 }
             }
             inFrame = false;
-            foreach (KeyValuePair<Object, float> delayed in delayedDestroys.FindAll(entry => entry.Value <= Time.time))
-            {
-                delayedDestroys.Remove(delayed);
-                pendingDestroys.Add(delayed.Key);
-            }
-            Object[] destroys = pendingDestroys.ToArray();
+            GameObject[] destroys = pendingDestroys.ToArray();
             pendingDestroys.Clear();
-            foreach (Object obj in destroys)
+            foreach (GameObject gameObject in destroys)
             {
-                DestroyNow(obj);
+                DestroyNow(gameObject);
             }
             Compact();
             Input.ClearFrame();
@@ -104,17 +98,7 @@ namespace UnityEngine
                 foreach (Component component in gameObject.components)
                 {
                     component.destroyed = true;
-                    MonoBehaviour script = component as MonoBehaviour;
-                    if ((object)script != null)
-                    {
-                        script.isLive = false;
-                        script.coroutines.Clear();
-                    }
                 }
-            }
-            foreach (Coroutine coroutine in coroutines)
-            {
-                coroutine.done = true;
             }
             objects.Clear();
             behaviours.Clear();
@@ -122,7 +106,6 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             pendingDestroys.Clear();
-            delayedDestroys.Clear();
             touching.Clear();
             inFrame = false;
             frameCount = 0;
@@ -134,7 +117,7 @@ namespace UnityEngine
             Input.mousePosition = Vector3.zero;
             Resources.ClearCache();
             DG.Tweening.DOTween.HostReset();
-            PathologicalGames.PoolManager.HostReset();
+            PathologicalGames.PoolManager.Pools.Clear();
             AndroidJavaObject.PayResult = "Fail";
         }
 
@@ -180,12 +163,19 @@ namespace UnityEngine
         // After an object's activity or parent changed: Awake, OnEnable or OnDisable where due.
         internal static void RefreshTree(GameObject root)
         {
-            if (!root.inScene)
+            if (root.inScene)
             {
-                return;
+                foreach (MonoBehaviour script in Scripts(Tree(root)))
+                {
+                    script.Refresh();
+                }
             }
+        }
+
+        private static List<MonoBehaviour> Scripts(List<GameObject> tree)
+        {
             List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-            foreach (GameObject gameObject in Tree(root))
+            foreach (GameObject gameObject in tree)
             {
                 foreach (Component component in gameObject.components)
                 {
@@ -195,13 +185,10 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (MonoBehaviour script in scripts)
-            {
-                script.Refresh();
-            }
+            return scripts;
         }
 
-        internal static List<GameObject> Tree(GameObject root)
+        private static List<GameObject> Tree(GameObject root)
         {
             List<GameObject> tree = new List<GameObject>();
             tree.Add(root);
@@ -215,65 +202,43 @@ namespace UnityEngine
             return tree;
         }
 
-        // A GameObject goes with its children (OnDisable first for their live scripts); a component alone.
-        internal static void DestroyNow(Object obj)
+        // The object goes with its children: OnDisable first for their live scripts, then OnDestroy.
+        internal static void DestroyNow(GameObject target)
         {
-            if (obj.destroyed)
+            if (target.destroyed)
             {
                 return;
             }
-            GameObject target = obj as GameObject;
-            List<GameObject> tree = (object)target != null ? Tree(target) : new List<GameObject>();
-            List<Component> components = new List<Component>();
-            foreach (GameObject gameObject in tree)
+            List<GameObject> tree = Tree(target);
+            List<MonoBehaviour> scripts = Scripts(tree);
+            foreach (MonoBehaviour script in scripts)
             {
-                components.AddRange(gameObject.components);
-            }
-            if ((object)target == null && obj is Component && !(obj is Transform))
-            {
-                components.Add((Component)obj);
-            }
-            foreach (Component component in components)
-            {
-                MonoBehaviour script = component as MonoBehaviour;
-                if (script != null && script.isLive)
+                if (script.isLive)
                 {
                     script.isLive = false;
                     script.CallLifecycle("OnDisable");
                 }
             }
-            foreach (Component component in components)
+            foreach (MonoBehaviour script in scripts)
             {
-                MonoBehaviour script = component as MonoBehaviour;
-                if (script != null && script.awoken)
+                if (script.awoken)
                 {
                     script.CallLifecycle("OnDestroy");
                 }
             }
-            foreach (Component component in components)
+            foreach (MonoBehaviour script in scripts)
             {
-                component.destroyed = true;
-                if (component is MonoBehaviour)
-                {
-                    ((MonoBehaviour)component).StopAllCoroutines();
-                }
+                script.StopAllCoroutines();
             }
             foreach (GameObject gameObject in tree)
             {
                 gameObject.destroyed = true;
+                foreach (Component component in gameObject.components)
+                {
+                    component.destroyed = true;
+                }
             }
-            if ((object)target != null)
-            {
-                target.transform.Attach(null);
-            }
-            else if (obj is Component && !(obj is Transform))
-            {
-                ((Component)obj).gameObject.components.Remove((Component)obj);
-            }
-            else if (!(obj is Component))
-            {
-                obj.destroyed = true;
-            }
+            target.transform.Attach(null);
         }
 
         private static void Compact()
@@ -300,8 +265,7 @@ namespace UnityEngine
             }
         }
 
-        // Colliders of two objects whose world boxes start to overlap get OnTriggerEnter on both objects' scripts;
-        // OnTriggerExit when they part.
+        // Colliders of two objects whose world boxes start to overlap get OnTriggerEnter on both objects' scripts.
         private static void CheckTriggers()
         {
             List<Collider> live = colliders.FindAll(collider => collider.IsLive);
@@ -318,7 +282,7 @@ namespace UnityEngine
                 order[i] = i;
             }
             Array.Sort(order, (a, b) => mins[a].x.CompareTo(mins[b].x));
-            Dictionary<long, KeyValuePair<Collider, Collider>> now = new Dictionary<long, KeyValuePair<Collider, Collider>>();
+            HashSet<long> now = new HashSet<long>();
             for (int i = 0; i < count; i++)
             {
                 int a = order[i];
@@ -329,40 +293,20 @@ namespace UnityEngine
                     {
                         Collider first = live[a].id < live[b].id ? live[a] : live[b];
                         Collider second = first == live[a] ? live[b] : live[a];
-                        now[((long)first.id << 32) | (uint)second.id] = new KeyValuePair<Collider, Collider>(first, second);
+                        long pair = ((long)first.id << 32) | (uint)second.id;
+                        now.Add(pair);
+                        if (!touching.Contains(pair))
+                        {
+                            SendTrigger(first, second);
+                            SendTrigger(second, first);
+                        }
                     }
                 }
             }
-            List<KeyValuePair<Collider, Collider>> exits = new List<KeyValuePair<Collider, Collider>>();
-            foreach (KeyValuePair<long, KeyValuePair<Collider, Collider>> pair in touching)
-            {
-                if (!now.ContainsKey(pair.Key))
-                {
-                    exits.Add(pair.Value);
-                }
-            }
-            List<KeyValuePair<Collider, Collider>> enters = new List<KeyValuePair<Collider, Collider>>();
-            foreach (KeyValuePair<long, KeyValuePair<Collider, Collider>> pair in now)
-            {
-                if (!touching.ContainsKey(pair.Key))
-                {
-                    enters.Add(pair.Value);
-                }
-            }
             touching = now;
-            foreach (KeyValuePair<Collider, Collider> pair in exits)
-            {
-                SendTrigger("OnTriggerExit", pair.Key, pair.Value);
-                SendTrigger("OnTriggerExit", pair.Value, pair.Key);
-            }
-            foreach (KeyValuePair<Collider, Collider> pair in enters)
-            {
-                SendTrigger("OnTriggerEnter", pair.Key, pair.Value);
-                SendTrigger("OnTriggerEnter", pair.Value, pair.Key);
-            }
         }
 
-        private static void SendTrigger(string methodName, Collider receiver, Collider other)
+        private static void SendTrigger(Collider receiver, Collider other)
         {
             if (receiver.destroyed || other.destroyed || !receiver.gameObject.activeInHierarchy)
             {
@@ -371,10 +315,9 @@ namespace UnityEngine
             foreach (Component component in receiver.gameObject.components.ToArray())
             {
                 MonoBehaviour script = component as MonoBehaviour;
-                System.Reflection.MethodInfo method = script != null && !script.destroyed ? MonoBehaviour.FindMethod(script.GetType(), methodName, 1) : null;
-                if (method != null)
+                if (script != null)
                 {
-                    script.Call(method, other);
+                    script.CallMessage("OnTriggerEnter", other);
                 }
             }
         }

@@ -5,26 +5,25 @@ namespace UnityEngine
 {
     public static class Input
     {
-        private static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+        // Per key, as per mouse button: went down, is held, went up.
+        private static readonly Dictionary<KeyCode, bool[]> keys = new Dictionary<KeyCode, bool[]>();
         private static readonly bool[,] mouseButtons = new bool[3, 3];
 
         public static Vector3 mousePosition { get; set; }
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return keysDown.Contains(key);
+            return Key(key, 0);
         }
 
         public static bool GetKey(KeyCode key)
         {
-            return keysHeld.Contains(key);
+            return Key(key, 1);
         }
 
         public static bool GetKeyUp(KeyCode key)
         {
-            return keysUp.Contains(key);
+            return Key(key, 2);
         }
 
         public static bool GetMouseButtonDown(int button)
@@ -44,15 +43,23 @@ namespace UnityEngine
 
         public static bool anyKeyDown
         {
-            get { return keysDown.Count > 0 || mouseButtons[0, 0] || mouseButtons[1, 0] || mouseButtons[2, 0]; }
+            get
+            {
+                foreach (bool[] states in keys.Values)
+                {
+                    if (states[0])
+                    {
+                        return true;
+                    }
+                }
+                return mouseButtons[0, 0] || mouseButtons[1, 0] || mouseButtons[2, 0];
+            }
         }
 
         // Host side: what the key did this frame (went down, is held, went up).
         public static void SetKey(KeyCode key, bool down, bool held, bool up)
         {
-            Set(keysDown, key, down);
-            Set(keysHeld, key, held);
-            Set(keysUp, key, up);
+            keys[key] = new bool[] { down, held, up };
         }
 
         public static void SetMouseButton(int button, bool down, bool held, bool up)
@@ -65,22 +72,14 @@ namespace UnityEngine
         // Host side: forgets this frame's keys and buttons (the mouse position stays); Host.Frame calls it at its end.
         public static void ClearFrame()
         {
-            keysDown.Clear();
-            keysHeld.Clear();
-            keysUp.Clear();
+            keys.Clear();
             System.Array.Clear(mouseButtons);
         }
 
-        private static void Set(HashSet<KeyCode> keys, KeyCode key, bool value)
+        private static bool Key(KeyCode key, int state)
         {
-            if (value)
-            {
-                keys.Add(key);
-            }
-            else
-            {
-                keys.Remove(key);
-            }
+            bool[] states;
+            return keys.TryGetValue(key, out states) && states[state];
         }
     }
 }

@@ -6,14 +6,13 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool awoken;
         internal bool isLive;
         internal bool started;
-        internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        // Awake when the object is first active; OnEnable/OnDisable as "active and enabled" changes;
+        // Awake when the object is first active; OnEnable/OnDisable as its being active changes;
         // coroutines stop when the object goes inactive.
         internal void Refresh()
         {
@@ -27,13 +26,13 @@ namespace UnityEngine
                 CallLifecycle("Awake");
             }
             bool active = gameObject.activeInHierarchy;
-            bool live = active && enabled && !destroyed;
+            bool live = active && !destroyed;
             if (live != isLive)
             {
                 isLive = live;
                 CallLifecycle(live ? "OnEnable" : "OnDisable");
             }
-            if (!active && coroutines.Count > 0)
+            if (!active)
             {
                 StopAllCoroutines();
             }
@@ -44,14 +43,9 @@ namespace UnityEngine
             return StartRoutine(routine, null);
         }
 
-        public Coroutine StartCoroutine(string methodName)
+        public Coroutine StartCoroutine(string methodName, object value = null)
         {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo method = FindMethod(GetType(), methodName, -1);
+            MethodInfo method = FindMethod(GetType(), methodName);
             if (method == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -60,7 +54,7 @@ namespace UnityEngine
             return StartRoutine((IEnumerator)Call(method, value), methodName);
         }
 
-        internal Coroutine StartRoutine(IEnumerator routine, string methodName)
+        private Coroutine StartRoutine(IEnumerator routine, string methodName)
         {
             if (routine == null)
             {
@@ -72,7 +66,6 @@ namespace UnityEngine
                 return null;
             }
             Coroutine coroutine = new Coroutine(this, routine, methodName);
-            coroutines.Add(coroutine);
             Host.coroutines.Add(coroutine);
             coroutine.Step();
             return coroutine;
@@ -80,39 +73,23 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName)
         {
-            foreach (Coroutine coroutine in coroutines.ToArray())
+            foreach (Coroutine coroutine in Host.coroutines)
             {
-                if (coroutine.methodName == methodName)
+                if (coroutine.owner == (object)this && coroutine.methodName == methodName)
                 {
-                    coroutine.Stop();
+                    coroutine.done = true;
                 }
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine coroutine in coroutines.ToArray())
-            {
-                if (coroutine.routine == routine)
-                {
-                    coroutine.Stop();
-                }
-            }
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this)
-            {
-                routine.Stop();
             }
         }
 
         public void StopAllCoroutines()
         {
-            foreach (Coroutine coroutine in coroutines.ToArray())
+            foreach (Coroutine coroutine in Host.coroutines)
             {
-                coroutine.Stop();
+                if (coroutine.owner == (object)this)
+                {
+                    coroutine.done = true;
+                }
             }
         }
 
@@ -129,17 +106,13 @@ namespace UnityEngine
 
         internal void CallLifecycle(string methodName)
         {
-            MethodInfo method = FindMethod(GetType(), methodName, 0);
-            if (method != null)
-            {
-                Call(method, null);
-            }
+            CallMessage(methodName, null);
         }
 
         // A message by name: a method with no parameter or one (given value); false if there is none.
         internal bool CallMessage(string methodName, object value)
         {
-            MethodInfo method = FindMethod(GetType(), methodName, -1);
+            MethodInfo method = FindMethod(GetType(), methodName);
             if (method == null)
             {
                 return false;
@@ -149,7 +122,7 @@ namespace UnityEngine
         }
 
         // Like Unity, an exception in a script is logged and the frame goes on.
-        internal object Call(MethodInfo method, object value)
+        private object Call(MethodInfo method, object value)
         {
             try
             {
@@ -162,13 +135,12 @@ namespace UnityEngine
             }
         }
 
-        private static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
+        private static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
 
-        // The most derived instance method of that name, private ones and base classes' too;
-        // parameterCount -1 takes one with no parameter or one.
-        internal static MethodInfo FindMethod(Type type, string methodName, int parameterCount)
+        // The most derived instance method of that name with no parameter or one, private ones and base classes' too.
+        private static MethodInfo FindMethod(Type type, string methodName)
         {
-            (Type, string, int) key = (type, methodName, parameterCount);
+            (Type, string) key = (type, methodName);
             MethodInfo found;
             if (!methodCache.TryGetValue(key, out found))
             {
@@ -176,8 +148,7 @@ namespace UnityEngine
                 {
                     foreach (MethodInfo method in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        int count = method.GetParameters().Length;
-                        if (method.Name == methodName && !method.IsGenericMethodDefinition && (count == parameterCount || (parameterCount < 0 && count <= 1)))
+                        if (method.Name == methodName && method.GetParameters().Length <= 1)
                         {
                             found = method;
                             break;

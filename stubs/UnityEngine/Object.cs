@@ -54,53 +54,24 @@ namespace UnityEngine
             return name + " (" + GetType().FullName + ")";
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Clone(original, null, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Clone(original, null, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Clone(original, parent, false, Vector3.zero, Quaternion.identity);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Clone(original, null, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Clone(original, null, true, position, rotation);
+            return (T)Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Clone(original, parent, false, Vector3.zero, Quaternion.identity);
+            return (T)Clone(original, parent);
         }
 
         // Unity destroys at the end of the frame; outside a frame (host code) at once.
-        public static void Destroy(Object obj)
-        {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(GameObject obj)
         {
             if (!obj)
             {
                 return;
             }
-            if (t > 0f)
-            {
-                Host.delayedDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
-            }
-            else if (Host.inFrame)
+            if (Host.inFrame)
             {
                 Host.pendingDestroys.Add(obj);
             }
@@ -110,44 +81,28 @@ namespace UnityEngine
             }
         }
 
-        public static void DontDestroyOnLoad(Object target)
+        // Like Unity, for a root object.
+        public static void DontDestroyOnLoad(GameObject target)
         {
-            GameObject gameObject = target as GameObject ?? ((Component)target).gameObject;
-            gameObject.transform.Root().gameObject.dontDestroyOnLoad = true;
+            target.dontDestroyOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
+        public static T FindObjectOfType<T>() where T : Component
         {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (GameObject gameObject in Host.objects.ToArray())
+            foreach (GameObject gameObject in Host.objects)
             {
-                if (!gameObject.destroyed && gameObject.activeInHierarchy)
+                T component = gameObject.GetComponent<T>();
+                if (component != null && gameObject.activeInHierarchy)
                 {
-                    if (type.IsInstanceOfType(gameObject))
-                    {
-                        return gameObject;
-                    }
-                    Component component = gameObject.GetComponent(type);
-                    if (component != null)
-                    {
-                        return component;
-                    }
+                    return component;
                 }
             }
             return null;
         }
 
         // The deep copy: the tree, then every component's fields with references inside the tree re-pointed to the copy.
-        private static Object Clone(Object original, Transform parent, bool setWorld, Vector3 position, Quaternion rotation)
+        private static Object Clone(Object original, Transform parent)
         {
-            if (!original)
-            {
-                throw new ArgumentException("The Object you want to instantiate is null.");
-            }
             GameObject sourceRoot = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             List<KeyValuePair<Component, Component>> components = new List<KeyValuePair<Component, Component>>();
@@ -157,23 +112,21 @@ namespace UnityEngine
             {
                 CopyFields(pair.Key, pair.Value, map);
             }
+            // With a parent the local values stay; without, the copy stands where the original does in the world.
             if (parent != null)
             {
                 root.transform.Attach(parent);
             }
-            // With a parent the local values stay; without, the copy stands where the original does in the world.
-            if (setWorld || parent == null)
+            else
             {
-                root.transform.position = setWorld ? position : sourceRoot.transform.position;
-                root.transform.rotation = setWorld ? rotation : sourceRoot.transform.rotation;
+                root.transform.position = sourceRoot.transform.position;
+                root.transform.rotation = sourceRoot.transform.rotation;
             }
             if (parent == null || parent.gameObject.inScene)
             {
                 Host.AddToScene(root);
             }
-            Object copy;
-            map.TryGetValue(original, out copy);
-            return copy;
+            return map[original];
         }
 
         private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> components)
@@ -207,7 +160,7 @@ namespace UnityEngine
 
         private static readonly Dictionary<Type, List<FieldInfo>> fieldCache = new Dictionary<Type, List<FieldInfo>>();
 
-        // Every instance field, public or private, of the component's classes (Behaviour's enabled too; not the engine's bookkeeping).
+        // Every instance field, public or private, of the component's classes (not the engine's bookkeeping).
         private static List<FieldInfo> CopiedFields(Type type)
         {
             List<FieldInfo> fields;

@@ -10,7 +10,7 @@ namespace UnityEngine
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
             List<Collider> hits = new List<Collider>();
-            foreach (Collider collider in Host.colliders.ToArray())
+            foreach (Collider collider in Host.colliders)
             {
                 if (collider.IsLive)
                 {

@@ -10,7 +10,7 @@ namespace UnityEngine
         private const string FileName = "PlayerPrefs.txt";
         private static Dictionary<string, string> values;
 
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key, int defaultValue)
         {
             string value;
             return Values.TryGetValue(key, out value) ? int.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
@@ -21,7 +21,7 @@ namespace UnityEngine
             Set(key, value.ToString(CultureInfo.InvariantCulture));
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key, string defaultValue)
         {
             string value;
             return Values.TryGetValue(key, out value) ? value : defaultValue;
@@ -38,13 +38,13 @@ namespace UnityEngine
             Save();
         }
 
-        // One key a line: key, a tab, the value; tabs, newlines and backslashes escaped.
+        // One key a line: key, a tab, the value.
         public static void Save()
         {
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, string> pair in Values)
             {
-                lines.Add(Escape(pair.Key) + "\t" + Escape(pair.Value));
+                lines.Add(pair.Key + "\t" + pair.Value);
             }
             File.WriteAllLines(FileName, lines);
         }
@@ -67,38 +67,12 @@ namespace UnityEngine
                         foreach (string line in File.ReadAllLines(FileName))
                         {
                             int tab = line.IndexOf('\t');
-                            if (tab >= 0)
-                            {
-                                values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
-                            }
+                            values[line.Substring(0, tab)] = line.Substring(tab + 1);
                         }
                     }
                 }
                 return values;
             }
-        }
-
-        private static string Escape(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        private static string Unescape(string text)
-        {
-            System.Text.StringBuilder result = new System.Text.StringBuilder();
-            for (int i = 0; i < text.Length; i++)
-            {
-                if (text[i] == '\\' && i + 1 < text.Length)
-                {
-                    i++;
-                    result.Append(text[i] == 't' ? '\t' : text[i] == 'n' ? '\n' : text[i] == 'r' ? '\r' : text[i]);
-                }
-                else
-                {
-                    result.Append(text[i]);
-                }
-            }
-            return result.ToString();
         }
     }
 }

@@ -9,12 +9,6 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
-        // Untyped, a file with tabs (a data table) is a TextAsset and any other a prefab.
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
@@ -27,19 +21,19 @@ namespace UnityEngine
             {
                 return null;
             }
-            if (systemTypeInstance == typeof(TextAsset) || (systemTypeInstance == typeof(Object) && !prefabs.ContainsKey(path) && File.ReadAllText(file).Contains('\t')))
+            if (systemTypeInstance == typeof(TextAsset))
             {
                 TextAsset asset = new TextAsset();
-                asset.name = Path.GetFileName(path);
                 asset.text = File.ReadAllText(file);
                 return asset;
             }
             GameObject prefab;
             if (!prefabs.TryGetValue(path, out prefab))
             {
-                prefab = PrefabLoader.Build(path, File.ReadAllLines(file), template => prefabs[path] = template);
+                prefab = PrefabLoader.Build(path, File.ReadAllLines(file));
+                prefabs[path] = prefab;
             }
-            return typeof(Component).IsAssignableFrom(systemTypeInstance) ? (Object)prefab.GetComponent(systemTypeInstance) : prefab;
+            return prefab;
         }
 
         internal static void ClearCache()

@@ -19,26 +19,19 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
+        // The world position, rotation and scale stay.
         public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
-
-        public void SetParent(Transform parent, bool worldPositionStays)
         {
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
             Vector3 worldScale = lossyScale;
             Attach(parent);
-            if (worldPositionStays)
-            {
-                position = worldPosition;
-                rotation = worldRotation;
-                localScale = parent == null ? worldScale : Divide(worldScale, parent.lossyScale);
-            }
+            position = worldPosition;
+            rotation = worldRotation;
+            localScale = parent == null ? worldScale : Divide(worldScale, parent.lossyScale);
             Host.RefreshTree(gameObject);
         }
 
@@ -54,11 +47,6 @@ namespace UnityEngine
             {
                 parent.children.Add(this);
             }
-        }
-
-        internal Transform Root()
-        {
-            return (object)parentTransform == null ? this : parentTransform.Root();
         }
 
         public Vector3 position
@@ -139,17 +127,12 @@ namespace UnityEngine
             return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
         }
 
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation, Space.Self);
-        }
-
         public void Translate(float x, float y, float z)
         {
-            Translate(new Vector3(x, y, z), Space.Self);
+            Translate(new Vector3(x, y, z));
         }
 
-        public void Translate(Vector3 translation, Space relativeTo)
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
             position += relativeTo == Space.World ? translation : rotation * translation;
         }
@@ -167,33 +150,17 @@ namespace UnityEngine
             }
         }
 
-        // A child by name, or a path of names split by '/'.
-        public Transform Find(string name)
-        {
-            Transform current = this;
-            foreach (string part in name.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform child in current.children)
-                {
-                    if (child.name == part)
-                    {
-                        next = child;
-                        break;
-                    }
-                }
-                if (next == null)
-                {
-                    return null;
-                }
-                current = next;
-            }
-            return current;
-        }
-
+        // A child by name.
         public Transform FindChild(string name)
         {
-            return Find(name);
+            foreach (Transform child in children)
+            {
+                if (child.name == name)
+                {
+                    return child;
+                }
+            }
+            return null;
         }
 
         public int childCount { get { return children.Count; } }

@@ -8,17 +8,12 @@ public class BossTests : RunTest
         get { return BossManager.Instance.currentBoss; }
     }
 
-    static float RunnerZ
-    {
-        get { return Player.position.z; }
-    }
-
     /// <summary>
     /// Runs level 1 until the boss of section 1006 stands ahead, closing the level gift box if it opens.
     /// </summary>
     static void RunToBoss()
     {
-        for (int i = 0; i < 80 && (Boss == null || Boss.transform.position.z - RunnerZ > 110); i++)
+        for (int i = 0; i < 80 && (Boss == null || Boss.transform.position.z - Runner.position.z > 110); i++)
         {
             GameHost.Wait(1);
             if (GameObject.Find("LevelGiftBox") != null)
@@ -27,15 +22,6 @@ public class BossTests : RunTest
             }
         }
         Assert.NotNull(Boss);
-    }
-
-    static bool WaitFor(System.Func<bool> condition, float seconds)
-    {
-        for (float t = 0; t < seconds && !condition(); t += GameHost.FrameTime)
-        {
-            Host.Frame(GameHost.FrameTime);
-        }
-        return condition();
     }
 
     static bool MarkersShown()
@@ -51,7 +37,7 @@ public class BossTests : RunTest
         Assert.Equal(BossBase.State.Waiting, boss.bossState);
         Assert.True(WaitFor(MarkersShown, 8));
         Assert.Equal(BossBase.State.Following, boss.bossState);
-        Assert.InRange(boss.transform.position.z - RunnerZ, 70f, 95f);
+        Assert.InRange(boss.transform.position.z - Runner.position.z, 70f, 95f);
 
         // The stones come back when the markers are tapped in their order.
         Transform[] stones = new Transform[3];

@@ -3,11 +3,6 @@ using Xunit;
 
 public class CharacterTests : GameTest
 {
-    static PlayerData Player
-    {
-        get { return PlayerData.Instance; }
-    }
-
     static CharacterDetailBox Box
     {
         get { return CharacterDetailBox.Instance; }
@@ -48,7 +43,7 @@ public class CharacterTests : GameTest
 
         GameHost.Click("CharacterDetailBox", "UpgradeOnClick");
         Assert.Equal(new[] { 101, 201 }, Player.GetModelState());
-        Assert.Equal(500, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(500, Coins);
         Assert.Equal("二娃  等级1", Box.titleText.text);
         Assert.Equal(201, Player.GetSelectedModel());
     }
@@ -95,12 +90,12 @@ public class CharacterTests : GameTest
         Assert.Equal("二娃", info.LVText.text);
 
         GameHost.Click("CharacterSelectBox", "UpgradeOnClick");
-        Assert.Equal(3000, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(3000, Coins);
         Assert.Equal("二娃 等级1", info.LVText.text);
 
         GameHost.Click("CharacterSelectBox", "UpgradeOnClick");
         Assert.Equal(new[] { 101, 201 }, Player.GetModelState());
-        Assert.Equal(3000, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(3000, Coins);
         Assert.Equal(UIBoxType.CharacterDetailBox, UIManager.Instance.curBoxType);
         Assert.Equal("二娃  等级1", Box.titleText.text);
     }

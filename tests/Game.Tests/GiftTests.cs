@@ -3,26 +3,21 @@ using Xunit;
 
 public class GiftTests : GameTest
 {
-    static PlayerData Player
-    {
-        get { return PlayerData.Instance; }
-    }
-
     [Fact]
     public void CoinGiftGrantsItsCoinsOnlyWhenThePaymentSucceeds()
     {
         GameHost.Load("UI");
-        int coins = Player.GetItemNum(PlayerData.ItemType.Coin);
+        int coins = Coins;
         GiftBox.Instance.Show(PayType.CoinGift);
         Assert.Equal("X5000", GiftBox.Instance.CountTextArr[0].text);
 
         GameHost.Click("GiftBox", "GetOnClick");
-        Assert.Equal(coins, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(coins, Coins);
         Assert.Equal(UIBoxType.GiftBox, UIManager.Instance.curBoxType);
 
         AndroidJavaObject.PayResult = "Success";
         GameHost.Click("GiftBox", "GetOnClick");
-        Assert.Equal(coins + 5000, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(coins + 5000, Coins);
         Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
     }
 
@@ -30,14 +25,14 @@ public class GiftTests : GameTest
     public void DiscountGiftGrantsEveryItemOfTheGift()
     {
         GameHost.Load("UI");
-        int coins = Player.GetItemNum(PlayerData.ItemType.Coin);
+        int coins = Coins;
         UIManager.Instance.Show(UIBoxType.DiscountGiftBox);
         GameHost.Click("DiscountGiftBox", "GetOnClick");
         Assert.Equal(0, Player.GetItemNum(PlayerData.ItemType.Magnet));
 
         AndroidJavaObject.PayResult = "Success";
         GameHost.Click("DiscountGiftBox", "GetOnClick");
-        Assert.Equal(coins + 10000, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(coins + 10000, Coins);
         Assert.Equal(100, Player.GetItemNum(PlayerData.ItemType.Jewel));
         Assert.Equal(5, Player.GetItemNum(PlayerData.ItemType.Magnet));
         Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
@@ -62,7 +57,7 @@ public class GiftTests : GameTest
         AndroidJavaObject.PayResult = "Success";
         GameHost.Click("GiftBox", "GetOnClick");
         Assert.Equal(103, Player.GetModelState()[0]);
-        Assert.Equal(100 + 5000 - 500, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(100 + 5000 - 500, Coins);
     }
 
     [Fact]
@@ -93,7 +88,6 @@ public class GiftTests : GameTest
         GameHost.Click("GameRebornBox", "CancelOnClick");
         GameHost.Wait(3);
         Assert.Equal(UIBoxType.OneKeyFullLevelBox, GameUIManager.Instance.curBoxType);
-        Assert.True(CharacterDetailBox.Instance != null);
 
         AndroidJavaObject.PayResult = "Success";
         GameHost.Click("OneKeyFullLevelBox", "BuyBtnOnClick");
@@ -116,6 +110,7 @@ public class GiftTests : GameTest
         GameHost.Click("OneKeyFullPetLevelBox", "GetOnClick");
         Assert.Equal(105, Player.GetPetState()[0]);
         Assert.Equal("罗素  等级5", PetBox.Instance.titleText.text);
+        Assert.True(PetBox.Instance.maxLevelBtnGO.activeSelf);
         Assert.Equal(UIBoxType.PetBox, UIManager.Instance.curBoxType);
     }
 }

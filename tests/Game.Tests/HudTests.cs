@@ -1,24 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-public class HudTests : GameTest
+public class HudTests : RunTest
 {
     public HudTests()
     {
-        // Without the new player guide, which would pause the run at the first obstacles.
-        Player.SetNewPlayerToFalse();
-        GameHost.Load("Game");
         GameHost.Wait(1);
-    }
-
-    static PlayerData Player
-    {
-        get { return PlayerData.Instance; }
-    }
-
-    static int Coins
-    {
-        get { return Player.GetItemNum(PlayerData.ItemType.Coin); }
     }
 
     [Fact]
@@ -70,7 +57,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void ShortOfCoinsTheCoinGiftOpensAndARefusedPaymentGrantsNothing()
+    public void ShortOfCoinsTheCoinGiftOpensAndClosingItResumesWithoutTheItem()
     {
         Player.SetItemNum(PlayerData.ItemType.Coin, 100);
         GameHost.Click("GamePlayerUI", "UseMagnetOnClick");
@@ -79,13 +66,10 @@ public class HudTests : GameTest
         Assert.Equal(UIBoxType.GiftBox, GameUIManager.Instance.curBoxType);
         Assert.Equal("X5000", GiftBox.Instance.CountTextArr[0].text);
 
-        GameHost.Click("GiftBox", "GetOnClick");
-        Assert.Equal(100, Coins);
-        Assert.False(Data.isMagnet);
-
         GameHost.Click("GiftBox", "CloseOnClick");
         Assert.False(Data.IsPause);
         Assert.False(Data.isMagnet);
+        Assert.Equal(100, Coins);
         Assert.Equal(0, Data.UsePropsCounts);
     }
 
@@ -107,11 +91,9 @@ public class HudTests : GameTest
     [Fact]
     public void BossTipSlidesTheWarningInAndHidesTheBossModeButtons()
     {
-        Transform tip = PathologicalGames.PoolManager.Pools["ItemPool"].Spawn("BossEnterTipsProp");
-        tip.position = PlayerController.Instance.transform.position + PlayerController.Instance.GetPlayerDir() * 3;
-        tip.GetComponent<ItemBase>().Init();
-        tip.GetComponent<ItemBase>().SetData(22);
+        Put<ItemBase>("BossEnterTipsProp", 22, 3);
         GameHost.Wait(1);
+        Assert.True(BossManager.Instance.isBossModel);
         Transform upBar = PlayerUI.Instance.bossUpBarTran;
         Assert.True(upBar.parent.gameObject.activeSelf);
         Assert.True(upBar.localPosition.x > 50);

@@ -25,17 +25,6 @@ public class ObstacleTests : RunTest
     }
 
     [Fact]
-    public void ShieldAbsorbsAHit()
-    {
-        Put<PropBase>("ProtectShieldProp", 11, 3);
-        ObstacleBase obstacle = Put<ObstacleBase>("CommonObstacle", 31, 8);
-        GameHost.Wait(0.6f);
-        Assert.Equal(3, Data.PlayerHP);
-        Assert.False(obstacle.gameObject.activeSelf);
-        Assert.True(Data.isProtectShield);
-    }
-
-    [Fact]
     public void StrongerOrEnlargedRunnerKnocksThemFlyingWithTheirDrops()
     {
         // A little obstacle's attack 0 is below the runner's 1; it drops a fruit at the runner.

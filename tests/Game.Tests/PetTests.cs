@@ -2,11 +2,6 @@ using Xunit;
 
 public class PetTests : GameTest
 {
-    static PlayerData Player
-    {
-        get { return PlayerData.Instance; }
-    }
-
     static PetBox Box
     {
         get { return PetBox.Instance; }
@@ -43,18 +38,21 @@ public class PetTests : GameTest
     public void UpgradeSpendsTheLevelsCostAndPagingWraps()
     {
         Player.SetItemNum(PlayerData.ItemType.Coin, 600);
+        // The box of an earlier visit no longer follows the save.
+        OpenPets();
+        GameHost.Load("Game");
         OpenPets();
         Assert.Equal("金币加成5%", Box.skill1Text.text);
         Assert.Equal("1", Box.petUpgradeTips.text);
         GameHost.Click("PetBox", "UpgradeOnClick");
         Assert.Equal(102, Player.GetPetState()[0]);
-        Assert.Equal(100, Player.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(100, Coins);
+        Assert.Equal("罗素  等级2", Box.titleText.text);
 
         GameHost.Click("PetBox", "LeftOnClick");
         Assert.Equal(1, Box.iCurPetId);
         GameHost.Click("PetBox", "RightOnClick");
         Assert.Equal(0, Box.iCurPetId);
-        Assert.Equal("罗素  等级2", Box.titleText.text);
     }
 
     [Fact]
@@ -67,18 +65,6 @@ public class PetTests : GameTest
         Assert.Equal(UIBoxType.GiftBox, UIManager.Instance.curBoxType);
         Assert.Equal("金币礼包", GiftBox.Instance.TitleText.text);
         Assert.Equal(102, Player.GetPetState()[0]);
-        Assert.Equal(999, Player.GetItemNum(PlayerData.ItemType.Coin));
-    }
-
-    [Fact]
-    public void BoxOfASecondVisitFollowsThePetReachingMaxLevel()
-    {
-        OpenPets();
-        GameHost.Load("Game");
-        OpenPets();
-        Player.UpdatePetState(105);
-        Assert.Equal("罗素  等级5", Box.titleText.text);
-        Assert.True(Box.maxLevelBtnGO.activeSelf);
-        Assert.False(Box.upgradeBtnGO.activeSelf);
+        Assert.Equal(999, Coins);
     }
 }

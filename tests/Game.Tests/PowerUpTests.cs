@@ -1,20 +1,22 @@
-using UnityEngine;
 using Xunit;
 
 public class PowerUpTests : RunTest
 {
     [Fact]
-    public void MagnetPullsPropsInAndShieldIsTaken()
+    public void MagnetPullsPropsInAndTheShieldAbsorbsAHit()
     {
         Put<PropBase>("MagnetProp", 10, 3);
         PropBase bag = Put<PropBase>("CoinBagProp", 2, 12, 1.8f);
         Put<PropBase>("ProtectShieldProp", 11, 14);
-        GameHost.Wait(0.8f);
+        ObstacleBase obstacle = Put<ObstacleBase>("CommonObstacle", 31, 20);
+        GameHost.Wait(1.5f);
         Assert.True(Data.isMagnet);
         // The bag lay in the right lane, out of the runner's path.
         Assert.False(bag.gameObject.activeSelf);
         Assert.True(Data.CollectCoin >= 10);
         Assert.True(Data.isProtectShield);
+        Assert.Equal(3, Data.PlayerHP);
+        Assert.False(obstacle.gameObject.activeSelf);
         GameHost.Wait(10);
         Assert.False(Data.isMagnet || Data.isProtectShield);
     }
@@ -55,14 +57,14 @@ public class PowerUpTests : RunTest
         Put<PropBase>("SpringProp", 15, 3);
         GameHost.Wait(0.5f);
         // A plain jump peaks under 2.
-        Assert.True(Player.position.y > 3);
+        Assert.True(Runner.position.y > 3);
         GameHost.Wait(1.5f);
         Put<PropBase>("AircraftProp", 14, 3);
         GameHost.Wait(1.5f);
-        Assert.Equal(CreateSkySectionManage.Instance.skyHeight, Player.position.y);
+        Assert.Equal(CreateSkySectionManage.Instance.skyHeight, Runner.position.y);
         Assert.True(Data.isInvincible);
         GameHost.Wait(8);
-        Assert.Equal(0, Player.position.y);
+        Assert.Equal(0, Runner.position.y);
         Assert.False(Data.isInvincible);
     }
 
@@ -81,20 +83,17 @@ public class PowerUpTests : RunTest
     }
 
     [Fact]
-    public void SpringBedCarriesTheRunnerAndTipsAndGiftBoxOpenTheirHud()
+    public void SpringBedCarriesTheRunnerAndTheGiftBoxPropOpensTheGift()
     {
         Put<PropBase>("SpringBedProp", 16, 3);
         GameHost.Wait(0.6f);
-        Assert.True(Player.position.y > 1 && Data.isInvincible);
+        Assert.True(Runner.position.y > 1 && Data.isInvincible);
         GameHost.Wait(1);
-        Assert.Equal(0, Player.position.y);
+        Assert.Equal(0, Runner.position.y);
         Assert.False(Data.isInvincible);
 
-        Put<PropBase>("BossEnterTipsProp", 22, 3);
-        Put<PropBase>("GiftBoxProp", 21, 6);
-        GameHost.Wait(0.4f);
-        Assert.True(SingletonBase<BossManager>.Instance.isBossModel);
-        Assert.NotNull(GameObject.Find("BossHint"));
+        Put<PropBase>("GiftBoxProp", 21, 3);
+        GameHost.Wait(0.3f);
         Assert.True(LevelGiftBox.Instance.gameObject.activeSelf && Data.IsPause);
     }
 }

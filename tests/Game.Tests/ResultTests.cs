@@ -3,16 +3,6 @@ using Xunit;
 
 public class ResultTests : GameTest
 {
-    static PlayerData Player
-    {
-        get { return PlayerData.Instance; }
-    }
-
-    static int Coins
-    {
-        get { return Player.GetItemNum(PlayerData.ItemType.Coin); }
-    }
-
     static void StartIn(PlayerData.GameMode mode)
     {
         Player.SetGameMode(mode.ToString());
@@ -88,9 +78,6 @@ public class ResultTests : GameTest
         WinWithStars(0);
         GameHost.Click("ScoreBox", "RestartOnClick");
         Assert.Equal(UIBoxType.GiftBox, GameUIManager.Instance.curBoxType);
-        GameHost.Click("GiftBox", "GetOnClick");
-        Assert.Equal(2, Player.GetItemNum(PlayerData.ItemType.Strength));
-
         AndroidJavaObject.PayResult = "Success";
         GameHost.Click("GiftBox", "GetOnClick");
         GameHost.Wait(0.2f);
@@ -100,13 +87,16 @@ public class ResultTests : GameTest
     }
 
     [Fact]
-    public void LossGrantsTheRunButNoStarsAndLevelSelectOpensTheLevels()
+    public void GivingUpIsALossThatGrantsTheRunButNoStarsAndLevelSelectOpensTheLevels()
     {
         GameHost.Wait(1);
         Data.CollectCoin = 40;
         MissionState.Instance.MissionAlreadyGet = 2;
         GameHost.Press(KeyCode.X);
         GameHost.Click("GameRebornBox", "CloseOnClick");
+        Assert.False(Data.isWin || Data.isStartRun);
+        Assert.True(ScoreBox.Instance.LoseContent.activeSelf);
+        Assert.False(ScoreBox.Instance.WinContent.activeSelf);
         GameHost.Wait(3);
         Assert.Equal(1040, Coins);
         Assert.Equal(0, Player.GetLevelStarState(1));

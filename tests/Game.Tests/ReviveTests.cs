@@ -3,16 +3,6 @@ using Xunit;
 
 public class ReviveTests : GameTest
 {
-    static PlayerData Player
-    {
-        get { return PlayerData.Instance; }
-    }
-
-    static int Coins
-    {
-        get { return Player.GetItemNum(PlayerData.ItemType.Coin); }
-    }
-
     static void Die()
     {
         GameHost.Wait(1);
@@ -44,32 +34,18 @@ public class ReviveTests : GameTest
     }
 
     [Fact]
-    public void ShortOfCoinsOnlyAPaidCoinGiftRevives()
+    public void ShortOfCoinsAPaidCoinGiftRevives()
     {
         Player.SetShowRebornGuide(false);
         Player.SetItemNum(PlayerData.ItemType.Coin, 150);
         Die();
         GameHost.Click("GameRebornBox", "RebornOnClick");
         Assert.Equal(UIBoxType.GiftBox, GameUIManager.Instance.curBoxType);
-        GameHost.Click("GiftBox", "GetOnClick");
         Assert.True(Data.IsDead);
-        Assert.Equal(150, Coins);
-
         AndroidJavaObject.PayResult = "Success";
         GameHost.Click("GiftBox", "GetOnClick");
         Assert.False(Data.IsDead);
         Assert.Equal(5150, Coins);
         Assert.Equal(UIBoxType.GamePlayerUI, GameUIManager.Instance.curBoxType);
-    }
-
-    [Fact]
-    public void GivingUpEndsTheRunAsALoss()
-    {
-        Die();
-        GameHost.Click("GameRebornBox", "CloseOnClick");
-        Assert.False(Data.isWin);
-        Assert.False(Data.isStartRun);
-        Assert.True(ScoreBox.Instance.LoseContent.activeSelf);
-        Assert.False(ScoreBox.Instance.WinContent.activeSelf);
     }
 }

@@ -3,28 +3,12 @@ using Xunit;
 
 public class SpaceTests : GameTest
 {
-    static bool InSpace
-    {
-        get { return Data.isSpaceGame; }
-    }
-
-    /// <summary>
-    /// Runs frames until the space stage has ended, at most the given time.
-    /// </summary>
-    static void WaitForReturn(float seconds)
-    {
-        for (float t = 0; t < seconds && InSpace; t += GameHost.FrameTime)
-        {
-            Host.Frame(GameHost.FrameTime);
-        }
-    }
-
     [Fact]
     public void SpacePausesTheRunCollectsCoinsAndReturns()
     {
         GameHost.Wait(1);
         GameHost.Press(KeyCode.Space);
-        Assert.True(InSpace);
+        Assert.True(Data.isSpaceGame);
         Assert.True(Data.IsPause);
         float distance = Data.RunDistance;
         int coins = (int)Data.CollectCoin;
@@ -33,8 +17,7 @@ public class SpaceTests : GameTest
         Assert.Equal(distance, Data.RunDistance);
         Assert.True(Data.CollectCoin > coins);
 
-        WaitForReturn(10);
-        Assert.False(InSpace);
+        Assert.True(WaitFor(() => !Data.isSpaceGame, 10));
         Assert.False(Data.IsPause);
         Assert.False(SpaceGameController.Instance.SpaceGameObj.activeSelf);
         GameHost.Wait(1);
@@ -61,16 +44,14 @@ public class SpaceTests : GameTest
     public void ASecondVisitFliesThroughTheSectionsAgain()
     {
         GameHost.Press(KeyCode.Space);
-        WaitForReturn(15);
-        Assert.False(InSpace);
+        Assert.True(WaitFor(() => !Data.isSpaceGame, 15));
         Assert.Equal(Vector3.zero, CreateSpaceSectionManager.Instance.transform.localPosition);
 
         int coins = (int)Data.CollectCoin;
         GameHost.Press(KeyCode.Space);
         // A repeated entry while in space changes nothing.
         GameHost.Press(KeyCode.Space);
-        WaitForReturn(15);
-        Assert.False(InSpace);
+        Assert.True(WaitFor(() => !Data.isSpaceGame, 15));
         Assert.False(Data.IsPause);
         Assert.True(Data.CollectCoin >= coins + 7);
     }

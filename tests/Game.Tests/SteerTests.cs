@@ -19,10 +19,10 @@ public class SteerTests : RunTest
         GameHost.Press(KeyCode.W);
         GameHost.Wait(0.2f);
         Assert.Equal(PlayerState.Jump, Data.CurPlayerState);
-        Assert.True(Player.position.y > 1);
+        Assert.True(Runner.position.y > 1);
         GameHost.Wait(1);
         Assert.Equal(PlayerState.Null, Data.CurPlayerState);
-        Assert.Equal(0, Player.position.y);
+        Assert.Equal(0, Runner.position.y);
 
         GameHost.Swipe("down");
         Assert.Equal(PlayerState.Roll, Data.CurPlayerState);
@@ -42,7 +42,7 @@ public class SteerTests : RunTest
         GameHost.Swipe("down");
         GameHost.Wait(0.2f);
         Assert.Equal(PlayerState.Enlarge, Data.CurPlayerState);
-        Assert.Equal(0, Player.position.y);
+        Assert.Equal(0, Runner.position.y);
         // Lane changes still work.
         GameHost.Press(KeyCode.A);
         GameHost.Wait(0.5f);
@@ -55,6 +55,6 @@ public class SteerTests : RunTest
         GameHost.Press(KeyCode.DownArrow);
         GameHost.Wait(0.2f);
         Assert.Equal(PlayerState.Cliff, Data.CurPlayerState);
-        Assert.Equal(0, Player.position.y);
+        Assert.Equal(0, Runner.position.y);
     }
 }

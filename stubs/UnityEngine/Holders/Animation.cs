@@ -1,19 +1,15 @@
 // Plain stand-in for Unity's Animation (UnityEngine): keeps the playing flag and the clip name; no playback.
 namespace UnityEngine
 {
-    public class Animation : Behaviour
+    public class Animation : Component
     {
         private bool playing;
         private string clipName;
 
-        public bool isPlaying { get { return playing; } }
-
         // Plays the default clip.
         public bool Play()
         {
-            playing = true;
-            clipName = null;
-            return true;
+            return Play(null);
         }
 
         public bool Play(string animation)

@@ -1,13 +1,11 @@
 // Plain stand-in for Unity's AudioSource (UnityEngine): keeps the playing and loop flags; no sound.
 namespace UnityEngine
 {
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public bool loop;
 
         private bool playing;
-
-        public bool isPlaying { get { return playing; } }
 
         public void Play()
         {

@@ -3,18 +3,17 @@ using System;
 
 namespace UnityEngine
 {
-    public class Camera : Behaviour
+    public class Camera : Component
     {
-        public float fieldOfView = 60f;
-        public bool orthographic;
-        public float orthographicSize = 5f;
-        public int pixelWidth = 1280;
-        public int pixelHeight = 720;
+        // A perspective view on a 1280 x 720 screen.
+        private const float fieldOfView = 60f;
+        private const int pixelWidth = 1280;
+        private const int pixelHeight = 720;
 
         // Half the view height at the given distance in front of the camera.
         private float HalfHeight(float depth)
         {
-            return orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Math.PI / 360.0) * depth;
+            return (float)Math.Tan(fieldOfView * Math.PI / 360.0) * depth;
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position)

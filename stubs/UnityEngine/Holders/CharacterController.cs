@@ -3,15 +3,13 @@ namespace UnityEngine
 {
     public class CharacterController : Collider
     {
-        private bool grounded;
-
-        public bool isGrounded { get { return grounded; } }
+        public bool isGrounded { get; private set; }
 
         public void Move(Vector3 motion)
         {
             Vector3 position = transform.position + motion;
-            grounded = position.y <= 0f;
-            if (grounded)
+            isGrounded = position.y <= 0f;
+            if (isGrounded)
             {
                 position.y = 0f;
             }

@@ -1,10 +1,7 @@
 // Plain stand-in for Unity's ExecuteInEditMode attribute (UnityEngine): editor-only, no effect here.
-using System;
-
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Class)]
-    public class ExecuteInEditMode : Attribute
+    public class ExecuteInEditMode : System.Attribute
     {
     }
 }

@@ -1,10 +1,7 @@
 // Plain stand-in for Unity's HideInInspector attribute (UnityEngine): editor-only, no effect here.
-using System;
-
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HideInInspector : Attribute
+    public class HideInInspector : System.Attribute
     {
     }
 }

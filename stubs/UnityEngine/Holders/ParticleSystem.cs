@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         private bool playing;
 
-        public bool isPlaying { get { return playing; } }
-
         public void Play()
         {
             playing = true;

@@ -13,7 +13,7 @@ namespace UnityEngine
         // The max is exclusive.
         public static int Range(int min, int max)
         {
-            return min < max ? generator.Next(min, max) : min;
+            return generator.Next(min, max);
         }
 
         // The max is inclusive.
