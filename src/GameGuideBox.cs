@@ -12,6 +12,8 @@ public class GameGuideBox : UIBoxBase
     public override void Init()
     {
         Instance = this;
+        // 新手引导在游戏场景的 HUD 上，引导框关闭后它还要收尾
+        NewPlayerGuideGO = GameObject.Find("NewPlayerGuide");
     }
 
     public void Show(UIGuideType uiGuideType, GameGuideType gameGuideType)

@@ -20,12 +20,12 @@ public class GuideTests : GameTest
         Assert.Equal(0f, Guide.arrow.localEulerAngles.z);
         float distance = Data.RunDistance;
 
-        GameHost.Swipe("right", "GameGuideBox");
+        GameHost.Swipe("right", "NewPlayerGuide");
         GameHost.Wait(1);
         Assert.True(Prompted);
         Assert.Equal(distance, Data.RunDistance);
 
-        GameHost.Swipe("left", "GameGuideBox");
+        GameHost.Swipe("left", "NewPlayerGuide");
         Assert.False(Data.IsPause);
         GameHost.Wait(1);
         Assert.Equal(LaneType.Left, GameHost.Lane());
@@ -44,7 +44,7 @@ public class GuideTests : GameTest
         {
             Assert.True(WaitFor(() => Prompted, 3));
             Assert.Equal(270f, Guide.arrow.localEulerAngles.z);
-            GameHost.Swipe("up", "GameGuideBox");
+            GameHost.Swipe("up", "NewPlayerGuide");
         }
         GameHost.Wait(1);
         Assert.Equal(3, Data.PlayerHP);
