@@ -53,9 +53,9 @@ public class CharacterTests : GameTest
     {
         OpenDetail();
         GameHost.Click("CharacterDetailBox", "LeftOnClick");
-        Assert.Equal(1, Box.modelIndex);
+        Assert.Equal(6, Box.modelIndex);
         GameHost.Click("CharacterDetailBox", "LeftOnClick");
-        Assert.Equal(1, Box.modelIndex);
+        Assert.Equal(6, Box.modelIndex);
         GameHost.Wait(2);
         GameHost.Click("CharacterDetailBox", "RightOnClick");
         Assert.Equal(0, Box.modelIndex);

@@ -69,4 +69,21 @@ public class ObstacleTests : RunTest
         GameHost.Wait(5);
         Assert.False(Data.isMustKill);
     }
+
+    [Fact]
+    public void TheThirdCharactersSkillSweepsOnAndTheSeventhsBlastsAtTheFirstObstacle()
+    {
+        foreach (int modelId in new[] { 301, 701 })
+        {
+            Player.UpdateModelState(modelId);
+            Player.SetSelectedModel(modelId);
+            GameHost.Load("Game");
+            ObstacleBase first = Put<ObstacleBase>("CommonObstacle", 31, 30);
+            ObstacleBase far = Put<ObstacleBase>("CommonObstacle", 31, 60);
+            GameHost.Press(KeyCode.M);
+            GameHost.Wait(1);
+            Assert.True(first.transform.position.y > 3);
+            Assert.Equal(modelId == 301, far.transform.position.y > 3);
+        }
+    }
 }
