@@ -10,6 +10,12 @@ public class LoadingPage : MonoSingletonBase<LoadingPage>
     {
         DontDestroyOnLoad(gameObject);
         GlobalConst.IsReady = false;
+        // 角色框翻页会选中未召唤的角色，开局用已有的角色
+        PlayerData player = SingletonBase<PlayerData>.Instance;
+        if (GlobalConst.SceneName == SceneStyle.GameScene && IDTool.GetModelLevel(player.GetSelectedModel()) == 0)
+        {
+            player.SetSelectedModel(player.GetModelState()[0]);
+        }
         SceneManager.LoadScene(GlobalConst.SceneName.ToString());
         if (GlobalConst.SceneName == SceneStyle.GameScene)
         {

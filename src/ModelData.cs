@@ -91,14 +91,14 @@ public class ModelData : IData {
 	}
 
 	/// <summary>
-	/// 升到这一级的花费类型（PlayerData.ItemType 的名字：Coin 或 Jewel）
+	/// 从这一级升一级的花费类型（PlayerData.ItemType 的名字：Coin 或 Jewel）；未召唤的角色召唤时用 1 级这一行
 	/// </summary>
 	public string GetUpgradeType(int id) {
 		return GetProperty("UpgradeType", id);
 	}
 
 	/// <summary>
-	/// 升到这一级的花费数量
+	/// 从这一级升一级的花费数量；未召唤的角色召唤时用 1 级这一行
 	/// </summary>
 	public int GetUpgradeCount(int id) {
 		return int.Parse(GetProperty("UpgradeCount", id));

@@ -89,8 +89,8 @@ public class ModelInfo : MonoBehaviour {
         else {
             UpgradeCost.gameObject.SetActive(false);
             if (modelLevel != maxLevel) {
-                upgradeType = ModelData.Instance.GetUpgradeType(showModelId+1);
-                upgradeCount = ModelData.Instance.GetUpgradeCount(showModelId + 1);
+                upgradeType = ModelData.Instance.GetUpgradeType(showModelId);
+                upgradeCount = ModelData.Instance.GetUpgradeCount(showModelId);
 
                 upgradeTypeSprite.gameObject.SetActive(true);
 

@@ -27,25 +27,45 @@ public class CharacterTests : GameTest
     }
 
     [Fact]
-    public void PageToALockedCharacterSeeItsStatsAndSummonIt()
+    public void PageToALockedCharacterSeeItsStatsAndSummonAndUpgradeItAtTheShownPrices()
     {
-        Player.SetItemNum(PlayerData.ItemType.Coin, 2500);
+        Player.SetItemNum(PlayerData.ItemType.Coin, 2000);
         OpenDetail();
         Assert.Equal(UIBoxType.CharacterDetailBox, UIManager.Instance.curBoxType);
 
         GameHost.Click("CharacterDetailBox", "RightOnClick");
         GameHost.Wait(2);
         Assert.Equal("二娃", Box.titleText.text);
-        Assert.Equal("2000", Box.UpgradeCost.text);
+        Assert.Equal("800", Box.UpgradeCost.text);
         Assert.Equal("召 唤", Box.upgradeBtnText.text);
         Assert.True(Box.upgradeTips.gameObject.activeSelf);
         Assert.Equal(3, ActiveHpSteps());
 
         GameHost.Click("CharacterDetailBox", "UpgradeOnClick");
         Assert.Equal(new[] { 101, 201 }, Player.GetModelState());
-        Assert.Equal(500, Coins);
+        Assert.Equal(1200, Coins);
         Assert.Equal("二娃  等级1", Box.titleText.text);
         Assert.Equal(201, Player.GetSelectedModel());
+        Assert.Equal("800", Box.UpgradeCost.text);
+
+        GameHost.Click("CharacterDetailBox", "UpgradeOnClick");
+        Assert.Equal(new[] { 101, 202 }, Player.GetModelState());
+        Assert.Equal(400, Coins);
+        Assert.Equal("1500", Box.UpgradeCost.text);
+    }
+
+    [Fact]
+    public void ARunAfterPagingOntoALockedCharacterStartsWithAnOwnedOne()
+    {
+        OpenDetail();
+        GameHost.Click("CharacterDetailBox", "RightOnClick");
+        GameHost.Wait(2);
+        GameHost.Click("CharacterDetailBox", "CloseBtOnClick");
+        Assert.Equal(200, Player.GetSelectedModel());
+
+        GameHost.Load("Game");
+        Assert.Equal(101, Data.selectedModelId);
+        Assert.True(Data.isStartRun);
     }
 
     [Fact]
@@ -66,7 +86,7 @@ public class CharacterTests : GameTest
     public void UpgradeShortOfJewelsOpensTheJewelGiftAndSpendsNothing()
     {
         Player.UpdateModelState(104);
-        Player.SetItemNum(PlayerData.ItemType.Jewel, 5);
+        Player.SetItemNum(PlayerData.ItemType.Jewel, 19);
         OpenDetail();
         Assert.Equal("+15%", Box.CoinAddText.text);
         Assert.Equal(4, ActiveHpSteps());
@@ -76,26 +96,31 @@ public class CharacterTests : GameTest
         Assert.Equal(UIBoxType.GiftBox, UIManager.Instance.curBoxType);
         Assert.Equal("钻石礼包", GiftBox.Instance.TitleText.text);
         Assert.Equal(104, Player.GetModelState()[0]);
-        Assert.Equal(5, Player.GetItemNum(PlayerData.ItemType.Jewel));
+        Assert.Equal(19, Player.GetItemNum(PlayerData.ItemType.Jewel));
+
+        Player.SetItemNum(PlayerData.ItemType.Jewel, 20);
+        GameHost.Click("CharacterDetailBox", "UpgradeOnClick");
+        Assert.Equal(105, Player.GetModelState()[0]);
+        Assert.Equal(0, Player.GetItemNum(PlayerData.ItemType.Jewel));
     }
 
     [Fact]
     public void SummonOnTheSelectBoxChargesOnceThenOpensTheDetail()
     {
         Player.SetSelectedModel(200);
-        Player.SetItemNum(PlayerData.ItemType.Coin, 5000);
+        Player.SetItemNum(PlayerData.ItemType.Coin, 1000);
         GameHost.Load("UI");
         UIManager.Instance.Show(UIBoxType.CharacterSelectBox);
         ModelInfo info = CharacterSelectBox.Instance.modelInfo;
         Assert.Equal("二娃", info.LVText.text);
 
         GameHost.Click("CharacterSelectBox", "UpgradeOnClick");
-        Assert.Equal(3000, Coins);
+        Assert.Equal(200, Coins);
         Assert.Equal("二娃 等级1", info.LVText.text);
 
         GameHost.Click("CharacterSelectBox", "UpgradeOnClick");
         Assert.Equal(new[] { 101, 201 }, Player.GetModelState());
-        Assert.Equal(3000, Coins);
+        Assert.Equal(200, Coins);
         Assert.Equal(UIBoxType.CharacterDetailBox, UIManager.Instance.curBoxType);
         Assert.Equal("二娃  等级1", Box.titleText.text);
     }

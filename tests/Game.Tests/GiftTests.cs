@@ -57,7 +57,7 @@ public class GiftTests : GameTest
         AndroidJavaObject.PayResult = "Success";
         GameHost.Click("GiftBox", "GetOnClick");
         Assert.Equal(103, Player.GetModelState()[0]);
-        Assert.Equal(100 + 5000 - 500, Coins);
+        Assert.Equal(100 + 5000 - 1000, Coins);
     }
 
     [Fact]
