@@ -108,6 +108,11 @@ public class PlayerData : SingletonBase<PlayerData>
         return PlayerPrefs.GetInt("SelectedLevel", 1);
     }
 
+    public void SetSelectedLevel(int level)
+    {
+        PlayerPrefs.SetInt("SelectedLevel", level);
+    }
+
     /// <summary>
     /// The newest unlocked level.
     /// </summary>

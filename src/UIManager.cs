@@ -11,5 +11,10 @@ public class UIManager : BoxManagerBase<UIManager>
         LoadBox("OneKeyFullPetLevelBox");
         LoadBox("GameGuideBox");
         Show(GlobalConst.ShowBoxType);
+        // 特惠礼包在主界面上自动弹出
+        if (GlobalConst.ShowBoxType == UIBoxType.MainInterface && AutoGiftChecker.ForeseeAutoGiftCheck(PayType.DiscountGift))
+        {
+            Show(UIBoxType.DiscountGiftBox);
+        }
     }
 }

@@ -18,15 +18,16 @@ public class GiftTests : GameTest
         AndroidJavaObject.PayResult = "Success";
         GameHost.Click("GiftBox", "GetOnClick");
         Assert.Equal(coins + 5000, Coins);
-        Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
+        // The discount gift that popped up over the main interface is back on top.
+        Assert.Equal(UIBoxType.DiscountGiftBox, UIManager.Instance.curBoxType);
     }
 
     [Fact]
-    public void DiscountGiftGrantsEveryItemOfTheGift()
+    public void DiscountGiftShowsOnTheMainInterfaceAndGrantsEveryItemOfTheGift()
     {
         GameHost.Load("UI");
         int coins = Coins;
-        UIManager.Instance.Show(UIBoxType.DiscountGiftBox);
+        Assert.Equal(UIBoxType.DiscountGiftBox, UIManager.Instance.curBoxType);
         GameHost.Click("DiscountGiftBox", "GetOnClick");
         Assert.Equal(0, Player.GetItemNum(PlayerData.ItemType.Magnet));
 

@@ -3,10 +3,13 @@ using Xunit;
 
 public class ResultTests : GameTest
 {
-    static void StartIn(PlayerData.GameMode mode)
+    /// <summary>
+    /// Starts a mode from the main interface.
+    /// </summary>
+    static void StartIn(string modeOnClick)
     {
-        Player.SetGameMode(mode.ToString());
-        GameHost.Load("Game");
+        GameHost.Load("UI");
+        GameHost.Click("MainInterface", modeOnClick);
         GameHost.Wait(1);
     }
 
@@ -111,7 +114,7 @@ public class ResultTests : GameTest
     public void EndlessResultGrantsTheRunAndKeepsTheBestScore()
     {
         Player.SetWuJinHighestScroe(500);
-        StartIn(PlayerData.GameMode.WuJin);
+        StartIn("WuJinOnClick");
         Data.CollectCoin = 30;
         Data.ScoreCount = 120;
         GameHost.Press(KeyCode.X);
@@ -132,7 +135,7 @@ public class ResultTests : GameTest
     [Fact]
     public void ChallengeResultAddsBossBonusesAndTheScoreBandsRewards()
     {
-        StartIn(PlayerData.GameMode.TiaoZhan);
+        StartIn("TiaoZhanOnClick");
         Data.CollectCoin = 30;
         Data.ScoreCount = 1000;
         Data.bossObsCount = 3;

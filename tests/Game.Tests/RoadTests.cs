@@ -34,8 +34,8 @@ public class RoadTests : RunTest
     [Fact]
     public void EndlessModeBuildsLevel88888()
     {
-        PlayerData.Instance.SetGameMode(PlayerData.GameMode.WuJin.ToString());
-        GameHost.Load("Game");
+        GameHost.Load("UI");
+        GameHost.Click("MainInterface", "WuJinOnClick");
         GameHost.Wait(6);
         // Level 88888 runs 1001, 1002, 1004; the saved level 1 would run 1003 third.
         Assert.Equal(new[] { "Section:1001", "Section:1002", "Section:1004" }, Sections());

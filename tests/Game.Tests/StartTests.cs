@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class StartTests : GameTest
@@ -25,11 +26,11 @@ public class StartTests : GameTest
         Console.SetOut(log);
         try
         {
-            PlayerData.Instance.SetGameMode(PlayerData.GameMode.WuJin.ToString());
-            GameHost.Load("Game");
-            PlayerData.Instance.SetGameMode(PlayerData.GameMode.TiaoZhan.ToString());
+            GameHost.Load("UI");
+            GameHost.Click("MainInterface", "WuJinOnClick");
             PlayerData.Instance.SetTiaoZhanLevel(2);
-            GameHost.Load("Game");
+            GameHost.Load("UI");
+            GameHost.Click("MainInterface", "TiaoZhanOnClick");
         }
         finally
         {
@@ -37,5 +38,30 @@ public class StartTests : GameTest
         }
         Assert.Contains("StartLevel 0", log.ToString());
         Assert.Contains("StartLevel 2", log.ToString());
+    }
+
+    [Fact]
+    public void OnlyAnUnlockedLevelIsSelectedAndItsInfoStartsIt()
+    {
+        GameHost.Load("UI");
+        GameHost.Click("MainInterface", "XunBaoOnClick");
+        GameHost.Click("LevelSelectBox", "LevelOnClick", 2);
+        Assert.Equal(1, Player.GetSelectedLevel());
+        Assert.Equal(UIBoxType.LevelSelectBox, UIManager.Instance.curBoxType);
+
+        // Level 3 is unlocked by the progress, but the level table does not hold it.
+        Player.SetCurrentChallengeLevel(3);
+        GameHost.Click("LevelSelectBox", "LevelOnClick", 3);
+        Assert.Equal(1, Player.GetSelectedLevel());
+        GameHost.Click("LevelSelectBox", "LevelOnClick", 2);
+        Assert.Equal(2, Player.GetSelectedLevel());
+        Assert.Equal(UIBoxType.LevelInfoBox, UIManager.Instance.curBoxType);
+        Assert.Equal("跑500米", GameObject.Find("Mission3").GetComponent<EasyFontTextMesh>().text);
+
+        GameHost.Click("LevelInfoBox", "StartOnClick");
+        GameHost.Wait(2);
+        Assert.Equal(5, Player.GetItemNum(PlayerData.ItemType.Strength));
+        // Level 2 runs 1001, then 1007 where level 1 runs 1002.
+        Assert.Equal("Section:1007", CreateSectionManage.Instance.transform.GetChild(1).name);
     }
 }
