@@ -149,7 +149,7 @@ public static class GameHost
         GameData data = GameData.Instance;
         return string.Format("coins {0}  score {1}  distance {2:0}  HP {3}  energy {4}  lane {5}  box {6}",
             data.CollectCoin, data.ScoreCount, data.RunDistance, data.PlayerHP, data.CurEnergyNum,
-            Lane(), GameGuideBox.Instance.gameObject.activeSelf ? "GameGuideBox" : LevelGiftBox.Instance.gameObject.activeSelf ? "LevelGiftBox" : GameUIManager.Instance.curBoxType.ToString());
+            Lane(), GameGuideBox.Instance.gameObject.activeSelf ? "GameGuideBox" : LevelGiftBox.Instance.gameObject.activeSelf ? "LevelGiftBox" : GameUIManager.Instance.GetBoxName(GameUIManager.Instance.curBoxType));
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ public class BoxManagerBase<T> : MonoSingletonBase<T> where T : MonoBehaviour
         }
     }
 
-    protected virtual string GetBoxName(UIBoxType boxType)
+    public virtual string GetBoxName(UIBoxType boxType)
     {
         return boxType.ToString();
     }

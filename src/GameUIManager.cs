@@ -18,7 +18,7 @@ public class GameUIManager : BoxManagerBase<GameUIManager>
     /// <summary>
     /// 结算界面按模式区分：无尽模式、挑战模式各有自己的结算界面。
     /// </summary>
-    protected override string GetBoxName(UIBoxType boxType)
+    public override string GetBoxName(UIBoxType boxType)
     {
         if (boxType == UIBoxType.ScoreBox && GameData.Instance.IsWuJingMode)
         {
