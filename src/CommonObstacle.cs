@@ -15,4 +15,16 @@ public class CommonObstacle : ObstacleBase
             GameData.Instance.hitBossObsCount++;
         }      
     }
+
+    /// <summary>
+    /// Met ahead of the runner: in challenge mode every one met counts, so those not hit earn the
+    /// dodge bonus.
+    /// </summary>
+    public override void TriggerItemAnimation()
+    {
+        if (GameData.Instance.isTiaoZhanModel)
+        {
+            GameData.Instance.bossObsCount++;
+        }
+    }
 }

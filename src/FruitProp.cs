@@ -8,6 +8,7 @@ public class FruitProp : PropBase
     public override void GetItem()
     {
         base.GetItem();
+        MonoSingletonBase<GameData>.Instance.AddFruit(itemType);
 
         PlayerParticleController.Instance.ShowParticle(PlayerParticleType.GetScore);
         // DropScore gets the raw addScore, not the multiplied amount credited by base.GetItem.

@@ -43,8 +43,6 @@ public class GameData : MonoSingletonBase<GameData>
     public bool isClearObstacle;
     public bool isMustKill;
     public bool isRide;
-    public bool IsItemDoubleCoinState;
-    public bool IsItemDoubleScoreState;
     public int CurRoadIndex;
     public int WuJinHighestScore;
 
@@ -148,6 +146,26 @@ public class GameData : MonoSingletonBase<GameData>
         set { scoreMultiple = value; if (ScoreMultipleEvent != null) ScoreMultipleEvent(value); }
     }
 
+    private bool isItemDoubleCoinState;
+    /// <summary>
+    /// 双倍金币道具: turning it on doubles the run's coin multiple, as the HUD's double coin button does.
+    /// </summary>
+    public bool IsItemDoubleCoinState
+    {
+        get { return isItemDoubleCoinState; }
+        set { if (value && !isItemDoubleCoinState) CoinMultiple *= 2; isItemDoubleCoinState = value; }
+    }
+
+    private bool isItemDoubleScoreState;
+    /// <summary>
+    /// 双倍分数道具: doubles the run's score multiple the same way.
+    /// </summary>
+    public bool IsItemDoubleScoreState
+    {
+        get { return isItemDoubleScoreState; }
+        set { if (value && !isItemDoubleScoreState) ScoreMultiple *= 2; isItemDoubleScoreState = value; }
+    }
+
     private PlayerState curPlayerState;
     public PlayerState CurPlayerState
     {
@@ -203,8 +221,11 @@ public class GameData : MonoSingletonBase<GameData>
         commonAircraftTime = 5;
         mustKillDistance = 100;
         maxEnergyNum = 100;
-        coinDoubleRate = 0;
-        scoreDoubleRate = 0;
+        // 宠物技能: the selected pet's percent is the chance that a prop's coins (罗素, type 1) or
+        // score (风定行, type 2) come doubled.
+        int petId = SingletonBase<PlayerData>.Instance.GetSelectedPet();
+        coinDoubleRate = IDTool.GetModelType(petId) == 1 ? PetData.Instance.GetSkill1Percent(petId) : 0;
+        scoreDoubleRate = IDTool.GetModelType(petId) == 2 ? PetData.Instance.GetSkill1Percent(petId) : 0;
 
         curEggCount = appleConut = pearConut = bananaConut = grapeConut = radishConut = 0;
         UsePropsCounts = collectPropCount = KillLittleCount = KillBigCount = 0;
@@ -223,6 +244,21 @@ public class GameData : MonoSingletonBase<GameData>
         ScoreMultiple = 1;
         CurPlayerState = PlayerState.Null;
         IsPause = false;
+    }
+
+    /// <summary>
+    /// 吃到一个水果: it counts into its kind, the fruit's type in the item table.
+    /// </summary>
+    public void AddFruit(ItemType fruitType)
+    {
+        switch (fruitType)
+        {
+            case ItemType.Apple: appleConut++; break;
+            case ItemType.Pear: pearConut++; break;
+            case ItemType.Banana: bananaConut++; break;
+            case ItemType.Grape: grapeConut++; break;
+            case ItemType.Radish: radishConut++; break;
+        }
     }
 
     /// <summary>

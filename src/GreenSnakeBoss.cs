@@ -35,6 +35,7 @@ public class GreenSnakeBoss : BossBase
         // Starts slightly above and 1 unit in front of the boss.
         bossSaw.position = transform.position + new Vector3(0, 0.5f, -1);
         BossSaw saw = bossSaw.GetComponent<BossSaw>();
+        saw.Init();
         saw.FlyToPlayer();
     }
 

@@ -1,5 +1,5 @@
 /// <summary>
-/// 道具/障碍/怪物的类型，Null 为没有特殊处理的道具（金币、水果等）
+/// 道具/障碍/怪物的类型，Null 为没有特殊处理的道具（金币等），水果按种类（Apple 到 Radish）
 /// </summary>
 public enum ItemType {
 	Null,
@@ -31,5 +31,10 @@ public enum ItemType {
 	MultiplyCoin,
 	MultiplyScore,
 	AddHpItem,
-	AttackBossItem
+	AttackBossItem,
+	Apple,
+	Pear,
+	Banana,
+	Grape,
+	Radish
 }

@@ -53,6 +53,14 @@ public class MissionCheckManager : MonoSingletonBase<MissionCheckManager>
     }
 
     /// <summary>
+    /// 计数名为 countName 的任务是否还没完成
+    /// </summary>
+    public bool IsMissionOpen(string countName)
+    {
+        return missionList.Exists(mission => mission[0] == countName);
+    }
+
+    /// <summary>
     /// 按名称读取 GameData 的计数（字段或属性）
     /// </summary>
     private float GetCount(GameData gameData, string countName)

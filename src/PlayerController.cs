@@ -426,6 +426,7 @@ public class PlayerController : MonoBehaviour
             {
                 item.isTriggered = true;
                 item.TriggerItemAnimation();
+                MissionPromptCheckManager.Instace.Check(item);
             }
         }
     }

@@ -1,3 +1,5 @@
+using System.Linq;
+using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
@@ -105,6 +107,12 @@ public class HudTests : RunTest
     [Fact]
     public void XunBaoMissionDoneAddsAStarAndShowsItsNotice()
     {
+        // A target of a mission still open (a little monster to beat) met ahead gets an arrow that follows it.
+        ObstacleBase little = Put<ObstacleBase>("LittleObstacle", 33, 45, 1.8f);
+        GameHost.Wait(0.5f);
+        Assert.Contains(PoolManager.Pools["ItemPool"].transform.Cast<Transform>(), arrow => arrow.name == "ArrowEffect"
+            && arrow.gameObject.activeSelf && arrow.position == little.transform.position + Vector3.up * 3);
+
         Data.CollectCoin = 20;
         GameHost.Wait(0.5f);
         Assert.Equal(1, MissionState.Instance.MissionAlreadyGet);

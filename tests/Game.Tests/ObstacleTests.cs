@@ -56,13 +56,13 @@ public class ObstacleTests : RunTest
     [Fact]
     public void FullEnergySweepsTheObstaclesAheadAway()
     {
-        Data.CurEnergyNum = 95;
-        Put<PropBase>("LeafProp", 6, 3);
+        // The leaves on level 2's road fill the bar and the skill starts by itself.
+        PlayerPrefs.SetInt("SelectedLevel", 2);
+        GameHost.Load("Game");
+        Assert.True(WaitFor(() => Data.isMustKill, 40));
+        Assert.Equal(0, Data.CurEnergyNum);
         ObstacleBase ahead = Put<ObstacleBase>("CommonObstacle", 31, 15);
         ObstacleBase aside = Put<ObstacleBase>("RollObstacle", 34, 18, -1.8f);
-        GameHost.Wait(0.4f);
-        Assert.True(Data.isMustKill);
-        Assert.Equal(0, Data.CurEnergyNum);
         GameHost.Wait(1);
         Assert.Equal(3, Data.PlayerHP);
         Assert.True(ahead.transform.position.y > 3 && aside.transform.position.y > 3);

@@ -11,14 +11,17 @@ public class ResultTests : GameTest
     }
 
     /// <summary>
-    /// Wins level 1 with the given stars after a run that collected 40 coins, 100 score, 3 apples and 2 eggs.
+    /// Wins level 1 with the given stars after a run that ate 2 apples and a pear and collected 40 coins, 100 score and 2 eggs.
     /// </summary>
     static void WinWithStars(int stars)
     {
         GameHost.Wait(1);
+        Put<PropBase>("FruitProp", 4, 3);
+        Put<PropBase>("FruitProp", 4, 4);
+        Put<PropBase>("FruitProp", 24, 5);
+        GameHost.Wait(0.3f);
         Data.CollectCoin = 40;
         Data.ScoreCount = 100;
-        Data.appleConut = 3;
         Data.curEggCount = 2;
         Data.coinAddPercent = 0.25f;
         GameHost.Press(KeyCode.I);
@@ -37,7 +40,9 @@ public class ResultTests : GameTest
         Assert.Equal("25%", ScoreBox.Instance.levelAddCoinPercent.text);
         Assert.Equal(1000 + 50 + 100 + 200, Coins);
         Assert.Equal(100, Player.GetItemNum(PlayerData.ItemType.Score));
-        Assert.Equal(3, Player.GetItemNum(PlayerData.ItemType.Apple));
+        Assert.Equal("X2", ScoreBox.Instance.LevelGetObjectContain.GetChild(0).FindChild("CountText").GetComponent<tk2dTextMesh>().text);
+        Assert.Equal(2, Player.GetItemNum(PlayerData.ItemType.Apple));
+        Assert.Equal(1, Player.GetItemNum(PlayerData.ItemType.Pear));
         Assert.Equal(2, Player.GetItemNum(PlayerData.ItemType.ColorEgg));
         Assert.Equal(2, Player.GetLevelStarState(1));
         Assert.Equal(2, Player.GetCurrentChallengeLevel());
@@ -132,16 +137,20 @@ public class ResultTests : GameTest
     [Fact]
     public void ChallengeResultAddsBossBonusesAndTheScoreBandsRewards()
     {
+        Player.SetNewPlayerToFalse();
         StartIn(PlayerData.GameMode.TiaoZhan);
+        // An obstacle met and passed earns its dodge bonus; a boss saw that hits costs HP and earns none.
+        Put<ObstacleBase>("CommonObstacle", 31, 45, 1.8f);
+        Put<BossBase>("GreenSnakeBoss", 61, 70);
+        Put<BossAttackPoint>("BossAttackPointSaw", 63, 90);
+        Assert.True(WaitFor(() => Data.PlayerHP == 2, 5));
         Data.CollectCoin = 30;
         Data.ScoreCount = 1000;
-        Data.bossObsCount = 3;
-        Data.hitBossObsCount = 1;
         GameHost.Press(KeyCode.X);
         GameHost.Click("GameRebornBox", "CloseOnClick");
         TiaoZhanScoreBox box = GameObject.Find("TiaoZhanScoreBox").GetComponent<TiaoZhanScoreBox>();
-        Assert.Equal("1100", box.scoreCount.text);
-        Assert.Equal(1100, Player.GetItemNum(PlayerData.ItemType.Score));
+        Assert.Equal("1050", box.scoreCount.text);
+        Assert.Equal(1050, Player.GetItemNum(PlayerData.ItemType.Score));
         Assert.Equal(1000 + 30 + 300, Coins);
         Assert.Equal(5, Player.GetItemNum(PlayerData.ItemType.Jewel));
         Assert.Equal("X5", box.propCountArray[0].text);
