@@ -35,9 +35,9 @@ public class CameraController : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // In Normal and WinGame the rotation is left alone, so the WinGame rotation tween is not
-        // overwritten every step.
-        if (cameraType == CameraType.Normal || cameraType == CameraType.WinGame)
+        // In WinGame the rotation is left alone, so the WinGame rotation tween is not overwritten
+        // every step.
+        if (cameraType == CameraType.WinGame)
         {
             return;
         }

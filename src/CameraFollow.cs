@@ -37,9 +37,9 @@ public class CameraFollow : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // In Normal and WinGame the position and angle are left alone, so the WinGame move tween
-        // is not overridden.
-        if (cameraType == CameraType.Normal || cameraType == CameraType.WinGame)
+        // In WinGame the position and angle are left alone, so the WinGame move tween is not
+        // overridden.
+        if (cameraType == CameraType.WinGame)
         {
             return;
         }

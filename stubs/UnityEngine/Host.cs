@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static int frameCount;
         internal static string pendingScene;
 
-        // One frame: Start, Update, coroutines and invokes, tweens, LateUpdate, FixedUpdate, triggers,
+        // One frame: Start, FixedUpdate, Update, coroutines and invokes, tweens, LateUpdate, triggers,
         // end-of-frame coroutines, then the destroys and the scene load asked for during the frame.
         public static void Frame(float deltaTime)
         {
@@ -39,6 +39,7 @@ namespace UnityEngine
                     script.CallLifecycle("Start");
                 }
             }
+            CallAll(scripts, "FixedUpdate");
             CallAll(scripts, "Update");
             foreach (Coroutine coroutine in coroutines.FindAll(c => c.IsDue))
             {
@@ -56,7 +57,6 @@ namespace UnityEngine
             }
             DG.Tweening.DOTween.HostUpdate(deltaTime);
             CallAll(scripts, "LateUpdate");
-            CallAll(scripts, "FixedUpdate");
             CheckTriggers();
             foreach (Coroutine coroutine in coroutines.FindAll(c => c.endOfFrame && !c.done))
             {

@@ -16,14 +16,18 @@ public class CameraTests : GameTest
     [Fact]
     public void CameraFollowsShakesAndMovesForTheWin()
     {
-        GameHost.Wait(2);
+        // The start tilts the camera up and back.
+        GameHost.Wait(1);
+        Assert.InRange(Rig.localEulerAngles.x, 335f, 355f);
+        GameHost.Wait(1.6f);
         Vector3 player = PlayerController.Instance.transform.position;
         Assert.Equal(player.z - 7.5f, Follow.position.z, 2);
         Assert.Equal(player.y + 4.2f, Follow.position.y, 2);
 
         GameHost.Press(KeyCode.Q);
+        GameHost.Wait(0.1f);
         Assert.NotEqual(0f, Rig.localPosition.x);
-        GameHost.Wait(0.4f);
+        GameHost.Wait(0.3f);
         Assert.Equal(Vector3.zero, Rig.localPosition);
 
         GameHost.Press(KeyCode.I);
