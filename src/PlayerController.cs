@@ -42,6 +42,10 @@ public class PlayerController : MonoBehaviour
     /// Items this far ahead start their triggered animation.
     /// </summary>
     public float triggerDistance = 40f;
+    /// <summary>
+    /// Raised items (the fireball and the rolling wood box) fall this fast once triggered.
+    /// </summary>
+    public float fallSpeed = 25f;
 
     private AnimatorManager animatorManager;
     private Vector3 playerDir = Vector3.forward;
@@ -412,21 +416,38 @@ public class PlayerController : MonoBehaviour
         item.GetItem();
     }
 
+    /// <summary>
+    /// A raised item lies above the look-ahead sphere; it is triggered once the runner would reach it
+    /// in the time it takes to fall, so it comes down in front of the runner.
+    /// </summary>
     private void CheckTriggerItem()
     {
-        Collider[] cols = Physics.OverlapSphere(transform.position + playerDir * triggerDistance, PlayerTurnController.Instance.deltaLane * 2);
-        for (int i = 0; i < cols.Length; i++)
+        float reach = PlayerTurnController.Instance.deltaLane * 2;
+        foreach (Collider col in Physics.OverlapSphere(transform.position + playerDir * triggerDistance, reach))
         {
-            if (!cols[i].CompareTag("Item"))
+            TriggerItem(col);
+        }
+        foreach (Collider col in Physics.OverlapSphere(transform.position, triggerDistance))
+        {
+            Vector3 offset = col.transform.position - transform.position;
+            if (offset.y > reach && Vector3.Dot(offset, playerDir) * fallSpeed <= offset.y * GameData.Instance.runSpeed)
             {
-                continue;
+                TriggerItem(col);
             }
-            ItemBase item = cols[i].transform.parent.GetComponent<ItemBase>();
-            if (item != null && !item.isTriggered)
-            {
-                item.isTriggered = true;
-                item.TriggerItemAnimation();
-            }
+        }
+    }
+
+    private void TriggerItem(Collider col)
+    {
+        if (!col.CompareTag("Item"))
+        {
+            return;
+        }
+        ItemBase item = col.transform.parent.GetComponent<ItemBase>();
+        if (item != null && !item.isTriggered)
+        {
+            item.isTriggered = true;
+            item.TriggerItemAnimation();
         }
     }
 

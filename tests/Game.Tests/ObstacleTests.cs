@@ -43,7 +43,7 @@ public class ObstacleTests : RunTest
     }
 
     [Fact]
-    public void MovingObstaclesComeTowardsTheRunner()
+    public void MovingAndFallingObstaclesComeTowardsTheRunner()
     {
         ObstacleBase car = Put<ObstacleBase>("MovingObstacle", 35, 60, 1.8f);
         ObstacleBase stone = Put<ObstacleBase>("MovingAndRollingObstacle", 36, 60, -1.8f);
@@ -51,6 +51,11 @@ public class ObstacleTests : RunTest
         GameHost.Wait(1);
         Assert.True(car.transform.position.z < start - 20);
         Assert.True(stone.transform.position.z < start - 5);
+
+        // A fireball high over the runner's lane comes down in front of it and hurts.
+        Put<ObstacleBase>("FireBallObs", 40, 20).transform.position += Vector3.up * 10;
+        GameHost.Wait(1.5f);
+        Assert.Equal(2, Data.PlayerHP);
     }
 
     [Fact]
