@@ -37,7 +37,7 @@ public class BossTests : RunTest
         Assert.Equal(BossBase.State.Waiting, boss.bossState);
         Assert.True(WaitFor(MarkersShown, 8));
         Assert.Equal(BossBase.State.Following, boss.bossState);
-        Assert.InRange(boss.transform.position.z - Runner.position.z, 70f, 95f);
+        Assert.InRange(boss.transform.position.z - Runner.position.z, 30f, 45f);
 
         // The stones come back when the markers are tapped in their order.
         Transform[] stones = new Transform[3];
@@ -79,22 +79,32 @@ public class BossTests : RunTest
     }
 
     [Fact]
-    public void SpeedUpInTheBossFightSendsTheSawBackAndPullsTheCameraBack()
+    public void StonesHitARunnerWhoTapsNoMarkerAndTheSpeedUpSendsTheSawBack()
     {
         RunToBoss();
         GameHost.Press(KeyCode.A);
-        Assert.True(WaitFor(() => GameObject.Find("BossSaw") != null, 8));
+        // Off the firecrackers' lane the boss lives on, and the stone in the runner's lane reaches it.
+        Assert.True(WaitFor(() => Data.PlayerHP == 2, 10));
+        Transform stone = BossUI.Instance.stoneTargetList[0].bossStoneTran;
+        GameHost.Wait(0.1f);
         GameHost.Press(KeyCode.J);
         GameHost.Press(KeyCode.D);
         Assert.True(PlayerController.Instance.isBossModelSpeedUp);
-        GameHost.Wait(1);
-        Assert.Equal(-20f, CameraFollow.Instance.transform.localPosition.z, 0);
+        GameHost.Wait(0.2f);
+        Assert.True(CameraFollow.Instance.transform.localPosition.z < -12);
 
         Assert.True(WaitFor(() => Boss.curHp < Boss.maxHp, 4));
         Assert.Equal(5, Boss.curHp);
         Assert.Equal(0.5f, Boss.hpProgress.progress);
         Assert.False(PlayerController.Instance.isBossModelSpeedUp);
-        Assert.Equal(3, Data.PlayerHP);
+        Assert.Equal(2, Data.PlayerHP);
+        // The camera comes back behind the runner and shakes again; the stone has passed and is recycled.
+        GameHost.Wait(1);
+        Assert.Equal(-7.5f, CameraFollow.Instance.transform.localPosition.z, 1);
+        GameHost.Press(KeyCode.Q);
+        GameHost.Wait(0.1f);
+        Assert.NotEqual(0f, CameraController.Instance.transform.localPosition.x);
+        Assert.False(stone.gameObject.activeSelf);
     }
 
     [Fact]
