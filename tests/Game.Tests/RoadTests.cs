@@ -42,6 +42,21 @@ public class RoadTests : RunTest
     }
 
     [Fact]
+    public void AForkTakesTheSideSteeredToAndTheRoadGoesOnFromThatSidesEnd()
+    {
+        // Level 2's second section, 100 ahead, is a fork that turns 40 ahead.
+        PlayerPrefs.SetInt("SelectedLevel", 2);
+        GameHost.Load("Game");
+        GameHost.Wait(5.5f);
+        GameHost.Press(KeyCode.D);
+        GameHost.Wait(2);
+        Assert.Equal(Vector3.right, PlayerController.Instance.GetPlayerDir());
+        Transform next = GameObject.Find("Section:1007").transform;
+        Assert.Equal(new Vector3(40, 0, 140), next.position);
+        Assert.Equal(90f, next.eulerAngles.y, 1);
+    }
+
+    [Fact]
     public void TheTailRepeatsTheSecondToLastSection()
     {
         GameHost.Wait(2);
