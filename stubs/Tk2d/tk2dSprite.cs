@@ -7,9 +7,8 @@ public class tk2dSprite : MonoBehaviour
     public Color color = new Color(1f, 1f, 1f, 1f);
     public Vector3 scale = new Vector3(1f, 1f, 1f);
 
-    public bool SetSprite(string name)
+    public void SetSprite(string name)
     {
         spriteName = name;
-        return true;
     }
 }

@@ -21,11 +21,6 @@ namespace UnityEngine
             return Key(key, 1);
         }
 
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return Key(key, 2);
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return mouseButtons[button, 0];

@@ -1,27 +1,19 @@
-// Plain stand-in for Unity's Animation (UnityEngine): keeps the playing flag and the clip name; no playback.
+// Plain stand-in for Unity's Animation (UnityEngine): no playback.
 namespace UnityEngine
 {
     public class Animation : Component
     {
-        private bool playing;
-        private string clipName;
-
         // Plays the default clip.
-        public bool Play()
+        public void Play()
         {
-            return Play(null);
         }
 
-        public bool Play(string animation)
+        public void Play(string animation)
         {
-            playing = true;
-            clipName = animation;
-            return true;
         }
 
         public void Stop()
         {
-            playing = false;
         }
     }
 }

@@ -1,18 +1,14 @@
-// Plain stand-in for Unity's ParticleSystem (UnityEngine): keeps the playing flag; no particles.
+// Plain stand-in for Unity's ParticleSystem (UnityEngine): no particles.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        private bool playing;
-
         public void Play()
         {
-            playing = true;
         }
 
         public void Stop()
         {
-            playing = false;
         }
     }
 }
