@@ -61,7 +61,7 @@ public class StartTests : GameTest
         GameHost.Click("LevelInfoBox", "StartOnClick");
         GameHost.Wait(2);
         Assert.Equal(5, Player.GetItemNum(PlayerData.ItemType.Strength));
-        // Level 2 runs 1001, then 1007 where level 1 runs 1002.
-        Assert.Equal("Section:1007", CreateSectionManage.Instance.transform.GetChild(1).name);
+        // Level 2 runs 1001, then the fork 1008 where level 1 runs 1002.
+        Assert.Equal("Section:1008", CreateSectionManage.Instance.transform.GetChild(1).name);
     }
 }
