@@ -62,7 +62,7 @@ public class ObstacleTests : RunTest
     public void FullEnergySweepsTheObstaclesAheadAway()
     {
         // The leaves on level 2's road fill the bar and the skill starts by itself.
-        PlayerPrefs.SetInt("SelectedLevel", 2);
+        Player.SetSelectedLevel(2);
         GameHost.Load("Game");
         Assert.True(WaitFor(() => Data.isMustKill, 40));
         Assert.Equal(0, Data.CurEnergyNum);

@@ -45,7 +45,7 @@ public class RoadTests : RunTest
     public void AForkTakesTheSideSteeredToAndTheRoadGoesOnFromThatSidesEnd()
     {
         // Level 2's second section, 100 ahead, is a fork that turns 40 ahead.
-        PlayerPrefs.SetInt("SelectedLevel", 2);
+        Player.SetSelectedLevel(2);
         GameHost.Load("Game");
         GameHost.Wait(5.5f);
         GameHost.Press(KeyCode.D);
