@@ -12,6 +12,17 @@ public class BoxManagerBase<T> : MonoSingletonBase<T> where T : MonoBehaviour
     private Dictionary<string, UIBoxBase> boxDic = new Dictionary<string, UIBoxBase>();
     private List<UIBoxType> showBoxList = new List<UIBoxType>();
 
+    /// <summary>
+    /// 返回键（安卓的返回键即 Escape）交给最上层的界面。
+    /// </summary>
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            LoadBox(GetBoxName(curBoxType)).Back();
+        }
+    }
+
     public void Show(UIBoxType boxType)
     {
         UIBoxBase box = LoadBox(GetBoxName(boxType));

@@ -35,6 +35,16 @@ public class CharacterSelectBox : UIBoxBase
     }
 
     /// <summary>
+    /// 返回主界面
+    /// </summary>
+    public override void Back()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        Hide();
+        UIManager.Instance.Show(UIBoxType.MainInterface);
+    }
+
+    /// <summary>
     /// 立即关闭，打开其它界面之前调用
     /// </summary>
     public void HideNow()

@@ -6,6 +6,18 @@ public class LevelInfoBox : UIBoxBase
     public EasyFontTextMesh LevelText;
     public EasyFontTextMesh[] MissionTextArr;
 
+    public override void Hide()
+    {
+        base.Hide();
+        UIManager.Instance.Hide(UIBoxType.LevelInfoBox);
+    }
+
+    public override void Back()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        Hide();
+    }
+
     public override void Show()
     {
         base.Show();

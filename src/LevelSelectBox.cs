@@ -3,6 +3,18 @@
 /// </summary>
 public class LevelSelectBox : UIBoxBase
 {
+    public override void Hide()
+    {
+        base.Hide();
+        UIManager.Instance.Hide(UIBoxType.LevelSelectBox);
+    }
+
+    public override void Back()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        Hide();
+    }
+
     /// <summary>
     /// 已解锁的关卡：不超过当前最新关卡，且关卡表中有这一关；未解锁的关卡点击无效。
     /// </summary>

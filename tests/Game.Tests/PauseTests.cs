@@ -62,4 +62,28 @@ public class PauseTests : GameTest
         Assert.Equal(SceneStyle.UIScene, GlobalConst.SceneName);
         Assert.Equal(UIBoxType.CharacterSelectBox, UIManager.Instance.curBoxType);
     }
+
+    [Fact]
+    public void TheBackKeyPausesAndResumesTheRunAndStepsBackToTheMainInterface()
+    {
+        GameHost.Wait(2);
+        GameHost.Run("Escape");
+        Assert.Equal(UIBoxType.GamePauseBox, GameUIManager.Instance.curBoxType);
+        Assert.True(Data.IsPause);
+        GameHost.Run("Escape");
+        Assert.Equal(UIBoxType.GameResumeBox, GameUIManager.Instance.curBoxType);
+        GameHost.Wait(3.5f);
+        Assert.False(Data.IsPause);
+
+        GameHost.Click("GamePlayerUI", "PauseOnClick");
+        GameHost.Click("GamePauseBox", "HomeOnClick");
+        GameHost.Run("Escape");
+        Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
+        GameHost.Click("MainInterface", "XunBaoOnClick");
+        GameHost.Click("LevelSelectBox", "LevelOnClick", 1);
+        GameHost.Run("Escape");
+        Assert.Equal(UIBoxType.LevelSelectBox, UIManager.Instance.curBoxType);
+        GameHost.Run("Escape");
+        Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
+    }
 }
