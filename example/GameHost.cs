@@ -77,7 +77,7 @@ public static class GameHost
     public static void Swipe(string direction, string objectName = null)
     {
         Vector3 from = new Vector3(640, 360, 0);
-        // A finger drifts a few pixels sideways; a swipe with no sideways travel reads as no direction.
+        // A finger drifts a few pixels sideways.
         Vector3 to = from + (direction == "left" ? Vector3.left : direction == "right" ? Vector3.right : direction == "up" ? Vector3.up : Vector3.down) * 100 + Vector3.right * 5;
         GameObject target = objectName == null ? null : GameObject.Find(objectName);
         Input.mousePosition = from;

@@ -34,7 +34,7 @@ public class AnimatorManager : MonoBehaviour
             character = GetComponent<CharacterController>();
 
         // Pass false to keep this animator running through pauses; the handler is added on each
-        // call, so calling Init twice subscribes twice.
+        // call, so calling Init twice subscribes twice. OnDestroy removes it.
         if (isGameStateEffect)
             MonoSingletonBase<GameData>.Instance.GameStateChangeEvent += GameStateChange;
 
@@ -46,6 +46,12 @@ public class AnimatorManager : MonoBehaviour
         {
             acb[i].animatorController = this;
         }
+    }
+
+    void OnDestroy()
+    {
+        if (MonoSingletonBase<GameData>.HasInstance)
+            MonoSingletonBase<GameData>.Instance.GameStateChangeEvent -= GameStateChange;
     }
 
     int loopIndex = 1;

@@ -180,7 +180,7 @@ public class BossBase : ItemBase {
 
         if (curHp <= 0) {       //道具死亡
 
-            bossAnimation.HitAction();
+            bossAnimation.DeadAction();
 
             // Cleared before the rewards, so a second lethal hit returns early and the kill is
             // rewarded only once.

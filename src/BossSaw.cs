@@ -123,7 +123,9 @@ public class BossSaw : ObstacleBase
         selfTran.Translate(0, speed * Time.deltaTime, 0);
         if (BossManager.Instance.currentBoss == null)
         {
-            gameObject.SetActive(false);
+            isFly = false;
+            Complete();
+            return;
         }
         // Within 1 unit of the point 2 units above the boss counts as a hit.
         if (Vector3.Distance(selfTran.position, targetPos) < 1)

@@ -82,6 +82,9 @@ public class BossStone : ObstacleBase
         if (BossManager.Instance.currentBoss == null)
         {
             gameObject.SetActive(false);
+            itemPool.Despawn(transform);
+            isFly = false;
+            return;
         }
         // The stone despawns on reaching the boss but does no damage itself.
         if (Vector3.Distance(selfTran.position, targetPos) < 1)

@@ -35,9 +35,9 @@ public class CameraController : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // In WinGame the rotation is left alone, so the WinGame rotation tween is not overwritten
-        // every step.
-        if (cameraType == CameraType.WinGame)
+        // In StartGame and WinGame the rotation is left alone, so their rotation tweens are not
+        // overwritten every step.
+        if (cameraType == CameraType.StartGame || cameraType == CameraType.WinGame)
         {
             return;
         }
@@ -96,7 +96,7 @@ public class CameraController : MonoBehaviour {
 
         CameraFollow.Instance.StartGame();
         transform.DOLocalRotate(new Vector3(-25, 0, 0), 2).SetDelay(0.5f);
-        transform.DOLocalRotate(Vector3.zero, 1.5f).SetDelay(1);
+        transform.DOLocalRotate(Vector3.zero, 1.5f).SetDelay(2.5f).OnComplete(() => SetCameraType(CameraType.Normal));
     }
     
     public void WinGame()

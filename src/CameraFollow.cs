@@ -37,9 +37,9 @@ public class CameraFollow : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // In WinGame the position and angle are left alone, so the WinGame move tween is not
-        // overridden.
-        if (cameraType == CameraType.WinGame)
+        // In StartGame and WinGame the position and angle are left alone, so their move tweens are
+        // not overridden.
+        if (cameraType == CameraType.StartGame || cameraType == CameraType.WinGame)
         {
             return;
         }

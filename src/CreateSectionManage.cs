@@ -81,7 +81,7 @@ public class CreateSectionManage : MonoBehaviour
             if (SingletonBase<PlayerData>.Instance.IsWuJinGameMode())
             {
                 // Endless mode reads level 88888; if empty it fills with section 3001 repeated 100
-                // × testSectionIDs.Length times, so an empty test array yields no sections.
+                // times.
                 levelID = 88888;
                 sectionIDList = LevelRoadData.Instance.GetSectionIDList(levelID);
                 if (sectionIDList.Count < 1)
@@ -90,10 +90,7 @@ public class CreateSectionManage : MonoBehaviour
                     levelID = 10000;
                     for (int j = 0; j < 100; j++)
                     {
-                        for (int i = 0; i < testSectionIDs.Length; i++)
-                        {
-                            sectionIDList.Add("3001");
-                        }
+                        sectionIDList.Add("3001");
                     }
                 }
             }

@@ -52,6 +52,14 @@ public class FireCrackerFlyAttackProp : PropBase
 
     void UpdateFlyToBoss()
     {
+        // A boss that is gone is not read; the firecracker goes back to the pool.
+        if (BossManager.Instance.currentBoss == null)
+        {
+            gameObject.SetActive(false);
+            itemPool.Despawn(transform);
+            isFly = false;
+            return;
+        }
         // Turn rate goes up by 0.02 per frame from 0.5 to 8, about 375 frames, so the path curves
         // wide first and tighter later.
         if (angleSpeed < 8)
@@ -63,10 +71,6 @@ public class FireCrackerFlyAttackProp : PropBase
         Vector3 angle = Vector3.Lerp(selfTran.up, dir, angleSpeed * Time.deltaTime);
         selfTran.up = angle;
         selfTran.Translate(0, speed * Time.deltaTime, 0);
-        if (BossManager.Instance.currentBoss == null)
-        {
-            gameObject.SetActive(false);
-        }
         // Hits within 1 unit of the point 5 units above the boss.
         if (Vector3.Distance(selfTran.position, targetPos) < 1)
         {

@@ -104,23 +104,21 @@ public class ItemData : IData {
 	/// 获取伤害
 	/// </summary>
 	public float GetHurtValue(int Id) {
-		// float.Parse uses the current culture, so "1.5" fails or misreads where the decimal
-		// separator is a comma.
-		return float.Parse(GetProperty("HurtValue", Id));
+		return float.Parse(GetProperty("HurtValue", Id), System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	/// <summary>
 	/// 获取碰撞体的生命
 	/// </summary>
 	public float GetHp(int Id) {
-		return float.Parse(GetProperty("Hp", Id));
+		return float.Parse(GetProperty("Hp", Id), System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	/// <summary>
 	/// 攻击
 	/// </summary>
 	public float GetAttack(int Id) {
-		return float.Parse(GetProperty("Attack", Id));
+		return float.Parse(GetProperty("Attack", Id), System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	/// <summary>

@@ -20,7 +20,7 @@ public class MissionCheckManager : MonoSingletonBase<MissionCheckManager>
             return;
         }
         int level = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
-        levelLength = float.Parse(LevelData.Instance.GetProperty("LevelLength", level));
+        levelLength = float.Parse(LevelData.Instance.GetProperty("LevelLength", level), System.Globalization.CultureInfo.InvariantCulture);
         for (int i = 1; i <= 3; i++)
         {
             missionList.Add(LevelData.Instance.GetProperty("Mission" + i, level).Split('='));
@@ -36,7 +36,7 @@ public class MissionCheckManager : MonoSingletonBase<MissionCheckManager>
         }
         for (int i = 0; i < missionList.Count; i++)
         {
-            if (GetCount(gameData, missionList[i][0]) >= float.Parse(missionList[i][1]))
+            if (GetCount(gameData, missionList[i][0]) >= float.Parse(missionList[i][1], System.Globalization.CultureInfo.InvariantCulture))
             {
                 MissionState.Instance.AddStar();
                 ShowMission.Instance.SetMissionText(missionList[i][2]);

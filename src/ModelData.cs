@@ -63,7 +63,7 @@ public class ModelData : IData {
 	/// 攻击力
 	/// </summary>
 	public float GetAttack(int id) {
-		return float.Parse(GetProperty("Attack", id));
+		return float.Parse(GetProperty("Attack", id), System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	public int GetMaxLevel(int id) {
@@ -71,11 +71,11 @@ public class ModelData : IData {
 	}
 
 	public float GetCoinAddPercent(int id) {
-		return float.Parse(GetProperty("CoinAddPercent", id));
+		return float.Parse(GetProperty("CoinAddPercent", id), System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	public float GetScoreAddPercent(int id) {
-		return float.Parse(GetProperty("ScoreAddPercent", id));
+		return float.Parse(GetProperty("ScoreAddPercent", id), System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	public string GetSkillName(int id) {

@@ -18,4 +18,11 @@ public class MonoSingletonBase<T> : MonoBehaviour where T : MonoBehaviour {
 			return instance;
 		}
 	}
+
+	/// <summary>
+	/// 实例还在（不新建）：场景卸载时先销毁的单例不会被 OnDisable、OnDestroy 重新建出来
+	/// </summary>
+	public static bool HasInstance {
+		get { return instance != null; }
+	}
 }

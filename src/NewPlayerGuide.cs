@@ -149,7 +149,7 @@ public class NewPlayerGuide : MonoBehaviour
 		}
 		else if (upPos.y - downPos.y > 10)
         {
-			if (upPos.x - downPos.x > 0)
+			if (upPos.x - downPos.x >= 0)
             {
 				// At this point the horizontal travel is within 10 pixels, so the angle range
 				// alone decides between the vertical and horizontal action.
@@ -176,9 +176,9 @@ public class NewPlayerGuide : MonoBehaviour
         }
 		else if (upPos.y - downPos.y < -10)
         {
-			if (upPos.x - downPos.x > 0)
+			if (upPos.x - downPos.x >= 0)
             {
-				if (angle > -89 && angle < -45)
+				if (angle >= -90 && angle < -45)
                 {
 					inputType = GameGuideType.Roll;
 				}

@@ -57,11 +57,14 @@ public class ObstacleBase : ItemBase
     public override void GetItem()
     {
         if (GameData.Instance.CurPlayerState == PlayerState.Enlarge || GameData.Instance.isMustKill || attack < GameData.Instance.playerAttack) {
-            flytime = 2;
-            attackSpeed = 80;
-            attackDirect = Vector3.up * 0.3f + Vector3.forward;
-            rotateSpeed = 0;
-            rotateDirect = Vector3.zero;
+            // An item knocked away by MustKillEffect (no longer active) keeps the flight it chose.
+            if (isActive) {
+                flytime = 2;
+                attackSpeed = 80;
+                attackDirect = Vector3.up * 0.3f + Vector3.forward;
+                rotateSpeed = 0;
+                rotateDirect = Vector3.zero;
+            }
             AudioManger.Instance.PlaySound(AudioManger.SoundName.BigHit);
             BeAttackedAnimation();
             return;

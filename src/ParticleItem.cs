@@ -8,7 +8,8 @@ public class ParticleItem : MonoBehaviour
     private float waitTime;
 
     /// <summary>
-    /// The values are kept in fields because a coroutine started by name takes no arguments.
+    /// The values are kept in fields because a coroutine started by name takes no arguments; each
+    /// run reads them as it starts, before the next call can change them.
     /// </summary>
     public void StopParticle(PlayerParticleType pType, float waitTime)
     {
@@ -19,7 +20,8 @@ public class ParticleItem : MonoBehaviour
 
     private IEnumerator IEStopParticle()
     {
+        PlayerParticleType type = pType;
         yield return new WaitForSeconds(waitTime);
-        PlayerParticleController.Instance.HideParticle(pType);
+        PlayerParticleController.Instance.HideParticle(type);
     }
 }

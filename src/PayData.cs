@@ -30,6 +30,6 @@ public class PayData : IData {
 	/// 价格（元）
 	/// </summary>
 	public float GetCost(int id) {
-		return float.Parse(GetProperty("Cost", id));
+		return float.Parse(GetProperty("Cost", id), System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

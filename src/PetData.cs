@@ -71,6 +71,6 @@ public class PetData : IData {
 	}
 
 	public float GetSkill1Percent(int id) {
-		return float.Parse(GetProperty("Skill1Percent", id));
+		return float.Parse(GetProperty("Skill1Percent", id), System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

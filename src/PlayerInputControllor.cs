@@ -226,7 +226,7 @@ public class PlayerInputControllor : MonoBehaviour {
                 }
             }
             else if (Input.mousePosition.y - currentPos.y > 10) {
-                if (Input.mousePosition.x - currentPos.x > 0) {
+                if (Input.mousePosition.x - currentPos.x >= 0) {
                     if (angle > 45 && angle <= 90) {
                         if (!IsCanUp)
                             return;
@@ -254,8 +254,8 @@ public class PlayerInputControllor : MonoBehaviour {
                 }
             }
             else if (Input.mousePosition.y - currentPos.y < -10) {
-                if (Input.mousePosition.x - currentPos.x > 0) {
-                    if (angle > -89 && angle < -45) {
+                if (Input.mousePosition.x - currentPos.x >= 0) {
+                    if (angle >= -90 && angle < -45) {
                         if (!IsCanDown)
                             return;
 

@@ -97,7 +97,7 @@ public class PlayerTurnController : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the coordinate of endPos on the axis the lanes lie on: x for forward/back, y for
+    /// Returns the coordinate of endPos on the axis the lanes lie on: x for forward/back and
     /// up/down, z otherwise.
     /// </summary>
     public float GetCenterLane(Vector3 endPos, Vector3 playerDir)
@@ -109,7 +109,7 @@ public class PlayerTurnController : MonoBehaviour
         }
         else if (playerDir == Vector3.up || playerDir == Vector3.down)
         {
-            posLane = endPos.y;
+            posLane = endPos.x;
         }
         else
         {

@@ -139,6 +139,7 @@ public class PropBase : ItemBase
     {
         bool isLoop = true;
         isUseAbsorbing = true;
+        velocity = Vector3.zero;
 
         //吸收道具部分不需要计算时间流失速度
         //计算磁铁吸收时间

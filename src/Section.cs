@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using PathologicalGames;
@@ -467,8 +468,8 @@ public class Section : MonoBehaviour
             newItem.prefabName = strItem[1];
 
             string[] posList = strItem[2].Split('*');
-            // float.Parse uses the current culture, so a decimal-comma locale can misread "1.5".
-            Vector3 pos = new Vector3(float.Parse(posList[0]), float.Parse(posList[1]), float.Parse(posList[2]));
+            // The level data writes decimal points whatever the device's culture.
+            Vector3 pos = new Vector3(float.Parse(posList[0], CultureInfo.InvariantCulture), float.Parse(posList[1], CultureInfo.InvariantCulture), float.Parse(posList[2], CultureInfo.InvariantCulture));
             newItem.pos = pos;
 
             Quaternion rot;
@@ -481,7 +482,7 @@ public class Section : MonoBehaviour
             else
             {
                 string[] rotateList = strItem[3].Split('*');
-                rot = new Quaternion(float.Parse(rotateList[0]), float.Parse(rotateList[1]), float.Parse(rotateList[2]), float.Parse(rotateList[3]));
+                rot = new Quaternion(float.Parse(rotateList[0], CultureInfo.InvariantCulture), float.Parse(rotateList[1], CultureInfo.InvariantCulture), float.Parse(rotateList[2], CultureInfo.InvariantCulture), float.Parse(rotateList[3], CultureInfo.InvariantCulture));
             }
             newItem.rotate = rot;
 
@@ -497,7 +498,7 @@ public class Section : MonoBehaviour
                 else
                 {
                     string[] scaleInfos = strItem[4].Split('*');
-                    itemScale = new Vector3(float.Parse(scaleInfos[0]), float.Parse(scaleInfos[1]), float.Parse(scaleInfos[2]));
+                    itemScale = new Vector3(float.Parse(scaleInfos[0], CultureInfo.InvariantCulture), float.Parse(scaleInfos[1], CultureInfo.InvariantCulture), float.Parse(scaleInfos[2], CultureInfo.InvariantCulture));
                 }
                 newItem.scale = itemScale;
             } else {

@@ -8,12 +8,17 @@ public class ShadowController : MonoBehaviour
 
     private float changeDelta;
 
-    /// <summary>
-    /// Handlers are only added here; each enable adds another subscription.
-    /// </summary>
     void OnEnable()
     {
         GameData.Instance.PlayerStateChangeEvent += PlayerStateChange;
+    }
+
+    void OnDisable()
+    {
+        if (GameData.HasInstance)
+        {
+            GameData.Instance.PlayerStateChangeEvent -= PlayerStateChange;
+        }
     }
 
     private void PlayerStateChange(PlayerState playerState)

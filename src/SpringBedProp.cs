@@ -63,7 +63,7 @@ public class SpringBedProp : PropBase
         Vector3 attackDirect = Vector3.up * 0.3f + Vector3.forward;
         while (flytime > 0)
         {
-            if (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (MonoSingletonBase<GameData>.Instance.IsPause)
             {
                 //暂停状态 就等待
                 yield return null;

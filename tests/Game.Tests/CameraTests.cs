@@ -16,10 +16,12 @@ public class CameraTests : GameTest
     [Fact]
     public void CameraFollowsShakesAndMovesForTheWin()
     {
-        // The start tilts the camera up and back.
+        // The start tilts the camera up the whole 25 degrees, then back.
         GameHost.Wait(1);
         Assert.InRange(Rig.localEulerAngles.x, 335f, 355f);
-        GameHost.Wait(1.6f);
+        GameHost.Wait(1.2f);
+        Assert.Equal(335f, Rig.localEulerAngles.x, 0);
+        GameHost.Wait(1.8f);
         Vector3 player = PlayerController.Instance.transform.position;
         Assert.Equal(player.z - 7.5f, Follow.position.z, 2);
         Assert.Equal(player.y + 4.2f, Follow.position.y, 2);

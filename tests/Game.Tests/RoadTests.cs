@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,22 @@ public class RoadTests : RunTest
         {
             // The first section starts at -50 and each holds three roads of 50.
             Assert.Equal(100 + 150 * i, sections.GetChild(i).position.z, 3);
+        }
+    }
+
+    [Fact]
+    public void ADecimalCommaCultureReadsTheSameLevelData()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            // Item group 3 puts its speed-up in the left lane, at -1.8.
+            Assert.Equal(new Vector3(-1.8f, 0, 30), Section.ExplainContentStr(ItemGroupData.Instance.GetContent(3))[11].pos);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 
