@@ -29,6 +29,18 @@ public class CoinCount : MonoBehaviour
 		GameData.Instance.CoinMultipleEvent += CoinMultiChange;
 	}
 
+	/// <summary>
+	/// 移除这些事件.
+	/// </summary>
+	private void OnDisable ()
+	{
+		if (GameData.HasInstance)
+		{
+			GameData.Instance.CollectCoinEvent -= CoinCountChange;
+			GameData.Instance.CoinMultipleEvent -= CoinMultiChange;
+		}
+	}
+
     /// <summary>
     /// 收集金币时，对金币数量进行刷新.
     /// </summary>

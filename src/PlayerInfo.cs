@@ -21,7 +21,8 @@ public class PlayerInfo : MonoBehaviour
 	private bool isShowingSkill;
 
     /// <summary>
-    /// Subscribes on every enable and resets the static Instance to this object.
+    /// Subscribes on every enable, until the next disable, and resets the static Instance to this
+    /// object.
     /// </summary>
     void OnEnable()
     {
@@ -30,6 +31,15 @@ public class PlayerInfo : MonoBehaviour
 		MonoSingletonBase<GameData>.Instance.PlayerEnergyEvent += PlayerEnergyChange;
         modelId = SingletonBase<PlayerData>.Instance.GetSelectedModel();
 		playerIcon.SetSprite(ModelData.Instance.GetPlayerIcon(modelId));
+    }
+
+    void OnDisable()
+    {
+        if (MonoSingletonBase<GameData>.HasInstance)
+        {
+            MonoSingletonBase<GameData>.Instance.PlayerHPEvent -= PlayerHPCountChange;
+            MonoSingletonBase<GameData>.Instance.PlayerEnergyEvent -= PlayerEnergyChange;
+        }
     }
 
     /// <summary>

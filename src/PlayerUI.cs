@@ -81,13 +81,23 @@ public class PlayerUI : UIBoxBase
             missionState.gameObject.SetActive(false);
         }
 
-        // These handlers are added on every Init call. Nothing in this class removes them.
+        // These handlers are added on every Init call; OnDestroy removes them.
         SingletonBase<PlayerData>.Instance.MagnetChangeEvent += MagnetChange;
         SingletonBase<PlayerData>.Instance.SheildChangeEvent += SheildChange;
         SingletonBase<PlayerData>.Instance.SuperPowerChangeEvent += SuperPowerChange;
         SingletonBase<PlayerData>.Instance.AircraftChangeEvent += AircraftChange;
         SingletonBase<PlayerData>.Instance.DoubleCoinChangeEvent += DoubleCoinChange;
         SingletonBase<PlayerData>.Instance.DoubleScoreChangeEvent += DoubleScoreChange;
+    }
+
+    void OnDestroy()
+    {
+        SingletonBase<PlayerData>.Instance.MagnetChangeEvent -= MagnetChange;
+        SingletonBase<PlayerData>.Instance.SheildChangeEvent -= SheildChange;
+        SingletonBase<PlayerData>.Instance.SuperPowerChangeEvent -= SuperPowerChange;
+        SingletonBase<PlayerData>.Instance.AircraftChangeEvent -= AircraftChange;
+        SingletonBase<PlayerData>.Instance.DoubleCoinChangeEvent -= DoubleCoinChange;
+        SingletonBase<PlayerData>.Instance.DoubleScoreChangeEvent -= DoubleScoreChange;
     }
 
     public override void Show()
@@ -576,6 +586,7 @@ public class PlayerUI : UIBoxBase
     {
         bossUpBarTran.parent.gameObject.SetActive(true);
         bossHintTime = 3;
+        StopCoroutine("IEBossHint");
         StartCoroutine("IEBossHint");
     }
 

@@ -24,6 +24,14 @@ public class RunDistance : MonoBehaviour
         TargetIndex = 0;
     }
 
+    void OnDisable()
+    {
+        if (GameData.HasInstance)
+        {
+            GameData.Instance.RunDistanceEvent -= RunDistanceChange;
+        }
+    }
+
     /// <summary>
     /// 获得当前目标距离值
     /// </summary>

@@ -137,7 +137,7 @@ public class ScoreBox : UIBoxBase
         // Resets per-show state so a second display of the box does not carry over the previous
         // result.
         payBoxHide = false;
-        MaxLevelGetKind = 4;
+        MaxLevelGetKind = 5;
         // Stars earned this run; a loss always counts as 0 so no star rewards or star saves
         // happen.
         StarCount = MissionState.Instance.MissionAlreadyGet;
@@ -359,8 +359,8 @@ public class ScoreBox : UIBoxBase
     }
 
     /// <summary>
-    /// Only fruit with a positive count is listed, in a fixed order; there are five kinds but only
-    /// MaxLevelGetKind slots are shown.
+    /// Only fruit with a positive count is listed, in a fixed order; each of the five kinds has a
+    /// slot.
     /// </summary>
     void SetLevelGetList()
     {

@@ -22,6 +22,15 @@ public class ScoreCount : MonoBehaviour
         MonoSingletonBase<GameData>.Instance.ScoreMultipleEvent += new GameData.PlayerDataChangeHandler(ScoreMultiChange);
     }
 
+    void OnDisable()
+    {
+        if (MonoSingletonBase<GameData>.HasInstance)
+        {
+            MonoSingletonBase<GameData>.Instance.ScoreCountEvent -= new GameData.PlayerDataChangeHandler(ScoreCountChange);
+            MonoSingletonBase<GameData>.Instance.ScoreMultipleEvent -= new GameData.PlayerDataChangeHandler(ScoreMultiChange);
+        }
+    }
+
     private void ScoreCountChange(float scoreNum)
     {
         // Kills the running tween so a new score starts from the value on screen.

@@ -39,6 +39,11 @@ public class ShowMission : MonoBehaviour
         transform.localPosition = new Vector3(0, HidePosY, 0);
         gameObject.SetActive(true);
 
+        // A notice still showing gives way to the new one, so its end does not hide the new one.
+        if (sq != null)
+        {
+            sq.Kill();
+        }
         sq = DOTween.Sequence();
         sq.Append(transform.DOLocalMove(new Vector3(transform.localPosition.x, TargetPosY, transform.localPosition.z), 1.5f).SetEase(Ease.OutBounce));
         // The notice stays 2 s at TargetPosY before it leaves.

@@ -32,12 +32,13 @@ public class ToolController  {
             if (itemType == PlayerData.ItemType.Coin) {
                 if (CoinNum < count)
                     break;
+                CoinNum -= count;
             } else if (itemType == PlayerData.ItemType.Jewel) {
                 if (JewelNum < count)
                     break;
+                JewelNum -= count;
             }
             count2 += 1;
-            CoinNum -= count;
         }
         return count2;
     }
@@ -66,12 +67,13 @@ public class ToolController  {
             if (itemType == PlayerData.ItemType.Coin) {
                 if (CoinNum < count)
                     break;
+                CoinNum -= count;
             } else if (itemType == PlayerData.ItemType.Jewel) {
                 if (JewelNum < count)
                     break;
+                JewelNum -= count;
             }
             count2 += 1;
-            CoinNum -= count;
         }
         return count2;
     }

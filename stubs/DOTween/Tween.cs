@@ -27,6 +27,11 @@ namespace DG.Tweening
             isPlaying = false;
         }
 
+        public void Kill()
+        {
+            isKilled = true;
+        }
+
         // Moves the tween on by deltaTime; returns the time left over once it is complete, or -1 while it runs.
         internal float Advance(float deltaTime)
         {

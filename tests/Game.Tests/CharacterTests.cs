@@ -85,9 +85,14 @@ public class CharacterTests : GameTest
     [Fact]
     public void UpgradeShortOfJewelsOpensTheJewelGiftAndSpendsNothing()
     {
-        Player.UpdateModelState(104);
-        Player.SetItemNum(PlayerData.ItemType.Jewel, 19);
+        Player.UpdateModelState(103);
+        Player.SetItemNum(PlayerData.ItemType.Jewel, 29);
         OpenDetail();
+        // The badge counts the jewel levels against the jewels: 10 for level 4 leave 19, short of the 20 for level 5.
+        Assert.Equal("1", Box.upgradeTips.text);
+        GameHost.Click("CharacterDetailBox", "UpgradeOnClick");
+        Assert.Equal(104, Player.GetModelState()[0]);
+        Assert.Equal(19, Player.GetItemNum(PlayerData.ItemType.Jewel));
         Assert.Equal("+15%", Box.CoinAddText.text);
         Assert.Equal(4, ActiveHpSteps());
         Assert.True(Box.OnekeyFullLevelBtnGO.activeSelf);

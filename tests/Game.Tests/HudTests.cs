@@ -100,7 +100,11 @@ public class HudTests : RunTest
         Assert.True(upBar.parent.gameObject.activeSelf);
         Assert.True(upBar.localPosition.x > 50);
         Assert.False(PlayerUI.Instance.SuperPowerItemData.gameObject.activeSelf);
-        GameHost.Wait(3);
+        // A second tip while the banner shows gives it its 3 s again, at the same pace.
+        PlayerUI.Instance.ShowBossHint();
+        GameHost.Wait(2.5f);
+        Assert.True(upBar.parent.gameObject.activeSelf);
+        GameHost.Wait(1);
         Assert.False(upBar.parent.gameObject.activeSelf);
     }
 
@@ -119,7 +123,14 @@ public class HudTests : RunTest
         ShowMission notice = PlayerUI.Instance.showMission;
         Assert.True(notice.gameObject.activeSelf);
         Assert.Equal("收集20个金币", notice.ContentText.text);
-        GameHost.Wait(5.5f);
+
+        // A mission done while that notice shows keeps its own notice up to its end.
+        GameHost.Wait(2);
+        Data.ScoreCount = 500;
+        GameHost.Wait(3.5f);
+        Assert.True(notice.gameObject.activeSelf);
+        Assert.Equal("得到500分", notice.ContentText.text);
+        GameHost.Wait(2);
         Assert.False(notice.gameObject.activeSelf);
     }
 }

@@ -56,6 +56,16 @@ public class PetTests : GameTest
     }
 
     [Fact]
+    public void TheUpgradeBadgeCountsJewelLevelsAgainstTheJewels()
+    {
+        Player.UpdatePetState(103);
+        Player.SetItemNum(PlayerData.ItemType.Jewel, 29);
+        OpenPets();
+        // 10 jewels for level 4 leave 19, short of the 20 for level 5.
+        Assert.Equal("1", Box.petUpgradeTips.text);
+    }
+
+    [Fact]
     public void UpgradeShortOfCoinsOpensTheCoinGiftAndSpendsNothing()
     {
         Player.UpdatePetState(102);

@@ -14,7 +14,8 @@ public class ResultTests : GameTest
     }
 
     /// <summary>
-    /// Wins level 1 with the given stars after a run that ate 2 apples and a pear and collected 40 coins, 100 score and 2 eggs.
+    /// Wins level 1 with the given stars after a run that ate 2 apples, a pear, a banana, a grape and a radish and collected 40 coins,
+    /// 100 score and 2 eggs.
     /// </summary>
     static void WinWithStars(int stars)
     {
@@ -22,7 +23,10 @@ public class ResultTests : GameTest
         Put<PropBase>("FruitProp", 4, 3);
         Put<PropBase>("FruitProp", 4, 4);
         Put<PropBase>("FruitProp", 24, 5);
-        GameHost.Wait(0.3f);
+        Put<PropBase>("FruitProp", 25, 6);
+        Put<PropBase>("FruitProp", 26, 7);
+        Put<PropBase>("FruitProp", 27, 8);
+        GameHost.Wait(0.5f);
         Data.CollectCoin = 40;
         Data.ScoreCount = 100;
         Data.curEggCount = 2;
@@ -46,6 +50,7 @@ public class ResultTests : GameTest
         Assert.Equal("X2", ScoreBox.Instance.LevelGetObjectContain.GetChild(0).FindChild("CountText").GetComponent<tk2dTextMesh>().text);
         Assert.Equal(2, Player.GetItemNum(PlayerData.ItemType.Apple));
         Assert.Equal(1, Player.GetItemNum(PlayerData.ItemType.Pear));
+        Assert.Equal(1, Player.GetItemNum(PlayerData.ItemType.Radish));
         Assert.Equal(2, Player.GetItemNum(PlayerData.ItemType.ColorEgg));
         Assert.Equal(2, Player.GetLevelStarState(1));
         Assert.Equal(2, Player.GetCurrentChallengeLevel());
