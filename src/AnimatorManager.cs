@@ -391,7 +391,7 @@ public class AnimatorManager : MonoBehaviour
         anim.SetTrigger("ClimbDownRevTrigger");
     }
 
-    public void RollFoward()
+    public void RollForward()
     {
         anim.SetTrigger("RollFowardTrigger");
     }

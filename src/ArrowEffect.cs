@@ -31,13 +31,13 @@ public class ArrowEffect : MonoBehaviour
             // Once the target is parented to the player, the marker is recycled at once.
             if (followTarget.parent == playerTran)
             {
-                MissionPromptCheckManager.Instace.Recycle(transform);
+                MissionPromptCheckManager.Instance.Recycle(transform);
                 yield break;
             }
             transform.localPosition = followTarget.position + offsetPos;
             recycleTime -= Time.deltaTime;
             yield return 0;
         }
-        MissionPromptCheckManager.Instace.Recycle(transform);
+        MissionPromptCheckManager.Instance.Recycle(transform);
     }
 }

@@ -33,7 +33,7 @@ public class BossAnimation : MonoBehaviour
         animator.SetTrigger("HorizontalAttackAction");
     }
 
-    public void VeticalAttack()
+    public void VerticalAttack()
     {
         animator.SetTrigger("VeticalAttackAction");
     }

@@ -11,7 +11,7 @@ public class BossManager : SingletonBase<BossManager> {
     public void Reborn() {
         // Only a living Snake boss restarts bullet fire on revive.
         if (currentBoss != null && currentBoss.bossType == BossBase.BossType.Snake) {
-            BossModelBulletManager.Instance.StarFire();
+            BossModelBulletManager.Instance.StartFire();
         }
     }
 

@@ -11,7 +11,7 @@ public class BossModelBullet : PropBase {
     float maxMoveDis = 60f;
     Transform selfTran;
     Vector3 moveDir;
-    float detaLen;
+    float deltaLen;
 
     void OnEnable() {
         selfTran = transform;
@@ -19,11 +19,11 @@ public class BossModelBullet : PropBase {
 
     void Update() {
         if(isFiring) {
-            detaLen = speed * Time.deltaTime;
+            deltaLen = speed * Time.deltaTime;
             // Moves 60 units/s along the player direction plus a 2 units/s drift along the
             // bullet's own up.
-            selfTran.position += moveDir * detaLen + selfTran.up * Time.deltaTime * 2f;
-            moveDis += detaLen;
+            selfTran.position += moveDir * deltaLen + selfTran.up * Time.deltaTime * 2f;
+            moveDis += deltaLen;
             // Recycled after 60 units, about 1 s of flight; the upward drift is not counted.
             if(moveDis > maxMoveDis) {
                 Recycle();

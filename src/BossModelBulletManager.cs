@@ -24,7 +24,7 @@ public class BossModelBulletManager : MonoBehaviour {
         itemPool = PathologicalGames.PoolManager.Pools["ItemPool"];
     }
 
-    public void StarFire () {
+    public void StartFire () {
         // Starting at the interval makes the first bullet spawn on the first loop frame after the
         // wind-up, since any positive step pushes it past 0.1.
         fireTimeCal = fireInterval;

@@ -107,13 +107,13 @@ public class CharacterDetailBox : UIBoxBase
         pagePoint.Init(modelCount, modelIndex, true);
     }
 
-    private void SetGameObjecLayer(Transform trans, int layer)
+    private void SetGameObjectLayer(Transform trans, int layer)
     {
         trans.gameObject.layer = layer;
         foreach (Transform child in trans)
         {
             child.gameObject.layer = layer;
-            SetGameObjecLayer(child, layer);
+            SetGameObjectLayer(child, layer);
         }
     }
 
@@ -218,9 +218,9 @@ public class CharacterDetailBox : UIBoxBase
 
     public void SetUpgradeCount()
     {
-        // The badge shows the count from GetTipCounnt and is hidden when the count is zero or
+        // The badge shows the count from GetTipCount and is hidden when the count is zero or
         // less.
-        int upgradeCount = ToolController.GetTipCounnt(allModelState[modelIndex]);
+        int upgradeCount = ToolController.GetTipCount(allModelState[modelIndex]);
         if (upgradeCount > 0)
         {
             upgradeTips.gameObject.SetActive(true);

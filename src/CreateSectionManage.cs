@@ -124,9 +124,9 @@ public class CreateSectionManage : MonoBehaviour
 
     private Section CreateSection(string ID, bool fSection)
     {
-        Transform creatSection = Instantiate(setionPrefab);
-        creatSection.parent = transform;
-        Section curSection = creatSection.GetComponent<Section>();
+        Transform sectionTran = Instantiate(setionPrefab);
+        sectionTran.parent = transform;
+        Section curSection = sectionTran.GetComponent<Section>();
         curSection.InitByID(ID, fSection);
 
         sectionList.Add(curSection);
@@ -307,16 +307,16 @@ public class CreateSectionManage : MonoBehaviour
         {
             return;
         }
-        Transform creatSection = Instantiate(setionPrefab);
-        creatSection.parent = transform;
+        Transform sectionTran = Instantiate(setionPrefab);
+        sectionTran.parent = transform;
 
         // The extra section goes 35 units along +z from the player's centre lane at ground height,
         // and is not added to sectionList, so it is neither recycled nor hidden here.
         Vector3 pos = PlayerTurnController.Instance.GetTargetPos(PlayerController.Instance.transform.position, PlayerController.Instance.GetPlayerDir(), LaneType.Center) + new Vector3(0, 0, 35);
         pos.y = 0;
-        creatSection.position = pos;
+        sectionTran.position = pos;
 
-        Section curSection = creatSection.GetComponent<Section>();
+        Section curSection = sectionTran.GetComponent<Section>();
         curSection.InitByID("10003", false);
 
         HideAllItem();

@@ -43,9 +43,9 @@ public class CreateSkySectionManage : MonoBehaviour
     /// </summary>
     public void CreateNextSection()
     {
-        Transform creatSection = Instantiate(setionPrefab);
-        creatSection.parent = transform;
-        Section curSection = creatSection.GetComponent<Section>();
+        Transform sectionTran = Instantiate(setionPrefab);
+        sectionTran.parent = transform;
+        Section curSection = sectionTran.GetComponent<Section>();
         curSection.InitByID(sectionIDList[sectionIndex % sectionIDList.Count], false);
         sectionIndex++;
 
@@ -55,14 +55,14 @@ public class CreateSkySectionManage : MonoBehaviour
             Vector3 playerDir = PlayerController.Instance.GetPlayerDir();
             Vector3 pos = PlayerTurnController.Instance.GetTargetPos(playerTran.position, playerDir, LaneType.Center) + playerDir * 5;
             pos.y = skyHeight;
-            creatSection.position = pos;
-            creatSection.forward = playerDir;
+            sectionTran.position = pos;
+            sectionTran.forward = playerDir;
         }
         else
         {
             Section preSection = sectionList[sectionList.Count - 1];
-            creatSection.position = preSection.endPosTran.position;
-            creatSection.rotation = preSection.endPosTran.rotation;
+            sectionTran.position = preSection.endPosTran.position;
+            sectionTran.rotation = preSection.endPosTran.rotation;
         }
         sectionList.Add(curSection);
     }

@@ -24,7 +24,7 @@ public class FireCrackerFlyAttackProp : PropBase
     Vector3 bossOffset = new Vector3(0, 5, 0);
     float angleSpeed = 0.5f;
 
-    public void SetFire(float attack, bool isRealAttak)
+    public void SetFire(float attack, bool realAttack)
     {
         // With no boss the firecracker never starts flying.
         if (BossManager.Instance.currentBoss == null)
@@ -35,7 +35,7 @@ public class FireCrackerFlyAttackProp : PropBase
         selfTran = transform;
         attackBossHp = attack;
         isFly = true;
-        isRealAttack = isRealAttak;
+        isRealAttack = realAttack;
         angleSpeed = 0.5f;
         // Random starting tilt of up to 40 degrees either way so several firecrackers spread out.
         transform.rotation = Quaternion.Euler(0, 0, Random.Range(-40f, 40f));

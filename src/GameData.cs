@@ -31,7 +31,7 @@ public class GameData : MonoSingletonBase<GameData>
     private float maxPlayerHP;
 
     //<>--模式和状态--<>
-    public bool IsWuJingMode;
+    public bool IsWuJinMode;
     public bool isTiaoZhanModel;
     public bool isSpaceGame;
     public bool isStartRun;
@@ -63,11 +63,11 @@ public class GameData : MonoSingletonBase<GameData>
 
     //<>--统计--<>
     public int curEggCount;
-    public int appleConut;
-    public int pearConut;
-    public int bananaConut;
-    public int grapeConut;
-    public int radishConut;
+    public int appleCount;
+    public int pearCount;
+    public int bananaCount;
+    public int grapeCount;
+    public int radishCount;
     public int UsePropsCounts;
     public int collectPropCount;
     public int KillLittleCount;
@@ -193,7 +193,7 @@ public class GameData : MonoSingletonBase<GameData>
         coinAddPercent = ModelData.Instance.GetCoinAddPercent(selectedModelId);
         scoreAddPercent = ModelData.Instance.GetScoreAddPercent(selectedModelId);
 
-        IsWuJingMode = SingletonBase<PlayerData>.Instance.IsWuJinGameMode();
+        IsWuJinMode = SingletonBase<PlayerData>.Instance.IsWuJinGameMode();
         isTiaoZhanModel = SingletonBase<PlayerData>.Instance.GetGameMode() == PlayerData.GameMode.TiaoZhan.ToString();
         WuJinHighestScore = SingletonBase<PlayerData>.Instance.GetWuJinHighestScore();
         isSpaceGame = false;
@@ -227,7 +227,7 @@ public class GameData : MonoSingletonBase<GameData>
         coinDoubleRate = IDTool.GetModelType(petId) == 1 ? PetData.Instance.GetSkill1Percent(petId) : 0;
         scoreDoubleRate = IDTool.GetModelType(petId) == 2 ? PetData.Instance.GetSkill1Percent(petId) : 0;
 
-        curEggCount = appleConut = pearConut = bananaConut = grapeConut = radishConut = 0;
+        curEggCount = appleCount = pearCount = bananaCount = grapeCount = radishCount = 0;
         UsePropsCounts = collectPropCount = KillLittleCount = KillBigCount = 0;
         KillHaMa = KillBianFu = KillHeichihei = KillWugong = KillEyu = KillZhizhu = KillMeiNv = 0;
         JumpObstacleCount = RollObstacleCount = XiahuaRollAndJumpCount = TuoBusObstacleCount = 0;
@@ -253,11 +253,11 @@ public class GameData : MonoSingletonBase<GameData>
     {
         switch (fruitType)
         {
-            case ItemType.Apple: appleConut++; break;
-            case ItemType.Pear: pearConut++; break;
-            case ItemType.Banana: bananaConut++; break;
-            case ItemType.Grape: grapeConut++; break;
-            case ItemType.Radish: radishConut++; break;
+            case ItemType.Apple: appleCount++; break;
+            case ItemType.Pear: pearCount++; break;
+            case ItemType.Banana: bananaCount++; break;
+            case ItemType.Grape: grapeCount++; break;
+            case ItemType.Radish: radishCount++; break;
         }
     }
 

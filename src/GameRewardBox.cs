@@ -79,6 +79,6 @@ public class GameRewardBox : UIBoxBase
     private bool IsShowMiZhang()
     {
         int curLevel = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
-        return LevelData.Instance.GetIsShowABGift(curLevel) || LevelData.Instance.GetIsShowEndLevelGfit(curLevel);
+        return LevelData.Instance.GetIsShowABGift(curLevel) || LevelData.Instance.GetIsShowEndLevelGift(curLevel);
     }
 }

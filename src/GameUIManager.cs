@@ -20,7 +20,7 @@ public class GameUIManager : BoxManagerBase<GameUIManager>
     /// </summary>
     public override string GetBoxName(UIBoxType boxType)
     {
-        if (boxType == UIBoxType.ScoreBox && GameData.Instance.IsWuJingMode)
+        if (boxType == UIBoxType.ScoreBox && GameData.Instance.IsWuJinMode)
         {
             return "WujinScoreBox";
         }

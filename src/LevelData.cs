@@ -36,7 +36,7 @@ public class LevelData : IData {
 		return bool.Parse(GetProperty("IsShowABGift", level));
 	}
 
-	public bool GetIsShowEndLevelGfit(int level) {
+	public bool GetIsShowEndLevelGift(int level) {
 		return bool.Parse(GetProperty("IsShowEndLevelGfit", level));
 	}
 

@@ -5,17 +5,17 @@ using UnityEngine;
 /// </summary>
 public class MissionPromptCheckManager
 {
-    private static MissionPromptCheckManager instace;
+    private static MissionPromptCheckManager instance;
 
-    public static MissionPromptCheckManager Instace
+    public static MissionPromptCheckManager Instance
     {
         get
         {
-            if (instace == null)
+            if (instance == null)
             {
-                instace = new MissionPromptCheckManager();
+                instance = new MissionPromptCheckManager();
             }
-            return instace;
+            return instance;
         }
     }
 

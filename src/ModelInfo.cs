@@ -131,7 +131,7 @@ public class ModelInfo : MonoBehaviour {
 
     //设置可升级数目
     public void SetUpgradeCount() {
-        int tipCount = ToolController.GetTipCounnt(modelId);
+        int tipCount = ToolController.GetTipCount(modelId);
         if (tipCount > 0) {
             upgradeTipText.gameObject.SetActive(true);
             upgradeTipText.text = tipCount.ToString();
@@ -142,7 +142,7 @@ public class ModelInfo : MonoBehaviour {
 
     //设置Pet可升级数目
     public void SetPetCount(int petId) {
-        int tipCount = ToolController.GetPetTipCounnt(petId);
+        int tipCount = ToolController.GetPetTipCount(petId);
         if (tipCount > 0) {
             petTipText.gameObject.SetActive(true);
             petTipText.text = tipCount.ToString();

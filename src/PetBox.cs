@@ -85,7 +85,7 @@ public class PetBox : UIBoxBase {
                     break;
             }
 			petModel.gameObject.layer = 21;
-			SetGameObjecLayer(petModel, 21);
+			SetGameObjectLayer(petModel, 21);
 			petModel.gameObject.SetActive(false);
 
 			petModelAnimArr[i] = petModel.GetComponent<PetAnimatorManager>();
@@ -133,11 +133,11 @@ public class PetBox : UIBoxBase {
 	}
 
 	//设置层级
-	private void SetGameObjecLayer(Transform trans,int layer)
+	private void SetGameObjectLayer(Transform trans,int layer)
 	{
 		foreach(Transform child in trans){
 			child.gameObject.layer = layer;
-			SetGameObjecLayer(child,layer);
+			SetGameObjectLayer(child,layer);
 		}
 	}
 
@@ -228,11 +228,11 @@ public class PetBox : UIBoxBase {
 
 	//设置Pet可升级数目
 	public void SetPetUpgradeCount(){
-		int tipCoun = ToolController.GetPetTipCounnt(allPetState[iCurPetId]);
-		if (tipCoun > 0)
+		int tipCount = ToolController.GetPetTipCount(allPetState[iCurPetId]);
+		if (tipCount > 0)
 		{
 			petUpgradeTips.gameObject.SetActive(true);
-			petUpgradeTips.text = tipCoun.ToString(); 
+			petUpgradeTips.text = tipCount.ToString(); 
 		}else{
 			petUpgradeTips.gameObject.SetActive (false);
 		}

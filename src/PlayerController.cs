@@ -448,7 +448,7 @@ public class PlayerController : MonoBehaviour
         {
             item.isTriggered = true;
             item.TriggerItemAnimation();
-            MissionPromptCheckManager.Instace.Check(item);
+            MissionPromptCheckManager.Instance.Check(item);
         }
     }
 

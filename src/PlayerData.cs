@@ -39,7 +39,7 @@ public class PlayerData : SingletonBase<PlayerData>
     }
 
     public event System.Action<int> MagnetChangeEvent;
-    public event System.Action<int> SheildChangeEvent;
+    public event System.Action<int> ShieldChangeEvent;
     public event System.Action<int> SuperPowerChangeEvent;
     public event System.Action<int> AircraftChangeEvent;
     public event System.Action<int> DoubleCoinChangeEvent;
@@ -68,7 +68,7 @@ public class PlayerData : SingletonBase<PlayerData>
         switch (type)
         {
             case ItemType.Magnet: handler = MagnetChangeEvent; break;
-            case ItemType.ProtectShield: handler = SheildChangeEvent; break;
+            case ItemType.ProtectShield: handler = ShieldChangeEvent; break;
             case ItemType.SuperPower: handler = SuperPowerChangeEvent; break;
             case ItemType.Aircraft: handler = AircraftChangeEvent; break;
             case ItemType.DoubleCoin: handler = DoubleCoinChangeEvent; break;
@@ -151,7 +151,7 @@ public class PlayerData : SingletonBase<PlayerData>
         return PlayerPrefs.GetInt("WuJinHighestScore", 0);
     }
 
-    public void SetWuJinHighestScroe(int score)
+    public void SetWuJinHighestScore(int score)
     {
         PlayerPrefs.SetInt("WuJinHighestScore", score);
     }

@@ -68,16 +68,16 @@ public class PlayerTurnController : MonoBehaviour
         // Only y and the run axis of playerPos are kept.
         if (playerDir == Vector3.forward || playerDir == Vector3.back || playerDir == Vector3.up || playerDir == Vector3.down)
         {
-            targetPos = new Vector3(GetLaneVaule(lType), playerPos.y, playerPos.z);
+            targetPos = new Vector3(GetLaneValue(lType), playerPos.y, playerPos.z);
         }
         else
         {
-            targetPos = new Vector3(playerPos.x, playerPos.y, GetLaneVaule(lType));
+            targetPos = new Vector3(playerPos.x, playerPos.y, GetLaneValue(lType));
         }
         return targetPos;
     }
 
-    public float GetLaneVaule(LaneType lType)
+    public float GetLaneValue(LaneType lType)
     {
         float targetValue = 0;
         switch (lType)

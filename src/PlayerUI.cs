@@ -83,7 +83,7 @@ public class PlayerUI : UIBoxBase
 
         // These handlers are added on every Init call; OnDestroy removes them.
         SingletonBase<PlayerData>.Instance.MagnetChangeEvent += MagnetChange;
-        SingletonBase<PlayerData>.Instance.SheildChangeEvent += SheildChange;
+        SingletonBase<PlayerData>.Instance.ShieldChangeEvent += ShieldChange;
         SingletonBase<PlayerData>.Instance.SuperPowerChangeEvent += SuperPowerChange;
         SingletonBase<PlayerData>.Instance.AircraftChangeEvent += AircraftChange;
         SingletonBase<PlayerData>.Instance.DoubleCoinChangeEvent += DoubleCoinChange;
@@ -93,7 +93,7 @@ public class PlayerUI : UIBoxBase
     void OnDestroy()
     {
         SingletonBase<PlayerData>.Instance.MagnetChangeEvent -= MagnetChange;
-        SingletonBase<PlayerData>.Instance.SheildChangeEvent -= SheildChange;
+        SingletonBase<PlayerData>.Instance.ShieldChangeEvent -= ShieldChange;
         SingletonBase<PlayerData>.Instance.SuperPowerChangeEvent -= SuperPowerChange;
         SingletonBase<PlayerData>.Instance.AircraftChangeEvent -= AircraftChange;
         SingletonBase<PlayerData>.Instance.DoubleCoinChangeEvent -= DoubleCoinChange;
@@ -295,17 +295,17 @@ public class PlayerUI : UIBoxBase
         shieldNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield);
         if (shieldNum <= 0)
         {
-            int BuySheildCost = int.Parse(BuySkillData.Instance.GetCost(3));
-            PlayerData.ItemType BuySheildType = BuySkillData.Instance.GetBuyType(3);
-            if (PlayerData.Instance.GetItemNum(BuySheildType) >= BuySheildCost)
+            int BuyShieldCost = int.Parse(BuySkillData.Instance.GetCost(3));
+            PlayerData.ItemType BuyShieldType = BuySkillData.Instance.GetBuyType(3);
+            if (PlayerData.Instance.GetItemNum(BuyShieldType) >= BuyShieldCost)
             {
-                PlayerData.Instance.ReduceItemNum(BuySheildType, BuySheildCost);
+                PlayerData.Instance.ReduceItemNum(BuyShieldType, BuyShieldCost);
                 CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.ProtectShield_Buy, "关卡模式", PlayerData.Instance.GetGameMode(), "选择关卡", "Level_" + PlayerData.Instance.GetSelectedLevel());
             }
             else
             {
                 GameData.Instance.IsPause = true;
-                if (BuySheildType == PlayerData.ItemType.Coin)
+                if (BuyShieldType == PlayerData.ItemType.Coin)
                     GiftBox.Instance.Show(PayType.CoinGift, UseShieldOnClick);
                 else
                     GiftBox.Instance.Show(PayType.JewelGift, UseShieldOnClick);
@@ -507,9 +507,9 @@ public class PlayerUI : UIBoxBase
     }
 
     //护盾道具变化广播
-    private void SheildChange(int sheild)
+    private void ShieldChange(int shield)
     {
-        Instance.ShieldItemData.SetNumberText(sheild);
+        Instance.ShieldItemData.SetNumberText(shield);
     }
 
     //超能道具变化广播

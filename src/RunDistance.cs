@@ -75,7 +75,7 @@ public class RunDistance : MonoBehaviour
     {
         // Speed grows only while below the cap. A step of 2 can pass the cap by up to 2.
         // origRunSpeed is raised as well, so it stays in step with runSpeed.
-        if (GameData.Instance.IsWuJingMode && GameData.Instance.runSpeed < GameData.Instance.maxRunSpeed)
+        if (GameData.Instance.IsWuJinMode && GameData.Instance.runSpeed < GameData.Instance.maxRunSpeed)
         {
             GameData.Instance.runSpeed += 2;
             GameData.Instance.origRunSpeed += 2;

@@ -35,16 +35,16 @@ public class ScoreBox : UIBoxBase
     [HideInInspector]
     public bool payBoxHide = false;
     [HideInInspector]
-    public Vector3 FronStarTempScale;
-    private Transform FronStarTempTran;
-    private ParticleSystem FronStarParticle;
+    public Vector3 FrontStarTempScale;
+    private Transform FrontStarTempTran;
+    private ParticleSystem FrontStarParticle;
 
     //<>--物品显示相关--<>
     public bool isGetAward = false;
     public bool IsTheLastAward = false;
     [HideInInspector]
     public Vector3 getAwardTempScale;
-    private Transform getAwartTran;
+    private Transform getAwardTran;
     private bool showWuJinFlag = false;
 
     public static ScoreBox Instance;
@@ -247,21 +247,21 @@ public class ScoreBox : UIBoxBase
         // a wait.
         for (int i = 1; i <= 3; i++)
         {
-            FronStarTempTran = FrontStar.FindChild("Star" + i);
-            FronStarParticle = FronStarTempTran.FindChild("UI_xingxing").GetComponent<ParticleSystem>();
+            FrontStarTempTran = FrontStar.FindChild("Star" + i);
+            FrontStarParticle = FrontStarTempTran.FindChild("UI_xingxing").GetComponent<ParticleSystem>();
             if (i <= StarCount && MonoSingletonBase<GameData>.Instance.isWin == true)
             {
                 DG.Tweening.DOTween.Kill("StarScale");
-                FronStarTempScale = new Vector3(1.0f, 1.0f, 1.0f);
-                FronStarTempTran.localScale = FronStarTempScale;
-                FronStarTempTran.gameObject.SetActive(true);
+                FrontStarTempScale = new Vector3(1.0f, 1.0f, 1.0f);
+                FrontStarTempTran.localScale = FrontStarTempScale;
+                FrontStarTempTran.gameObject.SetActive(true);
                 AudioManger.Instance.PlaySound(AudioManger.SoundName.Star);
-                FronStarParticle.Play();
+                FrontStarParticle.Play();
                 yield return new WaitForSeconds(0.4f);
             }
             else
             {
-                FronStarTempTran.gameObject.SetActive(false);
+                FrontStarTempTran.gameObject.SetActive(false);
             }
         }
         if (StarCount > 0 && QualitySetting.IsHighQuality && MonoSingletonBase<GameData>.Instance.isWin == true)
@@ -276,7 +276,7 @@ public class ScoreBox : UIBoxBase
 
     private void UpdateStarScale()
     {
-        FronStarTempTran.localScale = FronStarTempScale;
+        FrontStarTempTran.localScale = FrontStarTempScale;
     }
 
     /// <summary>
@@ -366,34 +366,34 @@ public class ScoreBox : UIBoxBase
     {
         LevelGetList.Clear();
         LevelGet oneFruitData;
-        if (MonoSingletonBase<GameData>.Instance.appleConut > 0)
+        if (MonoSingletonBase<GameData>.Instance.appleCount > 0)
         {
             oneFruitData.fruitType = PlayerData.ItemType.Apple;
-            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.appleConut;
+            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.appleCount;
             LevelGetList.Add(oneFruitData);
         }
-        if (MonoSingletonBase<GameData>.Instance.pearConut > 0)
+        if (MonoSingletonBase<GameData>.Instance.pearCount > 0)
         {
             oneFruitData.fruitType = PlayerData.ItemType.Pear;
-            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.pearConut;
+            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.pearCount;
             LevelGetList.Add(oneFruitData);
         }
-        if (MonoSingletonBase<GameData>.Instance.bananaConut > 0)
+        if (MonoSingletonBase<GameData>.Instance.bananaCount > 0)
         {
             oneFruitData.fruitType = PlayerData.ItemType.Banana;
-            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.bananaConut;
+            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.bananaCount;
             LevelGetList.Add(oneFruitData);
         }
-        if (MonoSingletonBase<GameData>.Instance.grapeConut > 0)
+        if (MonoSingletonBase<GameData>.Instance.grapeCount > 0)
         {
             oneFruitData.fruitType = PlayerData.ItemType.Grape;
-            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.grapeConut;
+            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.grapeCount;
             LevelGetList.Add(oneFruitData);
         }
-        if (MonoSingletonBase<GameData>.Instance.radishConut > 0)
+        if (MonoSingletonBase<GameData>.Instance.radishCount > 0)
         {
             oneFruitData.fruitType = PlayerData.ItemType.Radish;
-            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.radishConut;
+            oneFruitData.fruitCount = MonoSingletonBase<GameData>.Instance.radishCount;
             LevelGetList.Add(oneFruitData);
         }
     }
@@ -441,7 +441,7 @@ public class ScoreBox : UIBoxBase
             }
         }
 
-        if (LevelData.Instance.GetIsShowABGift(CurLevel) == true || LevelData.Instance.GetIsShowEndLevelGfit(CurLevel) == true)
+        if (LevelData.Instance.GetIsShowABGift(CurLevel) == true || LevelData.Instance.GetIsShowEndLevelGift(CurLevel) == true)
         {
             // Opens the reward box here only when it was not already opened for new stars.
             if (StarCount <= OldStarCount && MonoSingletonBase<GameData>.Instance.isWin == true)
@@ -523,7 +523,7 @@ public class ScoreBox : UIBoxBase
         AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
         Hide();
         // Normal levels cost stamina to retry; the WuJin mode restarts with no cost.
-        if (MonoSingletonBase<GameData>.Instance.IsWuJingMode == false)
+        if (MonoSingletonBase<GameData>.Instance.IsWuJinMode == false)
         {
             int xiaoHao = LevelData.Instance.GetExpendPower(CurLevel);
             if (SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Strength) >= xiaoHao)

@@ -113,7 +113,7 @@ public class Section : MonoBehaviour
 
             // Must run after the road is added to roadList, because placement reads the previous
             // road's end point.
-            DealRaod(i);
+            DealRoad(i);
 
             yield return new WaitForEndOfFrame();
         }
@@ -163,7 +163,7 @@ public class Section : MonoBehaviour
     /// Chains roads end to end: the first sits at the section origin and each later one starts at
     /// the previous road's end point and rotation.
     /// </summary>
-    void DealRaod(int curIndex)
+    void DealRoad(int curIndex)
     {
         if(curIndex == 0)
         {

@@ -6,7 +6,7 @@ public class ToolController  {
     }
 
     //------QuickBuy-------
-    public static int GetTipCounnt(int modelId) {
+    public static int GetTipCount(int modelId) {
         int lvl = IDTool.GetModelLevel(modelId);
         int type = IDTool.GetModelType(modelId);
         // Unlocking uses the cost stored on the level-1 id, modelId + 1.
@@ -46,7 +46,7 @@ public class ToolController  {
     /// <summary>
     /// Same count for pets from PetData; here level 0 checks the cost on petId itself.
     /// </summary>
-    public static int GetPetTipCounnt(int petId) {
+    public static int GetPetTipCount(int petId) {
         int lvl = IDTool.GetModelLevel(petId);
         int type = IDTool.GetModelType(petId);
         if (lvl == 0) {

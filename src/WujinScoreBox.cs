@@ -75,7 +75,7 @@ public class WujinScoreBox : UIBoxBase {
         {
             recordCountText.text = score.ToString();
             //保存玩家当前历史最高分
-            SingletonBase<PlayerData>.Instance.SetWuJinHighestScroe(score);
+            SingletonBase<PlayerData>.Instance.SetWuJinHighestScore(score);
         }
         StartCoroutine("InitWuJinDataIE");
         CollectInfoEvent.FinishLevel(0); 

@@ -123,7 +123,7 @@ public class ResultTests : GameTest
     [Fact]
     public void EndlessResultGrantsTheRunAndKeepsTheBestScore()
     {
-        Player.SetWuJinHighestScroe(500);
+        Player.SetWuJinHighestScore(500);
         StartIn("WuJinOnClick");
         Data.CollectCoin = 30;
         Data.ScoreCount = 120;
