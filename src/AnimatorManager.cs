@@ -175,7 +175,7 @@ public class AnimatorManager : MonoBehaviour
 
         // Turns are only allowed in the default player state, and never while must-kill or riding
         // is active.
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState != default(PlayerState))
+        if (MonoSingletonBase<GameData>.Instance.CurPlayerState != PlayerState.Null)
             return;
 
         if (MonoSingletonBase<GameData>.Instance.isMustKill)
@@ -195,7 +195,7 @@ public class AnimatorManager : MonoBehaviour
             return;
         }
 
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState != default(PlayerState))
+        if (MonoSingletonBase<GameData>.Instance.CurPlayerState != PlayerState.Null)
             return;
 
         if (MonoSingletonBase<GameData>.Instance.isMustKill)

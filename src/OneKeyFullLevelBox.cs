@@ -70,7 +70,7 @@ public class OneKeyFullLevelBox : UIBoxBase {
     public override void Hide()
     {
         base.Hide();
-        if ((int)GlobalConst.SceneName == 0) {
+        if (GlobalConst.SceneName == SceneStyle.UIScene) {
             UIManager.Instance.Hide(UIBoxType.OneKeyFullLevelBox);
         } else {
             GameUIManager.Instance.Hide(UIBoxType.OneKeyFullLevelBox);
@@ -84,7 +84,7 @@ public class OneKeyFullLevelBox : UIBoxBase {
 
     private void BuyBtnOnClick() {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-        PayBuild.PayBuildPayManage.Instance.Pay(12, UpgradeToFullLevelCallBack);
+        PayBuild.PayBuildPayManage.Instance.Pay((int)PayType.OneKey2FullLV, UpgradeToFullLevelCallBack);
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_OneKeyFullLevel, GiftEventType.Click);
     }
 

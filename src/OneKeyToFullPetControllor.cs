@@ -77,7 +77,7 @@ public class OneKeyToFullPetControllor : UIBoxBase {
 		DailyMissionCheckManager.Instance.Check(DailyMissionType.UpgradePet, count);
 
 		SingletonBase<PlayerData>.Instance.SetOneKeyToFullPetGetedState(true);
-		SingletonBase<PlayerData>.Instance.UpdatePetState(modelType * 100 + maxLevel);
+		SingletonBase<PlayerData>.Instance.UpdatePetState(IDTool.GetMaxModelId(modelType, maxLevel));
 
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Gift_OneKeyFullPet,
                     new string[] { "State", "付费次数", "Level", SingletonBase<PlayerData>.Instance.GetSelectedLevel().ToString() });
@@ -99,7 +99,7 @@ public class OneKeyToFullPetControllor : UIBoxBase {
 	public void GetOnClick()
 	{
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-		PayBuild.PayBuildPayManage.Instance.Pay(7, PayCallBack);
+		PayBuild.PayBuildPayManage.Instance.Pay((int)PayType.OneKey2FullPet, PayCallBack);
 		CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Gift_OneKeyFullPet,
 					new string[] { "State", "确认次数", "Level", SingletonBase<PlayerData>.Instance.GetSelectedLevel().ToString() });
 	}

@@ -313,9 +313,9 @@ public class PlayerInputControllor : MonoBehaviour {
     /// <summary>
     /// 弧度转角度
     /// </summary>
-    /// <param name="radius">弧度值，根据正切值得到</param>
+    /// <param name="radians">弧度值，根据正切值得到</param>
     /// <returns></returns>
-    public static float RadToDegree(float radius) {
-        return radius * 180 / 3.1415927f;
+    public static float RadToDegree(float radians) {
+        return radians * 180 / Mathf.PI;
     }
 }

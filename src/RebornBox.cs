@@ -170,7 +170,7 @@ public class RebornBox : UIBoxBase
         {
             // This is the real-money purchase. Reviving happens later in PayCallBack, and only on
             // success.
-            PayBuild.PayBuildPayManage.Instance.Pay(14, PayCallBack);
+            PayBuild.PayBuildPayManage.Instance.Pay((int)PayType.Reborn, PayCallBack);
             CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_Reborn, GiftEventType.Click);
         }
     }

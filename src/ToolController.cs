@@ -21,7 +21,7 @@ public class ToolController  {
         int JewelNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel);
         // Ids are type*100 + level, e.g. type 3 with max level 5 gives 305, so starting at 302
         // checks 302, 303 and 304 at most.
-        int maxModelId = type * 100 + ModelData.Instance.GetMaxLevel(modelId);
+        int maxModelId = IDTool.GetMaxModelId(type, ModelData.Instance.GetMaxLevel(modelId));
         int count2 = 0;
         // Stops at the first level that cannot be paid for, so later cheaper levels are never
         // counted.
@@ -58,7 +58,7 @@ public class ToolController  {
         }
         int CoinNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin);
         int JewelNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel);
-        int maxModelId = type * 100 + PetData.Instance.GetMaxLevel(petId);
+        int maxModelId = IDTool.GetMaxModelId(type, PetData.Instance.GetMaxLevel(petId));
         int count2 = 0;
         for (int i = petId; i < maxModelId; i++) {
             int count = PetData.Instance.GetCostCount(i);
