@@ -44,7 +44,7 @@ public class AnimatorManager : MonoBehaviour
         AnimatorStateCallBack[] acb = anim.GetBehaviours<AnimatorStateCallBack>();
         for (int i = 0; i < acb.Length; i++)
         {
-            acb[i].animatorController = this;
+            acb[i].animatorManager = this;
         }
     }
 
@@ -55,7 +55,7 @@ public class AnimatorManager : MonoBehaviour
     }
 
     int loopIndex = 1;
-    int showindexTemp = 0;
+    int lastShowIndex = 0;
 
     void Update()
     {
@@ -232,18 +232,18 @@ public class AnimatorManager : MonoBehaviour
             if (loopIndex == 1)
             {
                 anim.SetFloat("ShowBlend", 0);
-                showindexTemp = 0;
+                lastShowIndex = 0;
             }
             else
             {
                 anim.SetFloat("ShowBlend", 1);
-                showindexTemp = 1;
+                lastShowIndex = 1;
             }
         }
         else
         {
             anim.SetFloat("ShowBlend", showIndex);
-            showindexTemp = showIndex;
+            lastShowIndex = showIndex;
         }
         // A null callback keeps any earlier pending callback, so it can still fire on a later
         // show.
@@ -259,7 +259,7 @@ public class AnimatorManager : MonoBehaviour
     {
         if (this.EnterShowCallBack != null)
         {
-            this.EnterShowCallBack(this.showindexTemp);
+            this.EnterShowCallBack(this.lastShowIndex);
             this.EnterShowCallBack = null;
         }
     }
@@ -277,14 +277,14 @@ public class AnimatorManager : MonoBehaviour
         anim.SetTrigger("RollTrigger");
     }
 
-    public void Jump(int isRandom = -1)
+    public void Jump(int jumpBlend = -1)
     {
         // A negative value picks a random jump variant (0 or 1); any other value is used as the
         // blend directly.
-        if (isRandom < 0)
+        if (jumpBlend < 0)
             anim.SetFloat("JumpBlend", UnityEngine.Random.Range(0, 2));
         else
-            anim.SetFloat("JumpBlend", isRandom);
+            anim.SetFloat("JumpBlend", jumpBlend);
         anim.SetTrigger("JumpTrigger");
         // Clears a pending stop so it cannot cut the jump short.
         anim.ResetTrigger("StopTrigger");
@@ -298,13 +298,13 @@ public class AnimatorManager : MonoBehaviour
     public void SpringBed(float useTime)
     {
         // Caps playback speed at 1 so the animation only slows down to fill a longer useTime:
-        // useTime 2.666 gives k 0.5, useTime 1 gives 1.333 capped to 1. A useTime of zero gives
+        // useTime 2.666 gives speed 0.5, useTime 1 gives 1.333 capped to 1. A useTime of zero gives
         // infinity, which is also capped to 1.
-        float k = 1.333f / useTime;
-        k = (k > 1) ? 1 : k;
+        float speed = 1.333f / useTime;
+        speed = (speed > 1) ? 1 : speed;
         // The speed set here stays in effect until SetSpeed is called again, including by a pause
         // or resume.
-        SetSpeed(k);
+        SetSpeed(speed);
         anim.SetTrigger("SpringBedTrigger");
     }
 

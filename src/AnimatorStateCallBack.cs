@@ -6,10 +6,10 @@ using UnityEngine;
 public class AnimatorStateCallBack : StateMachineBehaviour
 {
     [HideInInspector]
-    public AnimatorManager animatorController;
+    public AnimatorManager animatorManager;
 
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        animatorController.EnterShowStateCallBack();
+        animatorManager.EnterShowStateCallBack();
     }
 }

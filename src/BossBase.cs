@@ -114,9 +114,9 @@ public class BossBase : ItemBase {
     }
 
     void UpdateWaiting() {
-        float d = Vector3.Distance(selfTran.position, playerTran.position);
+        float distance = Vector3.Distance(selfTran.position, playerTran.position);
         // Following starts once the player closes to keepDistance, 80 by default.
-        if(d <= keepDistance) {
+        if(distance <= keepDistance) {
             bossState = State.Following;
             StartFollow();
         }
@@ -124,20 +124,19 @@ public class BossBase : ItemBase {
 
     void UpdateFollowing() {
 
-        Vector3 targetTran = PlayerTurnController.Instance.GetPlayerCenterPos() 
-                             + moveDir * keepDistance;
-        targetTran += laneOffset;
+        Vector3 targetPos = PlayerTurnController.Instance.GetPlayerCenterPos() 
+                            + moveDir * keepDistance;
+        targetPos += laneOffset;
 
-        float s = 5f;
+        float speed;
         if(PlayerController.Instance.isBossModelSpeedUp) {
-            s = speedupModelSpeed;
+            speed = speedupModelSpeed;
         } else {
-            s = followPlayerSpeed;
+            speed = followPlayerSpeed;
         }
-        // The factor is s times the step: 5 × 0.02 s moves the boss 10% of the gap per step, while
+        // The factor is speed times the step: 5 × 0.02 s moves the boss 10% of the gap per step, while
         // 0.5 in speed-up mode moves only 1%, so the boss lags.
-        Vector3 curPos = Vector3.Lerp(selfTran.position, targetTran, s * Time.deltaTime);
-        selfTran.position = curPos;
+        selfTran.position = Vector3.Lerp(selfTran.position, targetPos, speed * Time.deltaTime);
     }
 
     protected IEnumerator IEDelayDead() {

@@ -113,11 +113,11 @@ public class CameraController : MonoBehaviour {
     
     private IEnumerator ShakeCamera()
     {
-        float count = 0;
+        float elapsed = 0;
         // Lasts about a quarter second of scaled, smoothed frame time.
-        while (count <= 0.25f)
+        while (elapsed <= 0.25f)
         {
-            count += Time.smoothDeltaTime;
+            elapsed += Time.smoothDeltaTime;
             // Only X jitters, biased to the left (-0.5 to 0.2). Overlapping shakes each reset the
             // offset to zero when they end.
             shakeRandomValue.x = Random.Range(-0.5f, 0.2f);

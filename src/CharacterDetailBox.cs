@@ -89,18 +89,18 @@ public class CharacterDetailBox : UIBoxBase
                 showModelId = allModelState[i];
             }
 
-            Transform tempModel = pool.Spawn(ModelData.Instance.GetPrefabName(showModelId));
-            tempModel.name = ModelData.Instance.GetPrefabName(showModelId);
-            tempModel.parent = modelListContainer;
-            tempModel.localScale = Vector3.one;
-            tempModel.localPosition = Vector3.zero;
-            tempModel.localEulerAngles = new Vector3(0, 0, 0);
-            modelAnims[i] = tempModel.GetComponent<AnimatorManager>();
+            Transform modelTran = pool.Spawn(ModelData.Instance.GetPrefabName(showModelId));
+            modelTran.name = ModelData.Instance.GetPrefabName(showModelId);
+            modelTran.parent = modelListContainer;
+            modelTran.localScale = Vector3.one;
+            modelTran.localPosition = Vector3.zero;
+            modelTran.localEulerAngles = new Vector3(0, 0, 0);
+            modelAnims[i] = modelTran.GetComponent<AnimatorManager>();
             modelAnims[i].Init(true);
             modelAnims[i].Idle();
-            tempModel.gameObject.SetActive(false);
-            modelTranArr[i] = tempModel;
-            playerShowPS[i] = tempModel.GetComponent<PlayerShowParticleController>();
+            modelTran.gameObject.SetActive(false);
+            modelTranArr[i] = modelTran;
+            playerShowPS[i] = modelTran.GetComponent<PlayerShowParticleController>();
             playerShowPS[i].Init(showModelId, modelTranArr[i]);
         }
         SetInfo();
@@ -340,14 +340,14 @@ public class CharacterDetailBox : UIBoxBase
         LevelupPS.gameObject.SetActive(false);
     }
 
-    private void SetStep(Transform frontParent, int num)
+    private void SetStep(Transform frontParent, int filledCount)
     {
         for (int i = 0; i < frontParent.childCount; i++)
         {
-            // This shows the first num children as filled HP steps. With 5 children and HP 3,
+            // This shows the first filledCount children as filled HP steps. With 5 children and HP 3,
             // children 0 to 2 are shown. Zero or less hides all of them, and more than childCount
             // shows all.
-            frontParent.GetChild(i).gameObject.SetActive(i < num);
+            frontParent.GetChild(i).gameObject.SetActive(i < filledCount);
         }
     }
 

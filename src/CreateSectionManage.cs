@@ -122,12 +122,12 @@ public class CreateSectionManage : MonoBehaviour
         Invoke("CreateNextSection", 1.5f);
     }
 
-    private Section CreateSection(string ID, bool fSection)
+    private Section CreateSection(string ID, bool isFirstSection)
     {
         Transform sectionTran = Instantiate(setionPrefab);
         sectionTran.parent = transform;
         Section curSection = sectionTran.GetComponent<Section>();
-        curSection.InitByID(ID, fSection);
+        curSection.InitByID(ID, isFirstSection);
 
         sectionList.Add(curSection);
         return curSection;

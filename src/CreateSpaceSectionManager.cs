@@ -32,11 +32,11 @@ public class CreateSpaceSectionManager : MonoBehaviour {
 	}
 	
 	
-	private Section CreateSection(string ID,bool fSection) {
+	private Section CreateSection(string ID,bool isFirstSection) {
 		Transform tran = Instantiate(setionPrefab) as Transform;
 		tran.parent = transform;
         Section section = tran.GetComponent<Section>();
-		section.InitByID(ID,fSection);
+		section.InitByID(ID,isFirstSection);
         sectionList.Add(section);
         return section;
     }
@@ -64,8 +64,8 @@ public class CreateSpaceSectionManager : MonoBehaviour {
 		// The new section is already last in the list, so Count-2 is the one before it; the new
 		// one sits above that by its start-to-end length.
 		Section prevSection=sectionList[sectionList.Count-2];
-        float radiusCenter = Vector3.Distance(prevSection.startPosTran.position, prevSection.endPosTran.position);
-        section.transform.localPosition = prevSection.transform.localPosition + Vector3.up * radiusCenter;
+        float sectionLength = Vector3.Distance(prevSection.startPosTran.position, prevSection.endPosTran.position);
+        section.transform.localPosition = prevSection.transform.localPosition + Vector3.up * sectionLength;
 		section.transform.localEulerAngles = Vector3.zero;
     }
 

@@ -57,11 +57,11 @@ public class FireCrackerProp : PropBase
 
         AudioManger.Instance.PlaySound(AudioManger.SoundName.LaunchFire);
 
-        Transform fireFireTran = itemPool.Spawn("FireCrackerFlyAttackProp");
-        fireFireTran.position = transform.position;
-        FireCrackerFlyAttackProp flyTarget = fireFireTran.GetComponent<FireCrackerFlyAttackProp>();
+        Transform flyAttackTran = itemPool.Spawn("FireCrackerFlyAttackProp");
+        flyAttackTran.position = transform.position;
+        FireCrackerFlyAttackProp flyAttack = flyAttackTran.GetComponent<FireCrackerFlyAttackProp>();
 
         // The spawned projectile carries the damage, which defaults to 5.
-        flyTarget.SetFire(attackBossHP, true);
+        flyAttack.SetFire(attackBossHP, true);
     }
 }

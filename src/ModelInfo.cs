@@ -123,9 +123,9 @@ public class ModelInfo : MonoBehaviour {
     }
 
     //设置数据
-    private  void SetStep(Transform frontParent, int num) {
+    private  void SetStep(Transform frontParent, int filledCount) {
         for (int i = 0; i < frontParent.childCount; i++) {
-            frontParent.GetChild(i).gameObject.SetActive(i < num);
+            frontParent.GetChild(i).gameObject.SetActive(i < filledCount);
         }
     }
 

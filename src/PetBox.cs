@@ -51,7 +51,7 @@ public class PetBox : UIBoxBase {
 	//设置宠物即时对象，初始化宠物框
 	private void InitData(){
 		//灰色按钮的数目，判断是否全部解锁，如果全解锁，礼包隐藏
-		int lockBtnNum = 0;
+		int unlockedPetCount = 0;
 
 		lockSelectIndex = IDTool.GetModelType(SingletonBase<PlayerData>.Instance.GetSelectedPet()) - 1;
 		iCurPetId = lockSelectIndex;
@@ -64,7 +64,7 @@ public class PetBox : UIBoxBase {
 
 		SpawnPool modelPool = PoolManager.Pools["ModelPool"];
 		for(int i = 0; i < petCount; i ++){
-			Transform petModel = modelPool.Spawn(PetData.Instance.GetPrefableName(allPetState[i]));
+			Transform petModel = modelPool.Spawn(PetData.Instance.GetPrefabName(allPetState[i]));
 			petModel.parent = modelListContainer;
             petModel.localScale = Vector3.one;
             petModel.localPosition = Vector3.zero;
@@ -95,7 +95,7 @@ public class PetBox : UIBoxBase {
 
 			//记录灰色按钮的数目
 			if(IDTool.GetModelLevel(allPetState[i]) > 0){
-				lockBtnNum ++;
+				unlockedPetCount ++;
 			}
 
 		}
@@ -103,7 +103,7 @@ public class PetBox : UIBoxBase {
 		SetInfo(iCurPetId);
 		pagePoint.Init(petCount, iCurPetId, true);
 
-		if(lockBtnNum == 5){
+		if(unlockedPetCount == 5){
 			petGiftBtnGO.SetActive(false);
 		}
 	}

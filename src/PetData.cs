@@ -37,7 +37,7 @@ public class PetData : IData {
 		return GetProperty("IconName", id);
 	}
 
-	public string GetPrefableName(int id) {
+	public string GetPrefabName(int id) {
 		return GetProperty("PrefableName", id);
 	}
 

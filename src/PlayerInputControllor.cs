@@ -17,7 +17,7 @@ public class PlayerInputControllor : MonoBehaviour {
     public bool isCanTouch = true;
 
     private bool activeInput = false;
-    private Vector2 currentPos;
+    private Vector2 downPos;
 
     /// <summary>
     /// Re-enables both input sources and touch acceptance. Nothing in this class clears them.
@@ -174,16 +174,16 @@ public class PlayerInputControllor : MonoBehaviour {
         // The press point is the origin for the whole drag. A drag under 10 pixels on both axes
         // sets no direction and ends as a Click.
         if (Input.GetMouseButtonDown(0)) {
-            currentPos = Input.mousePosition;
+            downPos = Input.mousePosition;
             activeInput = true;
         }
         
         if (Input.GetMouseButton(0) && activeInput) {
-            float angle = GetAngle(currentPos, Input.mousePosition);
+            float angle = GetAngle(downPos, Input.mousePosition);
 
             // Horizontal travel over 10 pixels is tested first. The vertical branches are reached
             // only when the x travel is within 10 pixels.
-            if (Input.mousePosition.x - currentPos.x > 10) {
+            if (Input.mousePosition.x - downPos.x > 10) {
                 if (angle < 45 && angle > -45) {
                     PlayerController.Instance.inputType = InputType.Right;
                     activeInput = false;
@@ -203,7 +203,7 @@ public class PlayerInputControllor : MonoBehaviour {
                     activeInput = false;
                 }
             }       
-            else if (Input.mousePosition.x - currentPos.x < -10) {
+            else if (Input.mousePosition.x - downPos.x < -10) {
                 // With dx negative, the angle's sign is flipped. A positive angle here means the
                 // finger moved down, so Up and Down swap compared with the rightward branch.
                 if (angle < 45 && angle > -45) {
@@ -225,8 +225,8 @@ public class PlayerInputControllor : MonoBehaviour {
                     activeInput = false;
                 }
             }
-            else if (Input.mousePosition.y - currentPos.y > 10) {
-                if (Input.mousePosition.x - currentPos.x >= 0) {
+            else if (Input.mousePosition.y - downPos.y > 10) {
+                if (Input.mousePosition.x - downPos.x >= 0) {
                     if (angle > 45 && angle <= 90) {
                         if (!IsCanUp)
                             return;
@@ -238,7 +238,7 @@ public class PlayerInputControllor : MonoBehaviour {
                         activeInput = false;
                     }
                 }
-                else if (Input.mousePosition.x - currentPos.x < 0) {
+                else if (Input.mousePosition.x - downPos.x < 0) {
                     // With dx negative and dy positive, the angle is negative. Below -45 means
                     // mostly upward.
                     if (angle < -45 && angle >= -89) {
@@ -253,8 +253,8 @@ public class PlayerInputControllor : MonoBehaviour {
                     }
                 }
             }
-            else if (Input.mousePosition.y - currentPos.y < -10) {
-                if (Input.mousePosition.x - currentPos.x >= 0) {
+            else if (Input.mousePosition.y - downPos.y < -10) {
+                if (Input.mousePosition.x - downPos.x >= 0) {
                     if (angle >= -90 && angle < -45) {
                         if (!IsCanDown)
                             return;
@@ -266,7 +266,7 @@ public class PlayerInputControllor : MonoBehaviour {
                         activeInput = false;
                     }
                 }
-                else if (Input.mousePosition.x - currentPos.x < 0) {
+                else if (Input.mousePosition.x - downPos.x < 0) {
                     // With dx negative and dy negative, the angle is positive. Above 45 means
                     // mostly downward.
                     if (angle > 45 && angle < 89) {
@@ -297,17 +297,14 @@ public class PlayerInputControllor : MonoBehaviour {
     /// <summary>
     /// 获取两点间角度
     /// </summary>
-    /// <param name="form">起点</param>
+    /// <param name="from">起点</param>
     /// <param name="to">终点</param>
     /// <returns></returns>
-    public static float GetAngle(Vector3 form, Vector3 to) {
-        Vector3 v3 = Vector3.zero;
-        v3.x = to.x;
-        v3.y = form.y;
-        float tan = to.y - v3.y;
-        float tan2 = v3.x - form.x;
-        float tanWhole = tan / tan2;  
-        return RadToDegree(Mathf.Atan(tanWhole));
+    public static float GetAngle(Vector3 from, Vector3 to) {
+        float dy = to.y - from.y;
+        float dx = to.x - from.x;
+        float tan = dy / dx;
+        return RadToDegree(Mathf.Atan(tan));
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public class PlayerShowParticleController : MonoBehaviour
 
     public ParticleSystem showPS2;
 
-    private Transform find;
+    private Transform foundTran;
 
     /// <summary>
     /// Maps prefab name to the transform name the effect is parented under; models not listed get
@@ -25,26 +25,26 @@ public class PlayerShowParticleController : MonoBehaviour
 
     public void Init(int modelId, Transform modelTran)
     {
-        string name = ModelData.Instance.GetPrefabName(modelId);
-        if (!psParentName.ContainsKey(name))
+        string prefabName = ModelData.Instance.GetPrefabName(modelId);
+        if (!psParentName.ContainsKey(prefabName))
         {
             return;
         }
 
-        var psPrefab = Resources.Load("PlayerParticle/" + name + "_zhanshi", typeof(GameObject));
+        var psPrefab = Resources.Load("PlayerParticle/" + prefabName + "_zhanshi", typeof(GameObject));
         GameObject psObj = Instantiate(psPrefab) as GameObject;
         // FindParent stops at the first cached match, so the cache must be cleared before each
         // search or an earlier model's bone would be reused.
-        find = null;
-        psObj.transform.parent = FindParent(modelTran, psParentName[name]);
+        foundTran = null;
+        psObj.transform.parent = FindParent(modelTran, psParentName[prefabName]);
         psObj.transform.localPosition = Vector3.zero;
         psObj.transform.localEulerAngles = Vector3.zero;
         psObj.transform.localScale = Vector3.one;
 
         // The prefab must hold children named FX_<name>_zhanshi01 and FX_<name>_zhanshi02, or
         // GetComponent is called on null.
-        showPS1 = psObj.transform.FindChild("FX_" + name + "_zhanshi01").GetComponent<ParticleSystem>();
-        showPS2 = psObj.transform.FindChild("FX_" + name + "_zhanshi02").GetComponent<ParticleSystem>();
+        showPS1 = psObj.transform.FindChild("FX_" + prefabName + "_zhanshi01").GetComponent<ParticleSystem>();
+        showPS2 = psObj.transform.FindChild("FX_" + prefabName + "_zhanshi02").GetComponent<ParticleSystem>();
 
         psPrefab = null;
     }
@@ -55,15 +55,15 @@ public class PlayerShowParticleController : MonoBehaviour
     /// </summary>
     private Transform FindParent(Transform parentTran, string name)
     {
-        if (find != null)
+        if (foundTran != null)
         {
-            return find;
+            return foundTran;
         }
 
         if (parentTran.name.CompareTo(name) == 0)
         {
-            find = parentTran;
-            return find;
+            foundTran = parentTran;
+            return foundTran;
         }
 
         for (int i = 0; i < parentTran.childCount; i++)
@@ -71,7 +71,7 @@ public class PlayerShowParticleController : MonoBehaviour
             FindParent(parentTran.GetChild(i), name);
         }
 
-        return find;
+        return foundTran;
     }
 
     public void Show(int index)

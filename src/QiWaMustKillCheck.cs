@@ -62,8 +62,8 @@ public class QiWaMustKillCheck : MonoBehaviour
 
     IEnumerator Explore()
     {
-        Transform exploreTran = itemPool.Spawn("FX_qiwa_skill03", transform);
-        exploreTran.localPosition = Vector3.zero;
+        Transform explosionTran = itemPool.Spawn("FX_qiwa_skill03", transform);
+        explosionTran.localPosition = Vector3.zero;
 
         // Every tagged item within radius 15 of the hit point is hit, not only the one that
         // triggered.
@@ -94,10 +94,10 @@ public class QiWaMustKillCheck : MonoBehaviour
         // the pool.
         yield return new WaitForSeconds(2f);
 
-        itemPool.Despawn(exploreTran);
+        itemPool.Despawn(explosionTran);
         // Moved back under the pool so the effect is no longer a child of the checker when that is
         // despawned next.
-        exploreTran.parent = itemPool.transform;
+        explosionTran.parent = itemPool.transform;
 
         itemPool.Despawn(transform);
     }

@@ -152,17 +152,17 @@ public class RebornBox : UIBoxBase
         if (PayJsonData.Instance.GetUsePropsState(payType))
         {
             int payCount = PayJsonData.Instance.GetPropsCostCount(payType);
-            PlayerData.ItemType paytype = PayJsonData.Instance.GetPropsCostType(payType);
+            PlayerData.ItemType costItemType = PayJsonData.Instance.GetPropsCostType(payType);
             // Items are deducted first, and the success path is then reused so revive and logging
             // happen in one place.
-            if (PlayerData.Instance.GetItemNum(paytype) >= payCount)
+            if (PlayerData.Instance.GetItemNum(costItemType) >= payCount)
             {
-                PlayerData.Instance.ReduceItemNum(paytype, payCount);
+                PlayerData.Instance.ReduceItemNum(costItemType, payCount);
                 PayCallBack("Success");
             }
             else
             {
-                PayType type = paytype == PlayerData.ItemType.Coin ? PayType.CoinGift : PayType.JewelGift;
+                PayType type = costItemType == PlayerData.ItemType.Coin ? PayType.CoinGift : PayType.JewelGift;
                 GiftBox.Instance.Show(type, this.Reborn);
             }
         }

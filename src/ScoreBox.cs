@@ -342,8 +342,8 @@ public class ScoreBox : UIBoxBase
                 PlayerData.ItemType fruitType = LevelGetList[i - 1].fruitType;
                 int fruitCount = LevelGetList[i - 1].fruitCount;
                 tk2dSprite fruitSprite = LevelGetObjectContain.GetChild(i - 1).GetComponent<tk2dSprite>();
-                tk2dTextMesh fruitcountText = LevelGetObjectContain.GetChild(i - 1).FindChild("CountText").GetComponent<tk2dTextMesh>();
-                fruitcountText.text = "X" + fruitCount.ToString();
+                tk2dTextMesh fruitCountText = LevelGetObjectContain.GetChild(i - 1).FindChild("CountText").GetComponent<tk2dTextMesh>();
+                fruitCountText.text = "X" + fruitCount.ToString();
                 fruitSprite.scale = new Vector3(0.7f, 0.7f, 0.7f);
                 // The sprite name is the lower-case item type name, so the sprite collection must
                 // hold a matching entry.

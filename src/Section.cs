@@ -45,15 +45,15 @@ public class Section : MonoBehaviour
     /// Resets all per-section lists and counters, builds the layout data synchronously, then spawns
     /// pooled objects over later frames.
     /// </summary>
-    public Transform InitByID(string ID, bool fSection = false)
+    public Transform InitByID(string ID, bool isFirstSection = false)
     {
-        firstSection = fSection;
+        firstSection = isFirstSection;
         itemList.Clear ();
         roadList.Clear ();
         itemInfoList.Clear ();
         roadInfoList.Clear ();
 
-        Transform obj = GenerateSectionByID(ID);
+        Transform sectionRoot = GenerateSectionByID(ID);
         itemCreateIndex = 0;
         roadCreateIndex = 0;
         itemRecycleIndex = 0;
@@ -62,7 +62,7 @@ public class Section : MonoBehaviour
         // returned the section root.
         StartCoroutine("CreatePrefab");
 
-        return obj;
+        return sectionRoot;
     }
 
     Transform GetChildByName(Transform trans, string name)
@@ -309,22 +309,22 @@ public class Section : MonoBehaviour
         groupObject.name = "ItemGruopGO:" + ID;
 
         List<ItemContentStru> list = null;
-        int ind = int.Parse(ID);
+        int groupId = int.Parse(ID);
 
         // An entry that is missing, not a list or empty is parsed again from the data tables.
-        if(itemCacheTable.Contains (ind) && 
-           itemCacheTable[ind] as List<ItemContentStru> != null &&
-           (itemCacheTable[ind] as List<ItemContentStru>).Count > 0)
+        if(itemCacheTable.Contains (groupId) && 
+           itemCacheTable[groupId] as List<ItemContentStru> != null &&
+           (itemCacheTable[groupId] as List<ItemContentStru>).Count > 0)
         {
-            List<ItemContentStru> cacheList = itemCacheTable [ind] as List<ItemContentStru>;
+            List<ItemContentStru> cacheList = itemCacheTable [groupId] as List<ItemContentStru>;
             list = Section.CloneItemList (cacheList);   
         }
         else
         {
-            string strContent = ItemGroupData.Instance.GetContent(ind);
+            string strContent = ItemGroupData.Instance.GetContent(groupId);
             list = Section.ExplainContentStr(strContent);
             // Throws if the key already exists, for example when a cached entry was an empty list.
-            itemCacheTable.Add (ind, list);        
+            itemCacheTable.Add (groupId, list);        
         }
 
         for (int j = 0; j < list.Count; j++)
@@ -346,19 +346,19 @@ public class Section : MonoBehaviour
         GameObject groupObject = new GameObject();
         groupObject.name = "RoadGroup:" + ID;
 
-        int ind = int.Parse(ID);
+        int groupId = int.Parse(ID);
         List<ItemContentStru> list = null;
 
-        if (roadCacheTable.Contains (ind))
+        if (roadCacheTable.Contains (groupId))
         {
-            List<ItemContentStru> cacheList = roadCacheTable [ind] as List<ItemContentStru>;
+            List<ItemContentStru> cacheList = roadCacheTable [groupId] as List<ItemContentStru>;
             list = Section.CloneItemList (cacheList);
         } 
         else
         {
-            string strContent = RoadGroupData.Instance.GetContent(ind);
+            string strContent = RoadGroupData.Instance.GetContent(groupId);
             list = Section.ExplainContentStr(strContent);
-            roadCacheTable.Add (ind, list);
+            roadCacheTable.Add (groupId, list);
         }
 
         for (int j = 0; j < list.Count; j++)
@@ -377,23 +377,23 @@ public class Section : MonoBehaviour
     private Transform GenerateSectionByID(string ID)
     {
         // ID must be an integer string, or int.Parse throws.
-        int sInd = int.Parse (ID);
+        int sectionId = int.Parse (ID);
 
         List<ItemContentStru> list;
 
         GameObject obj = gameObject;
         obj.name = "Section:" + ID;
 
-        if (sectionCacheTable.Contains (sInd))
+        if (sectionCacheTable.Contains (sectionId))
         {
-            List<ItemContentStru> cacheList = sectionCacheTable [sInd] as List<ItemContentStru>;
+            List<ItemContentStru> cacheList = sectionCacheTable [sectionId] as List<ItemContentStru>;
             list = new List<ItemContentStru> (cacheList);
         } 
         else
         {
-            string strContent = SectionData.Instance.GetContent (sInd);
+            string strContent = SectionData.Instance.GetContent (sectionId);
             list = Section.ExplainContentStr (strContent);
-            sectionCacheTable.Add (sInd, list);
+            sectionCacheTable.Add (sectionId, list);
         }
 
         for (int i = 0; i < list.Count; i++)

@@ -7,7 +7,7 @@ public class SpacePlayerController : MonoBehaviour {
 	public static SpacePlayerController Instance;
 
 	PathologicalGames.SpawnPool modelPool;
-    AnimatorManager animatorController;
+    AnimatorManager animatorManager;
     Transform modelTran;
 	string prefabName;
 
@@ -46,9 +46,9 @@ public class SpacePlayerController : MonoBehaviour {
 		// ShowOutBack.
 		origRimWidth=modelMaterial.GetFloat("_RimWidth");
 
-       animatorController= modelTran.GetComponent<AnimatorManager>();
-        animatorController.Init(true);
-        animatorController.PreFly();
+       animatorManager= modelTran.GetComponent<AnimatorManager>();
+        animatorManager.Init(true);
+        animatorManager.PreFly();
     }
 
     void ChangeLayer(Transform parentTran,int layer) {
@@ -64,7 +64,7 @@ public class SpacePlayerController : MonoBehaviour {
 		modelMaterial.SetFloat("_RimWidth",0);
 		// Speed stays 0 during the fly-in and is tweened up to maxRunSpeed only afterwards.
 		SpaceGameData.Instance.runSpeed=0;
-		animatorController.SetSpeed(1);
+		animatorManager.SetSpeed(1);
 		ShowIn();
 		StartCoroutine("UpdateAction");
 	}

@@ -140,9 +140,9 @@ public class TiaoZhanScoreBox : UIBoxBase {
                 propSpriteArray[i].gameObject.SetActive(true);
             else
                 propSpriteArray[i].gameObject.SetActive(false);
-            Vector3 vector3 = propSpriteArray[i].transform.localPosition;
-            vector3.x = posX + i * length;
-            propSpriteArray[i].transform.localPosition = vector3;
+            Vector3 localPos = propSpriteArray[i].transform.localPosition;
+            localPos.x = posX + i * length;
+            propSpriteArray[i].transform.localPosition = localPos;
         }
     }
 

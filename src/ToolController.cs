@@ -22,7 +22,7 @@ public class ToolController  {
         // Ids are type*100 + level, e.g. type 3 with max level 5 gives 305, so starting at 302
         // checks 302, 303 and 304 at most.
         int maxModelId = IDTool.GetMaxModelId(type, ModelData.Instance.GetMaxLevel(modelId));
-        int count2 = 0;
+        int tipCount = 0;
         // Stops at the first level that cannot be paid for, so later cheaper levels are never
         // counted.
         for (int i = modelId; i < maxModelId; i++) {
@@ -38,9 +38,9 @@ public class ToolController  {
                     break;
                 JewelNum -= count;
             }
-            count2 += 1;
+            tipCount += 1;
         }
-        return count2;
+        return tipCount;
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public class ToolController  {
         int CoinNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin);
         int JewelNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel);
         int maxModelId = IDTool.GetMaxModelId(type, PetData.Instance.GetMaxLevel(petId));
-        int count2 = 0;
+        int tipCount = 0;
         for (int i = petId; i < maxModelId; i++) {
             int count = PetData.Instance.GetCostCount(i);
             string itemName = PetData.Instance.GetCostType(i);
@@ -73,9 +73,9 @@ public class ToolController  {
                     break;
                 JewelNum -= count;
             }
-            count2 += 1;
+            tipCount += 1;
         }
-        return count2;
+        return tipCount;
     }
 
     /// <summary>
