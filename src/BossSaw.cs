@@ -117,8 +117,7 @@ public class BossSaw : ObstacleBase
         Vector3 dir = targetPos - selfTran.position;
         // Turns the saw's up axis a little toward the boss each frame; at 60 fps it moves about 5
         // percent of the way.
-        Vector3 angle = Vector3.Lerp(selfTran.up, dir, 3 * Time.deltaTime);
-        selfTran.up = angle;
+        selfTran.up = Vector3.Lerp(selfTran.up, dir, 3 * Time.deltaTime);
         // Moves along its own up axis, 80 units per second.
         selfTran.Translate(0, speed * Time.deltaTime, 0);
         if (BossManager.Instance.currentBoss == null)

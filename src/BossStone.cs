@@ -76,8 +76,7 @@ public class BossStone : ObstacleBase
     {
         Vector3 targetPos = bossOffset + bossTran.position;
         Vector3 dir = targetPos - selfTran.position;
-        Vector3 angle = Vector3.Lerp(selfTran.up, dir, 3 * Time.deltaTime);
-        selfTran.up = angle;
+        selfTran.up = Vector3.Lerp(selfTran.up, dir, 3 * Time.deltaTime);
         selfTran.Translate(0, speed * Time.deltaTime, 0);
         if (BossManager.Instance.currentBoss == null)
         {

@@ -140,10 +140,9 @@ public class BossUI : MonoBehaviour {
     {
         // Goes from world to screen with the player camera, then to UI-camera world space; z is
         // cleared before the second step.
-        Vector3 uiPos = mainCamera.WorldToScreenPoint(worldPos);
-        uiPos.z = 0;
-        Vector3 lastPos = uiCamera.ScreenToWorldPoint(uiPos);
-        return lastPos;
+        Vector3 screenPos = mainCamera.WorldToScreenPoint(worldPos);
+        screenPos.z = 0;
+        return uiCamera.ScreenToWorldPoint(screenPos);
     }
 
     // Update is called once per frame

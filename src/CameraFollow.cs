@@ -70,7 +70,7 @@ public class CameraFollow : MonoBehaviour {
 
             case CameraType.ClimbWall:
                 targetPos			            = new Vector3(0, 2, -7.5f);
-                targetAngle                     = Vector3.zero;;
+                targetAngle                     = Vector3.zero;
                 break;
 
             case CameraType.Cliff:

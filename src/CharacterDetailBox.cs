@@ -282,21 +282,21 @@ public class CharacterDetailBox : UIBoxBase
         // turns to face left, runs to x = -3, and is only hidden after the new one has arrived.
         if (curIndex >= 0)
         {
-            modelTranArr[curIndex].transform.DOLocalRotate(new Vector3(0, 270, 0), 0.1f);
+            modelTranArr[curIndex].DOLocalRotate(new Vector3(0, 270, 0), 0.1f);
             modelAnims[curIndex].Run();
-            modelTranArr[curIndex].transform.DOLocalMoveX(-3, 0.8f);
+            modelTranArr[curIndex].DOLocalMoveX(-3, 0.8f);
             yield return new WaitForSeconds(0.5f);
         }
 
         modelTranArr[nextIndex].gameObject.SetActive(true);
         // The incoming model starts at x = -3 facing 90 degrees and runs to the centre in 0.5 s.
         // The 0.6 s wait lets that tween finish before it faces front.
-        modelTranArr[nextIndex].transform.localRotation = Quaternion.Euler(0, 90, 0);
+        modelTranArr[nextIndex].localRotation = Quaternion.Euler(0, 90, 0);
         modelAnims[nextIndex].Run();
-        modelTranArr[nextIndex].transform.localPosition = new Vector3(-3, 0);
-        modelTranArr[nextIndex].transform.DOLocalMoveX(0, 0.5f);
+        modelTranArr[nextIndex].localPosition = new Vector3(-3, 0);
+        modelTranArr[nextIndex].DOLocalMoveX(0, 0.5f);
         yield return new WaitForSeconds(0.6f);
-        modelTranArr[nextIndex].transform.localRotation = Quaternion.Euler(Vector3.zero);
+        modelTranArr[nextIndex].localRotation = Quaternion.Euler(Vector3.zero);
         modelAnims[nextIndex].Idle();
         ResetAllPlayerAnim();
         PlayModelAnim();

@@ -243,14 +243,12 @@ public class CreateSectionManage : MonoBehaviour
     {
         // Throws if the current road is not registered; only the height is taken from the road.
         Transform roadTran = GetCurRoad().transform;
-        Vector3 pos = new Vector3(playerPos.x, roadTran.position.y, playerPos.z);
-        return pos;
+        return new Vector3(playerPos.x, roadTran.position.y, playerPos.z);
     }
 
     public RoadBase GetCurRoad()
     {
-        RoadBase roadBase = (RoadBase)roadTable[GameData.Instance.CurRoadIndex];
-        return roadBase;
+        return (RoadBase)roadTable[GameData.Instance.CurRoadIndex];
     }
 
     public Transform GetNearestFlyDownPointTran(Transform playerTran)

@@ -33,7 +33,7 @@ public class CreateSpaceSectionManager : MonoBehaviour {
 	
 	
 	private Section CreateSection(string ID,bool isFirstSection) {
-		Transform tran = Instantiate(setionPrefab) as Transform;
+		Transform tran = Instantiate(setionPrefab);
 		tran.parent = transform;
         Section section = tran.GetComponent<Section>();
 		section.InitByID(ID,isFirstSection);

@@ -68,8 +68,7 @@ public class FireCrackerFlyAttackProp : PropBase
         }
         Vector3 targetPos = bossOffset + bossTran.position;
         Vector3 dir = targetPos - selfTran.position;
-        Vector3 angle = Vector3.Lerp(selfTran.up, dir, angleSpeed * Time.deltaTime);
-        selfTran.up = angle;
+        selfTran.up = Vector3.Lerp(selfTran.up, dir, angleSpeed * Time.deltaTime);
         selfTran.Translate(0, speed * Time.deltaTime, 0);
         // Hits within 1 unit of the point 5 units above the boss.
         if (Vector3.Distance(selfTran.position, targetPos) < 1)

@@ -42,11 +42,11 @@ public class GiftBoxProp : PropBase {
         if (isFreeGift)
         {
             // 免费礼包
-            LevelGiftBox.Instance.Show(PayType.FreeLevelGift, new LevelGiftBox.GiftBuyEventHandler(LevelGiftCallBack));
+            LevelGiftBox.Instance.Show(PayType.FreeLevelGift, LevelGiftCallBack);
         }
         else
         {
-            LevelGiftBox.Instance.Show(PayType.LevelGift, new LevelGiftBox.GiftBuyEventHandler(LevelGiftCallBack), true);
+            LevelGiftBox.Instance.Show(PayType.LevelGift, LevelGiftCallBack, true);
         
         }
 

@@ -43,9 +43,8 @@ public class GreenSnakeBoss : BossBase
     {
         List<BossStone> stoneList = new List<BossStone>();
         // Lanes -1, 0, 1, set 1.7 units apart.
-        for (int i = -1; i < 2; i++)
+        for (int lane = -1; lane < 2; lane++)
         {
-            int lane = i;
             Transform bossStone = itemPool.Spawn("BossStone");
             // Parented to the boss so the local moves below follow it.
             bossStone.parent = this.transform;

@@ -58,7 +58,7 @@ public class ModelInfo : MonoBehaviour {
         }
         upgradeType = ModelData.Instance.GetUpgradeType(showModelId);
         upgradeCount = ModelData.Instance.GetUpgradeCount(showModelId);
-        ScoreAddText.text = ("+") + (ModelData.Instance.GetCoinAddPercent(showModelId) * 100).ToString("G7")+"%";
+        ScoreAddText.text = "+" + (ModelData.Instance.GetCoinAddPercent(showModelId) * 100).ToString("G7")+"%";
         descText.text = ModelData.Instance.GetDesc(showModelId);
         maxLevel = ModelData.Instance.GetMaxLevel(showModelId);
         //设置气泡数据
@@ -70,7 +70,7 @@ public class ModelInfo : MonoBehaviour {
             upgradeText.text = "召 唤";
             upgradeTipText.gameObject.SetActive(false);
             upgradeBtn.enabled = true;
-            UpgradeCost.gameObject.SetActive(true);
+            UpgradeCost.SetActive(true);
             upgradeTypeSprite.gameObject.SetActive(true);
             upgradeCountText.text = upgradeCount.ToString();
             if (upgradeType.CompareTo("Coin") == 0)
@@ -87,7 +87,7 @@ public class ModelInfo : MonoBehaviour {
             }
         }
         else {
-            UpgradeCost.gameObject.SetActive(false);
+            UpgradeCost.SetActive(false);
             if (modelLevel != maxLevel) {
                 upgradeType = ModelData.Instance.GetUpgradeType(showModelId);
                 upgradeCount = ModelData.Instance.GetUpgradeCount(showModelId);

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class PauseBox : UIBoxBase
 {
-    public PauseBox()
-    {
-    }
-
     public override void Init()
     {
     }

@@ -157,9 +157,6 @@ public class PetBox : UIBoxBase {
 		float skill1Percent = PetData.Instance.GetSkill1Percent(petId) * 100;
 		skill1Text.text = PetData.Instance.GetSkill1Desc(petId).Replace("S", skill1Percent.ToString("G7"));
 
-		int maxLevel = PetData.Instance.GetMaxLevel(petId);
-		int curLevel = IDTool.GetModelLevel(petId);
-
 		SetButtonData();
 
 		ModelInfo.Instance.SetPetCount(petId);

@@ -50,8 +50,7 @@ public class PlayerTurnController : MonoBehaviour
 
     public Vector3 GetPlayerCenterPos()
     {
-        Vector3 pos = Instance.GetTargetPos(transform.position, PlayerController.Instance.GetPlayerDir(), LaneType.Center);
-        return pos;
+        return Instance.GetTargetPos(transform.position, PlayerController.Instance.GetPlayerDir(), LaneType.Center);
     }
 
     /// <summary>

@@ -574,7 +574,7 @@ public class PlayerUI : UIBoxBase
         // Hides the buttons listed for boss mode. They are not shown again from this class.
         for (int i = 0; i < hideButtonInBossModel.Count; i++)
         {
-            hideButtonInBossModel[i].gameObject.SetActive(false);
+            hideButtonInBossModel[i].SetActive(false);
         }
     }
 

@@ -15,19 +15,19 @@ public class ScoreCount : MonoBehaviour
     void OnEnable()
     {
         // Removes before adding so re-enabling never registers the handlers twice.
-        MonoSingletonBase<GameData>.Instance.ScoreCountEvent -= new GameData.PlayerDataChangeHandler(ScoreCountChange);
-        MonoSingletonBase<GameData>.Instance.ScoreMultipleEvent -= new GameData.PlayerDataChangeHandler(ScoreMultiChange);
+        MonoSingletonBase<GameData>.Instance.ScoreCountEvent -= ScoreCountChange;
+        MonoSingletonBase<GameData>.Instance.ScoreMultipleEvent -= ScoreMultiChange;
 
-        MonoSingletonBase<GameData>.Instance.ScoreCountEvent += new GameData.PlayerDataChangeHandler(ScoreCountChange);
-        MonoSingletonBase<GameData>.Instance.ScoreMultipleEvent += new GameData.PlayerDataChangeHandler(ScoreMultiChange);
+        MonoSingletonBase<GameData>.Instance.ScoreCountEvent += ScoreCountChange;
+        MonoSingletonBase<GameData>.Instance.ScoreMultipleEvent += ScoreMultiChange;
     }
 
     void OnDisable()
     {
         if (MonoSingletonBase<GameData>.HasInstance)
         {
-            MonoSingletonBase<GameData>.Instance.ScoreCountEvent -= new GameData.PlayerDataChangeHandler(ScoreCountChange);
-            MonoSingletonBase<GameData>.Instance.ScoreMultipleEvent -= new GameData.PlayerDataChangeHandler(ScoreMultiChange);
+            MonoSingletonBase<GameData>.Instance.ScoreCountEvent -= ScoreCountChange;
+            MonoSingletonBase<GameData>.Instance.ScoreMultipleEvent -= ScoreMultiChange;
         }
     }
 

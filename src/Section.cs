@@ -304,7 +304,6 @@ public class Section : MonoBehaviour
     //Create item group
     private Transform GenerateItemGroupByID(string ID, ItemContentStru groupCon)
     {
-        Vector3 groupGeneratePos = CreateSectionManage.Instance.transform.localPosition + groupCon.pos;
         GameObject groupObject = new GameObject();
         groupObject.name = "ItemGruopGO:" + ID;
 
@@ -330,7 +329,6 @@ public class Section : MonoBehaviour
         for (int j = 0; j < list.Count; j++)
         {
             ItemContentStru data = list[j];
-            Vector3 generatePos = groupGeneratePos + data.pos;
             data.parent = groupObject.transform;
 
             itemInfoList.Add(data);
@@ -342,7 +340,6 @@ public class Section : MonoBehaviour
     //Create road group
     private Transform GenerateRoadGroupObjectByID(string ID, ItemContentStru groupCon)
     {
-        Vector3 groupGeneratePos = CreateSectionManage.Instance.transform.localPosition + groupCon.pos;
         GameObject groupObject = new GameObject();
         groupObject.name = "RoadGroup:" + ID;
 
@@ -364,7 +361,6 @@ public class Section : MonoBehaviour
         for (int j = 0; j < list.Count; j++)
         {
             ItemContentStru data = list[j];
-            Vector3 generatePos = groupGeneratePos + data.pos;
             data.parent = groupObject.transform;
 
             roadInfoList.Add(data); 
@@ -381,8 +377,7 @@ public class Section : MonoBehaviour
 
         List<ItemContentStru> list;
 
-        GameObject obj = gameObject;
-        obj.name = "Section:" + ID;
+        gameObject.name = "Section:" + ID;
 
         if (sectionCacheTable.Contains (sectionId))
         {
@@ -419,12 +414,12 @@ public class Section : MonoBehaviour
                 return null;
             }
 
-            childTrans.parent = obj.transform;
+            childTrans.parent = transform;
             childTrans.localPosition = data.pos;
             childTrans.localRotation = data.rotate;
         }
 
-        return obj.transform;
+        return transform;
     }
 
     /// <summary>

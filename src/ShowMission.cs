@@ -19,8 +19,8 @@ public class ShowMission : MonoBehaviour
     public void Init()
     {
         Instance = this;
-        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent -= new GameData.GameStateChangeHandler(GameStateChange);
-        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent += new GameData.GameStateChangeHandler(GameStateChange);
+        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent -= GameStateChange;
+        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent += GameStateChange;
     }
 
     public void SetMissionText(string text)
@@ -56,7 +56,7 @@ public class ShowMission : MonoBehaviour
     {
         // Unsubscribes after each notice; Init must be called again before the next Show follows
         // the pause state.
-        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent -= new GameData.GameStateChangeHandler(GameStateChange);
+        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent -= GameStateChange;
         gameObject.SetActive(false);
     }
 

@@ -1,10 +1,6 @@
 using UnityEngine;
 
 public class ToolController  {
-    public ToolController() {
-
-    }
-
     //------QuickBuy-------
     public static int GetTipCount(int modelId) {
         int lvl = IDTool.GetModelLevel(modelId);

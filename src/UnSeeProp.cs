@@ -79,7 +79,7 @@ public class UnSeeProp : PropBase
 
 
             //从上往下飞
-            Tween tween = propTran.DOMove(selfTran.position + new Vector3(0f, 16f, 0f), 0.5f).From().SetEase(Ease.Linear).OnComplete(Complete);
+            propTran.DOMove(selfTran.position + new Vector3(0f, 16f, 0f), 0.5f).From().SetEase(Ease.Linear).OnComplete(Complete);
             
             // The placeholder hides at once. Complete still reads its position for the effect.
             gameObject.SetActive(false);

@@ -52,9 +52,7 @@ public class WujinScoreBox : UIBoxBase {
     void InitWuJinData()
     {
         int coin = Mathf.RoundToInt(MonoSingletonBase<GameData>.Instance.CollectCoin);
-        int distance = Mathf.RoundToInt(MonoSingletonBase<GameData>.Instance.RunDistance);
         int score = Mathf.RoundToInt(MonoSingletonBase<GameData>.Instance.ScoreCount);
-        int killCount = Mathf.RoundToInt(MonoSingletonBase<GameData>.Instance.KillBigCount + MonoSingletonBase<GameData>.Instance.KillLittleCount);
         if(QualitySetting.IsHighQuality)
             WuJinWinPS.Play();
         addCoinPercent.text = Mathf.RoundToInt(MonoSingletonBase<GameData>.Instance.coinAddPercent*100) + "%加成";

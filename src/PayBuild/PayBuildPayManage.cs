@@ -54,7 +54,7 @@ namespace PayBuild
             Debug.Log("Pay " + PayData.Instance.GetPayCode(PayIndex) + " " + PayData.Instance.GetDesc(PayIndex));
             string positionStr = GlobalConst.SceneName == SceneStyle.UIScene ? "关卡外" : "关卡内";
             CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Pay,
-                new string[] { "位置情况",  positionStr + "_Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel(), "购买价格", PayData.Instance.GetCost(payIndex).ToString(), "扣费点名称", PayData.Instance.GetDesc(payIndex).ToString() });       
+                new string[] { "位置情况",  positionStr + "_Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel(), "购买价格", PayData.Instance.GetCost(payIndex).ToString(), "扣费点名称", PayData.Instance.GetDesc(payIndex) });       
             androidJO.Call("Pay", PayData.Instance.GetPayCode(PayIndex), gameObject.name, "CallBack");
         }
 
@@ -75,7 +75,7 @@ namespace PayBuild
             if (result.CompareTo("Success") == 0)
             {
                 CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Pay_Success,
-                    new string[] { "位置情况",  positionStr + "_Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel(), "购买价格", PayData.Instance.GetCost(payIndex).ToString(), "扣费点名称", PayData.Instance.GetDesc(payIndex).ToString() });
+                    new string[] { "位置情况",  positionStr + "_Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel(), "购买价格", PayData.Instance.GetCost(payIndex).ToString(), "扣费点名称", PayData.Instance.GetDesc(payIndex) });
                          
                 CollectInfoEvent.PayEvent(PayData.Instance.GetCost(payIndex), 0f, 5);
                 if (!SingletonBase<PlayerData>.Instance.GetPayUserState())
@@ -86,7 +86,7 @@ namespace PayBuild
             else
             {
                 CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Pay_Fail,
-                    new string[] { "位置情况", positionStr + "_Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel(), "购买价格", PayData.Instance.GetCost(payIndex).ToString(), "扣费点名称", PayData.Instance.GetDesc(payIndex).ToString() });
+                    new string[] { "位置情况", positionStr + "_Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel(), "购买价格", PayData.Instance.GetCost(payIndex).ToString(), "扣费点名称", PayData.Instance.GetDesc(payIndex) });
             }
         }
     }

@@ -32,7 +32,7 @@ namespace PathologicalGames
             }
             else
             {
-                GameObject copy = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/" + prefabName));
+                GameObject copy = Instantiate(Resources.Load<GameObject>("Prefabs/" + prefabName));
                 copy.name = prefabName;
                 instance = copy.transform;
             }
